@@ -1,0 +1,10 @@
+using DocDrive_Windows.Database;
+using DocDrive_Windows.Model.Constant;
+using DocDrive_Windows.Model.QueryObject;
+using System.Data.Entity;
+
+namespace DocDrive_Windows.Repository {
+    public class MakerRepository : BaseRepository<DbAllMarker> {
+        public MakerRepository(DBEntities context) : base(context) { }
+    }
+}

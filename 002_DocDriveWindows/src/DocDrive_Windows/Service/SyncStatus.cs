@@ -1,0 +1,9 @@
+namespace DocDrive_Windows.Service
+{
+    public enum SyncStatus
+    {
+        None,
+        Completed,
+        Running
+    }
+}

@@ -1,0 +1,17 @@
+using QRCoder;
+using System.Drawing;
+
+namespace DocDrive_Windows.Utils
+{
+    public class QcCodeUtils
+    {
+        public static Bitmap GenertatorQrCode(string loginKey)
+        {
+            QRCodeGenerator qrGenerator = new QRCodeGenerator();
+            QRCodeData qrCodeData = qrGenerator.CreateQrCode(loginKey, QRCodeGenerator.ECCLevel.M);
+            QRCode qrCode = new QRCode(qrCodeData);
+            Bitmap qrCodeImage = qrCode.GetGraphic(21);
+            return qrCodeImage;
+        }
+    }
+}

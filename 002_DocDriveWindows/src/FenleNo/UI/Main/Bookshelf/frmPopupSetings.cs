@@ -1,0 +1,58 @@
+using System;
+using FenleNo.Utils;
+using FenleNo.Service.MasterServices;
+using FenleNo.Factory;
+namespace FenleNo.UI.Main.Bookshelf
+{
+    public partial class frmPopupSetings : FenleNo.CustomControl.CustomMetroForm
+    {
+        #region Constructor
+
+        public frmPopupSetings()
+        {
+            InitializeComponent();
+            ControlsUtils.InitColorButtonAndThemse(this, this.styleManager);
+            this.Icon = FormFactory.GetIconOfTarger();
+        }
+
+        #endregion Constructor
+
+        private void UpdateTextResource()
+        {
+            this.lblMode.Text = TextResourceUtils.GetResourceByResourceName("Mode");
+            this.lblGuest.Text = TextResourceUtils.GetResourceByResourceName("Guest");
+            this.lblInfo.Text = TextResourceUtils.GetResourceByResourceName("Information");
+            this.btnReportPrb.Text = TextResourceUtils.GetResourceByResourceName("Report a problem");
+            this.btnLogOut.Text = TextResourceUtils.GetResourceByResourceName("Logout");
+            this.btnAbout.Text = TextResourceUtils.GetResourceByResourceName("About");
+        }
+
+        private void btnAbout_Click(object sender, EventArgs e)
+        {
+            this.Hide();
+        }
+
+        private void btnLogOut_Click(object sender, EventArgs e)
+        {
+            AccountManager.Logout();
+        }
+
+        private void frmPopupSetings_Load(object sender, EventArgs e)
+        {
+            String keepKey = SessionManager.CurrentSession.KeepKey;
+            if (!SessionManager.IsGuest)
+            {
+                if (!string.IsNullOrEmpty(keepKey))
+                {
+                    this.lblMode.Text = TextResourceUtils.GetResourceByResourceName("LoginKey");
+                    this.lblGuest.Text = keepKey.Trim().Split(":|:".ToCharArray())[0];
+                }
+                else
+                {
+                    this.lblMode.Visible = false;
+                    this.lblGuest.Visible = false;
+                }
+            }
+        }
+    }
+}
