@@ -3,7 +3,7 @@ namespace Evviria
     ///<summary>
     ///A class that provides a few library-level methods.
     ///</summary>
-    public sealed class Library
+    public sealed partial class Library
     {
         ///<summary>
         ///Obtain the result of the last method invocation.

@@ -3,7 +3,7 @@ namespace Evviria
     /// <summary>
     /// The Matrix class represents an affine transformation matrix.
     /// </summary>
-    public sealed class Matrix
+    public sealed partial class Matrix
     {
         private float m_a;
         private float m_b;

@@ -36,7 +36,7 @@ namespace Evviria
         /// <param name="pause">If the application does not need to pause the parsing process, it can be <c>null</c>.</param>
         /// <returns><c>true</c> means render success. <c>false</c> means render failed.</returns>
         [return: MarshalAs(UnmanagedType.U1)]
-        public bool RenderPage(Evviria.PDF.PixelSource pxsrc, Evviria.PDF.Matrix displayMatrix, UInt32 renderFlags, Evviria.Pause pause)
+        public bool RenderPage(Evviria.PixelSource pxsrc, Evviria.Matrix displayMatrix, UInt32 renderFlags, Evviria.Pause pause)
         {
             if (null == pxsrc || null == displayMatrix)
             {

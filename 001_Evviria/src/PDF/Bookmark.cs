@@ -5,7 +5,7 @@ namespace Evviria.PDF
     /// <summary>
     /// a class which indicates a bookmark object
     /// </summary>
-    public sealed class Bookmark
+    public sealed partial class Bookmark
     {
         // member fields        
         private String m_title;     

@@ -102,7 +102,7 @@ namespace Evviria.PDF
     /// If you want to reuse a destroyed text selection, please call [TextSelection::Release] to release it.
     /// </para>
     /// </summary>
-    public sealed class TextSelection
+    public sealed partial class TextSelection
     {
         private Int64 g_hValue = 0;
         /// <summary>
@@ -151,7 +151,7 @@ namespace Evviria.PDF
     /// <summary>
 	/// The text search object (TextSearch) provides features to search for specified text on a PDF page. Please refer to Evviria PDF SDK document for keyword like search. It is not an regular expression search.
     /// </summary>
-    public sealed class TextSearch
+    public sealed partial class TextSearch
 	{
         private Int64 g_hValue = 0;
         /// <summary>
@@ -200,7 +200,7 @@ namespace Evviria.PDF
     /// <summary>
 	/// Text page is an object containing all information about text in a single PDF page. In Evviria PDF SDK, there is 1 to 1 correspondence between last time and a PDF page. That is to say, each TextPage instance is owned by exact one Page. Text page object is related with text information only. Do not load text page for non-contents PDF page.
     /// </summary>
-    public sealed class TextPage
+    public sealed partial class TextPage
 	{
         private Int64 g_hValue = 0;
         private Int64 g_hLinkValue = 0;

@@ -2,7 +2,7 @@ using DocDrive_Windows.CustomControl;
 using DocDrive_Windows.DocConfig;
 using DocDrive_Windows.Model.Constant;
 using DocDrive_Windows.Service;
-using DocDrive_Windows.Service.MasterServices;
+using static DocDrive_Windows.Service.MasterServices;
 using DocDrive_Windows.Utils;
 using System;
 using System.ComponentModel;

@@ -5,9 +5,8 @@ using System.Windows.Forms;
 using System.Security.Principal;
 using DocDrive_Windows.DocConfig;
 using DocDrive_Windows.Model.Constant;
-using DocDrive_Windows.Service.MasterServices;
+using static DocDrive_Windows.Service.MasterServices;
 using DocDrive_Windows.Utils;
-using DocDrive_Windows.DTO;
 using DocDrive_Windows.WebAPI;
 using System.Collections.Generic;
 using System.Net;
@@ -17,14 +16,12 @@ using NHotkey.WindowsForms;
 using System.Threading;
 using Serilog;
 using Alteridem.WinTouch;
-using torsaRo.Config;
 using DocDrive_Windows.Factory;
 using DocDrive_Windows.PubSubService;
 using DocDrive_Windows.PubSubService.Event;
 using DocDrive_Windows.Utils.Download;
 using DocDrive_Windows.CustomControl;
 using DocDrive_Windows.Service;
-using DocDrive_Windows.Utils.Fcm;
 
 namespace DocDrive_Windows
 {
@@ -87,7 +84,7 @@ namespace DocDrive_Windows
             {
                 Application.EnableVisualStyles();
                 Application.SetCompatibleTextRenderingDefault(false);
-                Application.AddMessageFilter(new MessageFilter());
+                Application.AddMessageFilter(new PrintScreenMessageFilter());
                 Application.ApplicationExit += Application_ApplicationExit;
 
                 //Start logger

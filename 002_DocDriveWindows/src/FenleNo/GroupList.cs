@@ -1,20 +1,20 @@
-using FenleNo.CustomControl;
-using FenleNo.DocConfig;
-using FenleNo.Model.WebResponse;
-using FenleNo.Utils;
+using DocDrive_Windows.CustomControl;
+using DocDrive_Windows.DocConfig;
+using DocDrive_Windows.Model.WebResponse;
+using DocDrive_Windows.Utils;
 using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
-using FenleNo.PubSubService;
-using FenleNo.PubSubService.Event;
-using FenleNo.Model.Constant;
-using FenleNo.UI.Main.Bookshelf;
-using FenleNo.Service;
-using FenleNo.Service.MasterServices;
+using DocDrive_Windows.PubSubService;
+using DocDrive_Windows.PubSubService.Event;
+using DocDrive_Windows.Model.Constant;
+using DocDrive_Windows.UI.Main.Bookshelf;
+using DocDrive_Windows.Service;
+using static DocDrive_Windows.Service.MasterServices;
 
-namespace FenleNo
+namespace DocDrive_Windows
 {
     public class GroupList : GroupBookShelfBase
     {
@@ -139,17 +139,17 @@ namespace FenleNo
                         this.imgLoading.Visible = false;
                         break;
                     case DownloaderState.Pausing:
-                        this.imgLoading.Image = global::FenleNo.Properties.Resources.ic_pause;
+                        this.imgLoading.Image = global::DocDrive_Windows.Properties.Resources.ic_pause;
                         this.imgLoading.Visible = true;
                         this.progressBar.Visible = true;
                         break;
                     case DownloaderState.Building:
-                        this.imgLoading.Image = global::FenleNo.Properties.Resources.Loading;
+                        this.imgLoading.Image = global::DocDrive_Windows.Properties.Resources.Loading;
                         this.imgLoading.Visible = true;
                         this.progressBar.Visible = false;
                         break;
                     case DownloaderState.Error:
-                        this.imgLoading.Image = global::FenleNo.Properties.Resources.error;
+                        this.imgLoading.Image = global::DocDrive_Windows.Properties.Resources.error;
                         this.imgLoading.Visible = true;
                         this.progressBar.Visible = false;
                         this.progressBar.Value = 0;
@@ -166,7 +166,7 @@ namespace FenleNo
                         this.progressBar.Value = 0;
                         break;
                     case DownloaderState.Expired:
-                        this.imgLoading.Image = global::FenleNo.Properties.Resources.expired;
+                        this.imgLoading.Image = global::DocDrive_Windows.Properties.Resources.expired;
                         this.imgLoading.Visible = true;
                         this.progressBar.Visible = false;
                         break;
@@ -411,11 +411,11 @@ namespace FenleNo
         {
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(GroupList));
-            this.imgThumbnail = new FenleNo.CustomControl.MyPicture();
-            this.lblTitle = new FenleNo.CustomControl.MyLabel();
-            this.info = new FenleNo.CustomControl.MyLabel();
+            this.imgThumbnail = new DocDrive_Windows.CustomControl.MyPicture();
+            this.lblTitle = new DocDrive_Windows.CustomControl.MyLabel();
+            this.info = new DocDrive_Windows.CustomControl.MyLabel();
             this.toolTip = new System.Windows.Forms.ToolTip(this.components);
-            this.imgLoading = new FenleNo.CustomControl.MyPicture();
+            this.imgLoading = new DocDrive_Windows.CustomControl.MyPicture();
             ((System.ComponentModel.ISupportInitialize)(this.imgThumbnail)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.imgLoading)).BeginInit();
             this.SuspendLayout();

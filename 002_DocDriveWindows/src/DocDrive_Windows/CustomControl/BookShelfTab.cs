@@ -1,4 +1,3 @@
-using DocDrive_Windows.Bean;
 using MetroFramework.Controls;
 using System.Windows.Forms;
 

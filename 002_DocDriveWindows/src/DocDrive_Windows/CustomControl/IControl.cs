@@ -1,4 +1,3 @@
-using DocDrive_Windows.WebAPI.WebRequest;
 using System.Windows.Forms;
 using DocDrive_Windows.Model;
 using DocDrive_Windows.DocConfig;

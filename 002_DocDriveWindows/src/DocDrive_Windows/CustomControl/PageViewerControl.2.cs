@@ -7,6 +7,7 @@ namespace DocDrive_Windows.CustomControl
         /// </summary>
         private System.ComponentModel.IContainer components = null;
 
+#if REPEATED_PIECE // older copy of InitializeComponent/Dispose in PageViewerControl.Designer.cs: left out of the build
         /// <summary> 
         /// Clean up any resources being used.
         /// </summary>
@@ -337,6 +338,7 @@ namespace DocDrive_Windows.CustomControl
         }
 
         #endregion
+#endif
 
         private MyPanel _mainPanel;
         private System.Windows.Forms.PictureBox _pbLeft;

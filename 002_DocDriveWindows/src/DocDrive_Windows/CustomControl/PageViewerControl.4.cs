@@ -1,9 +1,7 @@
 using System.CodeDom;
 using DocDrive_Windows.UI.Main.Viewer;
 using DocDrive_Windows.Utils;
-using DocDrive_Windows.Utils.Json;
 using DocDrive_Windows.Utils.Shape;
-using DocDrive_Windows.Utils.UIUtils;
 using DocDrive_Windows.Utils.ListView;
 using System;
 using System.Collections.Generic;
@@ -16,12 +14,8 @@ using DocDrive_Windows.PubSubService;
 
 using DocDrive_Windows.WebAPI.WebResponse;
 using Evviria.PDF;
-using Evviria.PDF.Annots;
-using DocDrive_Windows.Utils.Controllers;
 using System.Linq;
-using Evviria.PDF.Actions;
 using MetroFramework.Controls;
-using DocDrive_Windows.MachineUtils;
 using DocDrive_Windows.PubSubService.Event;
 using Task = System.Threading.Tasks.Task;
 using DocDrive_Windows.Model;
@@ -90,6 +84,7 @@ namespace DocDrive_Windows.CustomControl
             _bookShelfSearchResultForm = frmSearchList;
         }
 
+#if REPEATED_PIECE // repeats of the Document/DocumentResponse properties in PageViewerControl.cs: left out of the build
         public Document Document
         {
             get { return _pdfDocument; }
@@ -101,6 +96,7 @@ namespace DocDrive_Windows.CustomControl
             set => _documentResponse = value;
         }
 
+#endif
         public string ShelfId
         {
             get => _shelfId;

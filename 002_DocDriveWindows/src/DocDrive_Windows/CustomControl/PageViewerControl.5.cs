@@ -15,7 +15,6 @@ using DocDrive_Windows.WebAPI.WebResponse;
 using DocDrive_Windows.WebAPI;
 using DocDrive_Windows.Model;
 using Newtonsoft.Json;
-using DocDrive_Windows.WebAPI.WebRequest;
 using PDFReader_Demo_CSharp.BLLayer.PDF;
 
 using System.Windows.Forms.VisualStyles;

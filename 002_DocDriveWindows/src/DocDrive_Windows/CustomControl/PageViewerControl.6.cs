@@ -19,18 +19,14 @@ using DocDrive_Windows.DocConfig;
 using DocDrive_Windows.Model;
 using DocDrive_Windows.Model.Constant;
 using DocDrive_Windows.Model.WebResponse;
-using DocDrive_Windows.MultiFunctionPrinter;
 using DocDrive_Windows.PubSubService;
 using DocDrive_Windows.PubSubService.Event;
 using DocDrive_Windows.Service;
-using DocDrive_Windows.Service.MasterServices;
+using static DocDrive_Windows.Service.MasterServices;
 using DocDrive_Windows.Utils;
 using DocDrive_Windows.Utils.Download;
 using DocDrive_Windows.Utils.Shape;
 using DocDrive_Windows.WebAPI.WebResponse;
-using DocDrive_Windows.WebAPI.WebResponse.Bookshelf;
-using DocDrive_Windows.WindowsForms;
-using com.FlipBook;
 using Evviria;
 using Evviria.PDF;
 using MetroFramework;
@@ -40,7 +36,6 @@ using Size = System.Windows.Size;
 using SoundPlayer = System.Media.SoundPlayer;
 using CommonConst = DocDrive_Windows.Model.Constant.CommonConst;
 using Image = System.Drawing.Image;
-using DocDrive_Windows.Search.Model;
 using Serilog;
 
 namespace DocDrive_Windows.CustomControl

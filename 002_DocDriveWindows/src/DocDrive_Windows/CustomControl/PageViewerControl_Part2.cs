@@ -9,7 +9,7 @@ using DocDrive_Windows.Model.Constant;
 using DocDrive_Windows.Model.Interface;
 using DocDrive_Windows.Model.Interface.Windows;
 using DocDrive_Windows.Service;
-using DocDrive_Windows.Service.MasterServices;
+using static DocDrive_Windows.Service.MasterServices;
 using DocDrive_Windows.PubSubService;
 using DocDrive_Windows.PubSubService.Event;
 using DocDrive_Windows.UI.Main.Viewer;
@@ -21,7 +21,6 @@ using Evviria.PDF;
 using Evviria.PDF.Annotations;
 using DocDrive_Windows.Database;
 using DocDrive_Windows.Model.WebResponse;
-using DocDrive_Windows.Model.DataResult;
 
 namespace DocDrive_Windows.CustomControl
 {

@@ -7,13 +7,15 @@ namespace DocDrive_Windows.DocConfig
         eTextService,
         Zalvozo,
         TorsaRo,
-        Taltavik
+        Taltavik,
+        MeeBook
     }
 
     public enum Product
     {
         Staging,
-        Production
+        Production,
+        Beta
     }
 
     public enum MOUSE_MODE

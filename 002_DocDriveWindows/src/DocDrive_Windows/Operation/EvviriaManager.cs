@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using DocDrive_Windows.CustomControl;
 using DocDrive_Windows.Model.Constant;
 using Evviria.PDF;
-using Evviria.PDF.Internal.Actions;
 using Evviria.PDF.Annotations;
 
 namespace DocDrive_Windows.Operation {

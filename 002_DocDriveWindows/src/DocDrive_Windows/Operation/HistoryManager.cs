@@ -4,13 +4,10 @@ using System.IO;
 using System.Linq;
 using System.Windows;
 using System.Windows.Forms;
-using DocDrive_Windows.UI.Main.Pdf;
 using DocDrive_Windows.Model.Constant;
 using Evviria.PDF;
 using DocDrive_Windows.Model.WebResponse;
-using DocDrive_Windows.Model.Object;
 using DocDrive_Windows.Service;
-using DocDrive_Windows.Model.SessionData;
 
 namespace DocDrive_Windows.Operation {
     public class HistoryManager {

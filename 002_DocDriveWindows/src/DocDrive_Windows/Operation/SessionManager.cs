@@ -1,5 +1,5 @@
 using DocDrive_Windows.DocConfig;
-using DocDrive_Windows.Service.MasterServices;
+using static DocDrive_Windows.Service.MasterServices;
 using System;
 using System.Collections.Generic;
 using DocDrive_Windows.Database;

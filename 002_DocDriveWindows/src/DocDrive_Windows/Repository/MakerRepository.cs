@@ -1,6 +1,5 @@
 using DocDrive_Windows.Database;
 using DocDrive_Windows.Model.Constant;
-using DocDrive_Windows.Model.QueryObject;
 using System.Data.Entity;
 
 namespace DocDrive_Windows.Repository {

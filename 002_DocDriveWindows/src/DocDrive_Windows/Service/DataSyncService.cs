@@ -13,7 +13,6 @@ using DocDrive_Windows.DocConfig;
 using DocDrive_Windows.Model;
 using DocDrive_Windows.Model.Constant;
 using DocDrive_Windows.Model.WebResponse;
-using DocDrive_Windows.PDF.Base;
 using DocDrive_Windows.PubSubService.Event;
 using DocDrive_Windows.Service;
 using DocDrive_Windows.UI.Main.LoadingForm;
@@ -153,7 +152,7 @@ namespace DocDrive_Windows.Service
             return UnSafeSyncDoc(bookMarkPosts.ToList(), doc, "" + shelf_id, int.Parse(srvat));
         }
 
-        private IEnumerable<BookMarkPost> GetAllBookMarks(int shelfId)
+        internal IEnumerable<BookMarkPost> GetAllBookMarks(int shelfId)
         {
             List<DocDrive_Windows.Database.DbAllMarker> markersList =
                     MasterServices.DataContextService.SafeCall(()=>DBHelper.GetCurrentContext().DbAllMarkers.ToList().Where(m=>m.Shelf_id == "" + shelfId).ToList());

@@ -1,4 +1,4 @@
-using DocDrive_Windows.Service.MasterServices;
+using static DocDrive_Windows.Service.MasterServices;
 using System;
 using System.IO;
 using System.Linq;

@@ -7,7 +7,7 @@ using DocDrive_Windows.Model;
 using System.Timers;
 using System.Xml.Serialization;
 using DocDrive_Windows.Model.WebResponse;
-using DocDrive_Windows.Service.MasterServices;
+using static DocDrive_Windows.Service.MasterServices;
 using Newtonsoft.Json;
 using Microsoft.Win32;
 using DocDrive_Windows.DocConfig;

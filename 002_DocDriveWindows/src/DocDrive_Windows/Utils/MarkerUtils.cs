@@ -1,5 +1,5 @@
 using DocDrive_Windows.Database;
-using DocDrive_Windows.Service.MasterServices;
+using static DocDrive_Windows.Service.MasterServices;
 using DocDrive_Windows.WebAPI;
 using DocDrive_Windows.WebAPI.WebResponse;
 using System;

@@ -18,7 +18,7 @@ using DocDrive_Windows.Utils.ListView;
 using DocDrive_Windows.PubSubService.Event;
 using DocDrive_Windows.DocConfig;
 using DocDrive_Windows.Model;
-using DocDrive_Windows.Service.MasterServices;
+using static DocDrive_Windows.Service.MasterServices;
 using DocDrive_Windows.Service;
 
 namespace DocDrive_Windows.Utils

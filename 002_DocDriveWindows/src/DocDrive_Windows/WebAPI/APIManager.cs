@@ -5,7 +5,7 @@ using System.Text;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using RestSharp;
-using DocDrive_Windows.Service.MasterServices;
+using static DocDrive_Windows.Service.MasterServices;
 using Parser;
 using DocDrive_Windows.Utils;
 using System.Threading;
@@ -49,8 +49,8 @@ namespace DocDrive_Windows.WebAPI
         #region Public static method
 
         
-        private static string MAIN_PRODUCTION_URL = "https://docdrive.service.example/api/";
-        private static string MAIN_STAGING_URL = "https://docdrive.staging.service.example/api/";
+        private static string MAIN_PRODUCTION_URL => DocConfig.DocConfigValue.SERVER_URL;
+        private static string MAIN_STAGING_URL => DocConfig.DocConfigValue.SERVER_URL;
 
         private static string ABOUT_MAIN_URL = "http://help.service.example/docdrive";
         private static string ABOUT_ZALVOZO_URL = "";
@@ -640,7 +640,7 @@ namespace DocDrive_Windows.WebAPI
 
         }
 
-        private static RestClient CreateRestClientWithProxy(string URL)
+        internal static RestClient CreateRestClientWithProxy(string URL)
         {
             var restClient = new RestClient(URL);
             try

@@ -6,7 +6,6 @@ using DocDrive_Windows.Utils;
 using RestSharp;
 using System.Threading.Tasks;
 using DocDrive_Windows.Model.Constant;
-using DocDrive_Windows.Utils.Fcm;
 using DocDrive_Windows.DocConfig;
 using DocDrive_Windows.CustomControl;
 using System.Windows.Forms;

@@ -1,4 +1,3 @@
-using DocDrive_Windows.DTO;
 using DocDrive_Windows.Model.Constant;
 using MetroFramework.Controls;
 using System.Drawing;

@@ -2,28 +2,28 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using FenleNo.CustomControl;
-using FenleNo.DocConfig;
-using FenleNo.Utils;
-using FenleNo.WebAPI;
+using DocDrive_Windows.CustomControl;
+using DocDrive_Windows.DocConfig;
+using DocDrive_Windows.Utils;
+using DocDrive_Windows.WebAPI;
 using System.Windows.Forms;
-using FenleNo.Database;
-using FenleNo.Model.Constant;
-using FenleNo.Model.WebResponse;
-using FenleNo.Service;
-using FenleNo.Service.MasterServices;
-using FenleNo.Utils.Download;
-using FenleNo.UI.Main.Login;
-using FenleNo.Factory;
-using FenleNo.PubSubService;
+using DocDrive_Windows.Database;
+using DocDrive_Windows.Model.Constant;
+using DocDrive_Windows.Model.WebResponse;
+using DocDrive_Windows.Service;
+using static DocDrive_Windows.Service.MasterServices;
+using DocDrive_Windows.Utils.Download;
+using DocDrive_Windows.UI.Main.Login;
+using DocDrive_Windows.Factory;
+using DocDrive_Windows.PubSubService;
 using System.IO;
-using FenleNo.PubSubService.Event;
+using DocDrive_Windows.PubSubService.Event;
 using Parser;
-using DLog;
+using static DocDrive_Windows.DLog;
 using MetroFramework;
-using FenleNo_Lib.Utils;
+using DocDrive_Windows_Lib.Utils;
 
-namespace FenleNo.Operation
+namespace DocDrive_Windows.Operation
 {
     public class AccountManager : ISubscriber<LogOutEvent>
     {

@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using DocDrive_Windows.Controller;
 using DocDrive_Windows.DocConfig;
-using DocDrive_Windows.Utils.Invoke;
 using Timer = System.Windows.Forms.Timer;
 
 namespace DocDrive_Windows.CustomControl.Cover

@@ -3,7 +3,6 @@ using DocDrive_Windows.WebAPI.WebResponse;
 using System.Drawing;
 using DocDrive_Windows.DocConfig;
 using DocDrive_Windows.Utils.Shape;
-using DocDrive_Windows.Controller;
 
 namespace DocDrive_Windows.CustomControl.Shape
 {

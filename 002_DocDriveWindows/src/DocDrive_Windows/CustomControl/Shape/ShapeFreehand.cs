@@ -1,4 +1,3 @@
-using DocDrive_Windows.Controller;
 using DocDrive_Windows.DocConfig;
 using DocDrive_Windows.Utils.Shape;
 using DocDrive_Windows.WebAPI.WebResponse;
@@ -23,6 +22,10 @@ namespace DocDrive_Windows.CustomControl.Shape
         /// Mouses current point
         /// </summary>
         private PointF _mouseCurrentPoint = PointF.Empty;
+        /// <summary>
+        /// Touch gestures over the shape
+        /// </summary>
+        private Alteridem.WinTouch.GestureListener _gesture;
         /// <summary>
         /// Constructor.
         /// </summary>
@@ -182,6 +185,87 @@ namespace DocDrive_Windows.CustomControl.Shape
             }
             base.OnMouseDown(e);
         }
+        /// <summary>
+        /// A stroke ends when the mouse is released.
+        /// </summary>
+        /// <param name="e"></param>
+        protected override void OnMouseUp(MouseEventArgs e)
+        {
+            EndStroke();
+            base.OnMouseUp(e);
+        }
+
+        private void EndStroke()
+        {
+            if (isDraw && !string.IsNullOrEmpty(valShape.points) && !valShape.points.EndsWith("|"))
+            {
+                valShape.points += "|";
+            }
+        }
+
+        /// <summary>
+        /// Touch drawing: a pan over the shape draws a stroke as the mouse does.
+        /// </summary>
+        public void InitGesture()
+        {
+            if (_gesture != null)
+            {
+                return;
+            }
+            Alteridem.WinTouch.GestureConfig[] configs = new Alteridem.WinTouch.GestureConfig[] { new Alteridem.WinTouch.GestureConfig() { Id = 4u, Want = 22u, Block = 8u } };
+            _gesture = new Alteridem.WinTouch.GestureListener(this, configs);
+            _gesture.Pan += Gesture_Pan;
+        }
+
+        private void Gesture_Pan(object sender, Alteridem.WinTouch.PanEventArgs e)
+        {
+            if (!isDraw)
+            {
+                return;
+            }
+            isPan = true;
+            var locationDraw = GetCorrectLocation(PointToClient(e.Location));
+            if (!string.IsNullOrEmpty(valShape.points) && !valShape.points.EndsWith("|"))
+            {
+                valShape.points += ",";
+            }
+            valShape.points += ShapeUtils.ConvertPointFtoString(locationDraw);
+            _mouseCurrentPoint = locationDraw;
+            if (e.End)
+            {
+                EndStroke();
+            }
+            Refresh();
+        }
+
+        /// <summary>
+        /// After drawing, the shape's rectangle is cut down to the drawn strokes (the points stay relative to it);
+        /// a shape without strokes keeps no points, so that it is removed.
+        /// </summary>
+        public void UpdatePointOfFreeHandShape()
+        {
+            if (!isDraw)
+            {
+                return;
+            }
+            if (ShapeUtils.GetAllPoinfOfFreeHand(valShape.points) == null || ShapeUtils.GetAllPoinfOfFreeHand(valShape.points).Count == 0)
+            {
+                valShape.points = null;
+                return;
+            }
+            RectangleF oldRect = ShapeUtils.ConvertStringToRectF(valShape.rect);
+            ShapeUtils.ResizeRectOfFreeHand(valShape, ZoomShape);
+            RectangleF cutRect = ShapeUtils.ConvertStringToRectF(valShape.rect);
+            RectangleF newRect = new RectangleF(oldRect.X + cutRect.X, oldRect.Y + cutRect.Y, cutRect.Width, cutRect.Height);
+            valShape.rect = ShapeUtils.ConvertRectFtoString(newRect);
+
+            // The control follows: its bottom stays at the page position of the rectangle's bottom.
+            float bottom = LocationShape.Y + SizeShape.Height - cutRect.Y * ZoomShape;
+            SizeShape = ShapeUtils.IncreaseZoomOfSizeF(cutRect.Size, ZoomShape);
+            LocationShape = new PointF(LocationShape.X + cutRect.X * ZoomShape, bottom - SizeShape.Height);
+            Cursor = Cursors.Default;
+        }
+
         /// <summary>
         /// OnResizeable and update valShape.
         /// </summary>

@@ -9,7 +9,7 @@ using DocDrive_Windows.Database;
 using DocDrive_Windows.DocConfig;
 using DocDrive_Windows.Factory;
 using DocDrive_Windows.Model.WebResponse;
-using DocDrive_Windows.Service.MasterServices;
+using static DocDrive_Windows.Service.MasterServices;
 using DocDrive_Windows.UI.Main.Viewer;
 using DocDrive_Windows.Utils.Download;
 using DocDrive_Windows.WebAPI.WebResponse;

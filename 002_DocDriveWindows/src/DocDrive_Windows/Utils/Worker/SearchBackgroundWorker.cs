@@ -1,4 +1,3 @@
-using DocDrive_Windows.Controller;
 using System.ComponentModel;
 using System.Windows.Forms;
 
@@ -15,6 +14,13 @@ namespace DocDrive_Windows.Utils.Worker
         public const int REPORT_UPDATE_NUMBER = 1;
         public const int REPORT_ADD_ITEMS = 2;
         public const int REPORT_ADD_GROUP = 3;
+
+        public enum SearchStatus
+        {
+            Completed = REPORT_UPDATE_NUMBER,
+            FoundRecord = REPORT_ADD_ITEMS,
+            InProgress = REPORT_ADD_GROUP
+        }
 
         public object Tag { get; set; }
 

@@ -18,13 +18,10 @@ using System.Windows.Threading;
 using DocDrive_Windows.Utils;
 using DocDrive_Windows.Database;
 using DocDrive_Windows;
-using DocDrive_Windows.WebAPI.WebResponse.Bookshelf;
-using DocDrive_Windows.WebAPI.Document;
 using DocDrive_Windows.Service;
 using DocDrive_Windows_Lib.Utils;
 using DocDrive_Windows.UI.Main.LoadingForm;
 using DocDrive_Windows.UI.Main.Viewer;
-using DocDrive_Windows.DAO;
 using DocDrive_Windows.Factory;
 using System.ComponentModel.Design;
 

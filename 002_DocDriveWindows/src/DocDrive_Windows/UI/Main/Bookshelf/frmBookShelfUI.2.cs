@@ -7,31 +7,17 @@
  * restores it. Mode clicks swap the container inside ContainerPanel and disable the toolbar while
  * drawing; updateToast turns it back on once the toast is hidden and no sort is running.
  */
-using DocDrive_Windows.Controller;
-using DocDrive_Windows.Controller.MasterControllerBusiness;
 using DocDrive_Windows.CustomControl;
 using DocDrive_Windows.CustomControl.Cover;
 using DocDrive_Windows.DocConfig;
 using DocDrive_Windows.Model.Constant;
-using DocDrive_Windows.Model.DBClass;
 using DocDrive_Windows.Model.WebResponse;
 using DocDrive_Windows.PubSubService.Event;
 using DocDrive_Windows.Service;
-using DocDrive_Windows.Service.MasterServices;
-using DocDrive_Windows.Service.SQLite;
-using DocDrive_Windows.Service.User;
-using DocDrive_Windows.UI.GUIDialog;
-using DocDrive_Windows.UI.Main.Buttons;
-using DocDrive_Windows.UI.Main.Download;
-using DocDrive_Windows.UI.Main.DrawShelf;
+using static DocDrive_Windows.Service.MasterServices;
 using DocDrive_Windows.UI.Main.LoadingForm;
-using DocDrive_Windows.UI.Main.Player;
-using DocDrive_Windows.UI.Main.QuestView;
-using DocDrive_Windows.UI.Main.SettingPopup;
-using DocDrive_Windows.UI.Popup;
 using DocDrive_Windows.Utils;
 using DocDrive_Windows.Utils.Download;
-using DocDrive_Windows.Utils.GoogleAnalytics;
 using MetroFramework.Controls;
 using Microsoft.Win32;
 using NHotkey.WindowsForms;

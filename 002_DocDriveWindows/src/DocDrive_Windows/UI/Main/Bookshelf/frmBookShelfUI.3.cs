@@ -10,8 +10,7 @@
 using System.Linq;
 using System.Windows.Forms;
 using DocDrive_Windows.Model.WebResponse;
-using DocDrive_Windows.Service.MasterServices;
-using DocDrive_Windows.Service.MasterServices.Redirect;
+using static DocDrive_Windows.Service.MasterServices;
 using DocDrive_Windows.Utils.Download;
 using System.Collections.Generic;
 using DocDrive_Windows.Utils;
@@ -23,7 +22,6 @@ using Parser;
 
 using RestSharp;
 using Newtonsoft.Json;
-using DocDrive_Windows.Config;
 using RestSharp.Deserializers;
 using DocDrive_Windows.DocConfig;
 

@@ -13,13 +13,10 @@ using DocDrive_Windows.CustomControl.Cover;
 using DocDrive_Windows.DocConfig;
 using DocDrive_Windows.Model;
 using DocDrive_Windows.Model.Constant;
-using DocDrive_Windows.Model.DownloadSchema;
 using DocDrive_Windows.Model.WebResponse;
-using DocDrive_Windows.MyMetroForm;
 using DocDrive_Windows.PubSubService.Event;
 using DocDrive_Windows.Service;
-using DocDrive_Windows.Service.MasterServices;
-using DocDrive_Windows.Subscriber;
+using static DocDrive_Windows.Service.MasterServices;
 using DocDrive_Windows.UI.Main.LoadingForm;
 using DocDrive_Windows.Utils;
 using DocDrive_Windows.Utils.Download;
@@ -421,7 +418,7 @@ namespace DocDrive_Windows.UI.Main.Bookshelf
         /// </summary>
         private void mnuUserBookshelfAdd_click(object sender, EventArgs e)
         {
-            FormUserBookShelfAdd = new frmUserBookShelfAdd(this);
+            FormUserBookShelfAdd = new frmAddDocToUserShelf(this);
             FormUserBookShelfAdd.Show();
         }
 

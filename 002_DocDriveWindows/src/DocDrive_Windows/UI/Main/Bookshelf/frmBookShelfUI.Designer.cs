@@ -441,6 +441,8 @@ namespace DocDrive_Windows.UI.Main.Bookshelf
             public List<DocumentResponse> docs;
         }
 
+#if REPEATED_PIECE // repeat of the delegate in frmBookShelfUI.5.cs: left out of the build
         private delegate void dlgformBringToFront();
+#endif
     }
 }

@@ -26,13 +26,12 @@ using DocDrive_Windows.CustomControl.Cover;
 using DocDrive_Windows.Utils;
 using DocDrive_Windows.Utils.Download;
 using DocDrive_Windows.PubSubService.Event;
-using DocDrive_Windows.Service.MasterServices;
+using static DocDrive_Windows.Service.MasterServices;
 using Parser;
 using DocDrive_Windows.Factory;
 using DocDrive_Windows.UI.Main.LoadingForm;
 using DocDrive_Windows.Operation;
 using Alteridem.WinTouch;
-using DocDrive_Windows.UI.Main.SplashScreen;
 
 namespace DocDrive_Windows.UI.Main.Bookshelf
 {
@@ -99,7 +98,7 @@ namespace DocDrive_Windows.UI.Main.Bookshelf
         public ContextMenuStrip _bookShelfMenu;
         private ToolStripMenuItem _toolStripMenuItem;
         private const int BOOKSHELF_ITEM_MAX_LENGTH = 200;
-        private frmUserBookShelfAdd FormUserBookShelfAdd { get; set; }
+        private frmAddDocToUserShelf FormUserBookShelfAdd { get; set; }
         private frmUserBookShelfEdit FormUserBookShelfEdit { get; set; }
         private ToolStripMenuItem _toolStripMenuItemForUserShelf;
         private ToolStripMenuItem _toolStripMenuItemForCustomShelf;

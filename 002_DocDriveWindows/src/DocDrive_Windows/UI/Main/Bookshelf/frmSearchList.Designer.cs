@@ -112,8 +112,8 @@ namespace DocDrive_Windows.UI.Main.Bookshelf
                     foundNo.Refresh();
                 }));
             }
-            catch (ObjectDisposedException ex) { DocDrive_Windows.Utils.Log.DLog.Writer.Error(ex, ""); }
-            catch (InvalidOperationException ex) { DocDrive_Windows.Utils.Log.DLog.Writer.Error(ex, ""); }
+            catch (ObjectDisposedException ex) { DLog.Writer.Error(ex, ""); }
+            catch (InvalidOperationException ex) { DLog.Writer.Error(ex, ""); }
         }
         private void CreateSearchSection(Utils.Worker.SearchBackgroundWorker.SearchType type)
         {
@@ -149,7 +149,7 @@ namespace DocDrive_Windows.UI.Main.Bookshelf
                         }
                         catch (InvalidOperationException ex)
                         {
-                            Utils.Log.DLog.Writer.Error(ex, "Exception");
+                            DLog.Writer.Error(ex, "Exception");
                         }
                     }
                     break;
@@ -303,8 +303,8 @@ namespace DocDrive_Windows.UI.Main.Bookshelf
 
                 var count = listView.Items.Count;
             }
-            catch (ObjectDisposedException ex) { DocDrive_Windows.Utils.Log.DLog.Writer.Error(ex, ""); }
-            catch (InvalidOperationException ex) { DocDrive_Windows.Utils.Log.DLog.Writer.Error(ex, ""); }
+            catch (ObjectDisposedException ex) { DLog.Writer.Error(ex, ""); }
+            catch (InvalidOperationException ex) { DLog.Writer.Error(ex, ""); }
         }
         public void SearchText(string text, Utils.Worker.SearchBackgroundWorker.SearchType type)
         {
@@ -694,7 +694,7 @@ namespace DocDrive_Windows.UI.Main.Bookshelf
                     listView.SelectedIndices.Clear();
                 }
             }
-            catch (Exception ex) { DocDrive_Windows.Utils.Log.DLog.Writer.Error(ex, typeof(frmSearchList).Name); }
+            catch (Exception ex) { DLog.Writer.Error(ex, typeof(frmSearchList).Name); }
         }
 
         protected override void Dispose(bool disposing)

@@ -6,7 +6,7 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Linq;
 using DocDrive_Windows.Database;
-using DocDrive_Windows.Service.MasterServices;
+using static DocDrive_Windows.Service.MasterServices;
 using DocDrive_Windows.UI.Main.Setting;
 using DocDrive_Windows.Utils;
 using DocDrive_Windows.Model.Constant;
@@ -194,6 +194,7 @@ namespace DocDrive_Windows.UI.Main.Bookshelf
         private void metroButton1_Click(object sender, EventArgs e)
         {
             sendSelectionAtMenuSettingEvent((sender as Button).Text);
+            new frmUserGuild().ShowDialog();
         }
 
         void sendSelectionAtMenuSettingEvent(string controlText)

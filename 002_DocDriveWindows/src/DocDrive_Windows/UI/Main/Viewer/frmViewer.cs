@@ -7,7 +7,7 @@ using DocDrive_Windows.Operation;
 using DocDrive_Windows.PubSubService;
 using DocDrive_Windows.PubSubService.Event;
 using DocDrive_Windows.Service;
-using DocDrive_Windows.Service.MasterServices;
+using static DocDrive_Windows.Service.MasterServices;
 using DocDrive_Windows.UI.Main.Bookshelf;
 using DocDrive_Windows.UI.Main.LoadingForm;
 using DocDrive_Windows.Utils;

@@ -1,4 +1,4 @@
-namespace FenleNo.UI.Main.Bookshelf
+namespace DocDrive_Windows.UI.Main.Bookshelf
 {
     partial class frmComfirm
     {

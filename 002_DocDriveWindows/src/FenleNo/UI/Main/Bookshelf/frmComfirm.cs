@@ -1,14 +1,14 @@
 using System;
 using MetroFramework.Forms;
-using FenleNo.Factory;
-using FenleNo.Model.WebResponse;
-using FenleNo.DocConfig;
-using FenleNo.Utils;
+using DocDrive_Windows.Factory;
+using DocDrive_Windows.Model.WebResponse;
+using DocDrive_Windows.DocConfig;
+using DocDrive_Windows.Utils;
 using System.Drawing;
 
-namespace FenleNo.UI.Main.Bookshelf
+namespace DocDrive_Windows.UI.Main.Bookshelf
 {
-    public partial class frmComfirm : FenleNo.CustomControl.CustomMetroForm
+    public partial class frmComfirm : DocDrive_Windows.CustomControl.CustomMetroForm
     {
         public frmComfirm()
         {

@@ -1,10 +1,10 @@
 using System;
-using FenleNo.Utils;
-using FenleNo.Service.MasterServices;
-using FenleNo.Factory;
-namespace FenleNo.UI.Main.Bookshelf
+using DocDrive_Windows.Utils;
+using static DocDrive_Windows.Service.MasterServices;
+using DocDrive_Windows.Factory;
+namespace DocDrive_Windows.UI.Main.Bookshelf
 {
-    public partial class frmPopupSetings : FenleNo.CustomControl.CustomMetroForm
+    public partial class frmPopupSetings : DocDrive_Windows.CustomControl.CustomMetroForm
     {
         #region Constructor
 

@@ -6,10 +6,10 @@
  * which returns rows in on-screen order and leaves out checked rows only while checkboxes are
  * still on.
  */
-using FenleNo.CustomControl;
-using FenleNo.Model.WebResponse;
-using FenleNo.Utils;
-using FenleNo.Utils.ListView;
+using DocDrive_Windows.CustomControl;
+using DocDrive_Windows.Model.WebResponse;
+using DocDrive_Windows.Utils;
+using DocDrive_Windows.Utils.ListView;
 using MetroFramework.Components;
 using System;
 using System.Collections.Generic;
@@ -17,7 +17,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-namespace FenleNo.UI.Main.Bookshelf
+namespace DocDrive_Windows.UI.Main.Bookshelf
 {
     public class frmUserBookShelfEdit : CustomMetroForm
     {
