@@ -55,12 +55,16 @@ namespace Evviria
             return true;
         }
 
-        // Runs a started job to its end; the result is 0 when it finished.
+        // Runs a started job (its start returned 0 and a progress) to its end; the result is 0 when it finished.
         internal static unsafe int ContinueProgress(int ret, _FSCRT_PROGRESS* progress)
         {
-            while (1 == ret)
+            if (0 == ret && null != progress)
             {
-                ret = Import.Function.FSCRT_Progress_Continue(progress, null);
+                do
+                {
+                    ret = Import.Function.FSCRT_Progress_Continue(progress, null);
+                }
+                while (1 == ret);
             }
 
             if (null != progress)

@@ -8,7 +8,7 @@ using System.Linq;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
-namespace DocDrive.StubServer
+namespace DocDriveServer
 {
     /// <summary>A refused call: the JSON error {code, message} with its HTTP status.</summary>
     public class ApiError : Exception

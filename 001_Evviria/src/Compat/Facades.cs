@@ -6,6 +6,9 @@ using Evviria.PDF;
 using Evviria.PDF.Annotations;
 using DateTime = Evviria.DateTime;
 
+// Evviria's own tests start the engine behind the licence check through Module1's externs.
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("DocDrive.Tests")]
+
 internal static class Util
 {
     internal static void SetErrorCodeFromGSDK(int gsdkRet) => Module1.Util_SetErrorCodeFromGSDK(gsdkRet);

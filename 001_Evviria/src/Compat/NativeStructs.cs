@@ -18,6 +18,13 @@
 //     5 FitRect (FitR: l,b,r,t), 6 FitContent (FitB), 7 FitVisibleWidth (FitBH: top), 8 FitBound (FitBV: left).
 //   border style: 0 Solid, 1 Dash, 2 Underline, 3 Beveled, 4 Inset, 5 Cloud.
 //   bitmap format: 5 B,G,R (24bpp), 6 B,G,R,X, 7 B,G,R,A, 8 RGB565, 10 1bpp; stride = width*4 for 6/7.
+//   FSCRT_File_CreateFromFileName mode: 1 read an existing file, 2 create/truncate to write.
+//   Start* functions return 0 with a progress; FSCRT_Progress_Continue returns 1 (again) or 2 (finished).
+//   FSPDF_Annot_Add(page, rect, type, filter NULL, index -1 = append, &annot).
+//   Icon provider callbacks (Cdecl, clientData first): Release(); GetProviderInfo(BSTR* id, uint* version);
+//     HasIcon/CanChangeColor(BSTR* type, BSTR* icon, int* result); GetIcon(BSTR* type, BSTR* icon, uint color,
+//     void** path); SetShadingColor(BSTR* type, BSTR* icon, uint ref, int index, uint* first, uint* second);
+//     GetDisplaySize(BSTR* type, BSTR* icon, float* w, float* h); all return 0 on success.
 using System;
 using System.Runtime.InteropServices;
 

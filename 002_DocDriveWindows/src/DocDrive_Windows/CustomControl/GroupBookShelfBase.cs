@@ -181,6 +181,8 @@ namespace DocDrive_Windows.CustomControl
                 if (opened == null)
                 {
                     frmVideo video = new frmVideo(doc);
+                    video.shelfId = string.IsNullOrWhiteSpace(doc.ShelfId) ? DownloadAll.Instance.currentTab?.Name : doc.ShelfId;
+                    FormFactory.SwitchForm(video);
                     video.Show();
                 }
                 return true;

@@ -32,6 +32,7 @@ using DocDrive_Windows.Service;
 using DocDrive_Windows.Model.Constant;
 using System.IO;
 using System.Runtime.ExceptionServices;
+using Page = Evviria.PDF.Page;
 
 namespace DocDrive_Windows.CustomControl
 {

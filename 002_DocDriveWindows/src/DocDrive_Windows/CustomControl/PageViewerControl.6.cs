@@ -37,6 +37,9 @@ using SoundPlayer = System.Media.SoundPlayer;
 using CommonConst = DocDrive_Windows.Model.Constant.CommonConst;
 using Image = System.Drawing.Image;
 using Serilog;
+using DateTime = System.DateTime;
+using Action = System.Action;
+using Clipboard = System.Windows.Forms.Clipboard;
 
 namespace DocDrive_Windows.CustomControl
 {

@@ -21,6 +21,8 @@ using Evviria.PDF;
 using Evviria.PDF.Annotations;
 using DocDrive_Windows.Database;
 using DocDrive_Windows.Model.WebResponse;
+using DateTime = System.DateTime;
+using Action = System.Action;
 
 namespace DocDrive_Windows.CustomControl
 {

@@ -53,7 +53,9 @@ namespace DocDrive_Windows.DocConfig
         BOTTOMLEFT,
         BOTTOMCENTER,
         BOTTOMRIGHT,
-        MOVE = 99
+        MOVE = 99,
+        UNKNOW = NONE,
+        NORMAL = NONE
     }
 
     public enum RESIZE_BORDER
@@ -108,7 +110,8 @@ namespace DocDrive_Windows.DocConfig
     public enum PageModeR2L
     {
         LeftToRight = 0,
-        RightToLeft = 1
+        RightToLeft = 1,
+        L2R = LeftToRight
     }
 
     public enum PageThumbnailLayout

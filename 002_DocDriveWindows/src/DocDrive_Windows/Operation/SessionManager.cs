@@ -12,6 +12,7 @@ namespace DocDrive_Windows.Operation
 {
     public class SessionManager
     {
+        private static AccountManager AccountManager => Service.MasterServices.AccountManager;
         private DBSession _currentSessionInstance;
         public DBSession CurrentSession
         {

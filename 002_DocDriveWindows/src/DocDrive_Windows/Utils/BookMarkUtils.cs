@@ -12,6 +12,7 @@ using System;
 using System.Linq;
 using System.Windows.Forms;
 using DocDrive_Windows.DocConfig;
+using DateTime = System.DateTime;
 
 namespace DocDrive_Windows.Utils
 {

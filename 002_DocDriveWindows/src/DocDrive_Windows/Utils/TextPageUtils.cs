@@ -25,6 +25,7 @@ using System.Data.SQLite;
 using NHotkey;
 using DocDrive_Windows.Utils.Download;
 using System.Text.RegularExpressions;
+using Font = System.Drawing.Font;
 
 namespace DocDrive_Windows.Utils
 {

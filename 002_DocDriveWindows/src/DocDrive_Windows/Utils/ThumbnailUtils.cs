@@ -20,6 +20,9 @@ using DocDrive_Windows.DocConfig;
 using DocDrive_Windows.Model;
 using static DocDrive_Windows.Service.MasterServices;
 using DocDrive_Windows.Service;
+using DateTime = System.DateTime;
+using Action = System.Action;
+using Font = System.Drawing.Font;
 
 namespace DocDrive_Windows.Utils
 {

@@ -27,6 +27,7 @@ namespace DocDrive_Windows.Operation
 {
     public class AccountManager : ISubscriber<LogOutEvent>
     {
+        private static SessionManager SessionManager => Service.MasterServices.SessionManager;
         // To check whether confirm dialog is alredy exist or not
         private bool isComfirmDialogAlreadyExist = false;
         public string LOGIN_KEY { get; set; }

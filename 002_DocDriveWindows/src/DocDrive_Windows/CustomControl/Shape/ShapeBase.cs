@@ -380,11 +380,12 @@ namespace DocDrive_Windows.CustomControl.Shape
         }
 
         /// <summary>
-        /// Whether the point (control coordinates) lies on the shape: its rectangle, or for a line near the line.
+        /// Whether the point (control coordinates) lies on the shape: near the line of a line shape,
+        /// inside the rectangle of the others.
         /// </summary>
-        private bool IsOnShape(PointF point, bool isRect)
+        private bool IsOnShape(PointF point)
         {
-            if (isRect)
+            if (!(this is LineBase))
             {
                 return ShapeUtils.PointOnRectSegment(point, GetRectFToDraw(), sizeEditPoint);
             }
@@ -397,19 +398,31 @@ namespace DocDrive_Windows.CustomControl.Shape
         /// <summary>
         /// The cursor for the mouse position: a resize cursor over an edit point, SizeAll over a selected shape,
         /// Hand over a shape that is not selected, IBeam (the page's cursor) elsewhere.
+        /// While the mouse only hovers, _resizeKind follows (edit point, MOVE, or UNKNOW) unless
+        /// updateResizeKind is false (during a drag the kind stays).
         /// </summary>
-        protected Cursor ChangeCursorInRect(MouseEventArgs e, bool isRect = true)
+        protected Cursor ChangeCursorInRect(MouseEventArgs e, bool updateResizeKind = true)
         {
-            RESIZE_SHAPE editPoint = GetEditPointAt(e.Location);
-            if (editPoint != RESIZE_SHAPE.UNKNOW)
+            RESIZE_SHAPE kind = GetEditPointAt(e.Location);
+            Cursor cursor;
+            if (kind != RESIZE_SHAPE.UNKNOW)
             {
-                return GetResizeCursor(editPoint);
+                cursor = GetResizeCursor(kind);
             }
-            if (IsOnShape(e.Location, isRect))
+            else if (IsOnShape(e.Location))
             {
-                return isResize ? Cursors.SizeAll : Cursors.Hand;
+                cursor = isResize ? Cursors.SizeAll : Cursors.Hand;
+                kind = isResize ? RESIZE_SHAPE.MOVE : RESIZE_SHAPE.UNKNOW;
             }
-            return Cursors.IBeam;
+            else
+            {
+                cursor = Cursors.IBeam;
+            }
+            if (updateResizeKind && e.Button == MouseButtons.None)
+            {
+                _resizeKind = kind;
+            }
+            return cursor;
         }
 
         protected override void OnMouseDown(MouseEventArgs e)
@@ -421,13 +434,12 @@ namespace DocDrive_Windows.CustomControl.Shape
                 return;
             }
             CloseMenuRightClick();
-            bool isRect = !(this is LineBase);
             if (Cursor == Cursors.Default)
             {
                 // No move came before the press (touch): the cursor is worked out at the first move.
                 isPan = true;
             }
-            Cursor cursor = ChangeCursorInRect(e, isRect);
+            Cursor cursor = ChangeCursorInRect(e, false);
             if (cursor == Cursors.IBeam)
             {
                 // A press beside the shape is a press on the page: the selection ends.
@@ -443,7 +455,7 @@ namespace DocDrive_Windows.CustomControl.Shape
                 isResize = true;
                 isSelected = true;
                 _resizeKind = RESIZE_SHAPE.UNKNOW;
-                Cursor = ChangeCursorInRect(e, isRect);
+                Cursor = ChangeCursorInRect(e, false);
                 Invalidate();
                 if (e.Button == MouseButtons.Right)
                 {

@@ -31,11 +31,13 @@ namespace DocDrive_Windows.Utils.Download
             {
                 return false;
             }
+            // A stored video's name carries "@AE" (FileUtils.CheckExists adds it); the server's does not.
+            string file = doc.file.Replace("@AE", "");
             if (string.IsNullOrEmpty(doc.DownLoadURL))
             {
-                doc.DownLoadURL = APIManager.BuildStringRequestURL(APIManager.GetServerURL() + BookshelfService.DOWNLOAD_BOOK_PATH, "?file=" + doc.file);
+                doc.DownLoadURL = APIManager.BuildStringRequestURL(APIManager.GetServerURL() + BookshelfService.DOWNLOAD_BOOK_PATH, "?file=" + file);
             }
-            string target = CommonConst.BOOK_DIR + doc.file;
+            string target = CommonConst.BOOK_DIR + file;
             string partial = target + PARTIAL_EXTENSION;
             try
             {
@@ -61,7 +63,8 @@ namespace DocDrive_Windows.Utils.Download
                         int read;
                         while ((read = input.Read(buffer, 0, buffer.Length)) > 0)
                         {
-                            if (DownloadAll.Instance.isInterrupted || DownloadAll.Instance.Cancelling)
+                            if (DownloadAll.Instance.isInterrupted || DownloadAll.Instance.Cancelling
+                                || doc.State == DownloaderState.Deleting || doc.State == DownloaderState.Deleted)
                             {
                                 return false;
                             }
@@ -75,7 +78,7 @@ namespace DocDrive_Windows.Utils.Download
                         }
                     }
                 }
-                if (doc.file.ToLower().EndsWith("mp4"))
+                if (file.ToLower().EndsWith("mp4"))
                 {
                     // Videos come plain and are stored encrypted under the "@AE" name.
                     CustomFileStream plain = new CustomFileStream(partial, doc.key);

@@ -76,7 +76,7 @@ namespace DocDrive_Windows.Utils.Download
         public bool isInterrupted { get; private set; }
 
         /// <summary>
-        /// Set while a download is being cancelled (its document deleted).
+        /// Set while the download in progress is being cancelled (its document deleted).
         /// </summary>
         public bool Cancelling { get; private set; }
 
@@ -129,11 +129,12 @@ namespace DocDrive_Windows.Utils.Download
             {
                 return;
             }
-            Cancelling = true;
             try
             {
                 lock (downloading)
                 {
+                    // The document in transfer (first in the queue) stops its transfer or page text.
+                    Cancelling = doc.Equals(downloading.FirstOrDefault());
                     downloading.Remove(doc);
                 }
                 doc.State = DownloaderState.Deleting;
@@ -146,7 +147,7 @@ namespace DocDrive_Windows.Utils.Download
                 {
                     FileUtils.deleteFileSafety(CommonConst.BOOK_DIR + file);
                     FileUtils.deleteFileSafety(CommonConst.BOOK_DIR + file + ".txt");
-                    FileUtils.deleteFileSafety(CommonConst.BOOK_DIR + doc.file + Connection.PARTIAL_EXTENSION);
+                    FileUtils.deleteFileSafety(CommonConst.BOOK_DIR + doc.file.Replace("@AE", "") + Connection.PARTIAL_EXTENSION);
                     FileUtils.deleteFileSafety(CommonConst.BOOK_DIR_THUMB + file.ToLower().Replace(".pdf", ""));
                     ThumbnailUtils.RemoveThumbnail(doc.file);
                 }
@@ -259,6 +260,11 @@ namespace DocDrive_Windows.Utils.Download
                     doc.State = DownloaderState.Error;
                     return;
                 }
+            }
+            if (!FileUtils.CheckExists(doc))
+            {
+                doc.State = DownloaderState.Error;
+                return;
             }
             System.Drawing.Image thumbnail = ThumbnailUtils.GetThumbnail(doc.file, doc.key);
             if (thumbnail != null)

@@ -131,16 +131,16 @@ namespace DocDrive_Windows.UI.Main.Bookshelf
 							return listDoc;
 							
 						}
-						var lstDocument2 = (from d in DownloadAll.Instance.bookShelf.docs
+						var lstDocumentDownloaded = (from d in DownloadAll.Instance.bookShelf.docs
 						                    where docObjects.Where(o => o.key.Equals(d.key)).ToList().Count > 0 && !IGNORE_DOCUMENT.Contains(d.ext)
 						                    && FileUtils.CheckExists(d)
 						                    select SQLite(d)).ToList();
 
-						var listDoc2 = new List<DocumentResponse>();
+						var listDocDownloaded = new List<DocumentResponse>();
 						foreach (var key in docObjects) {
-							addDocByKey(lstDocument2, listDoc2, key);
+							addDocByKey(lstDocumentDownloaded, listDocDownloaded, key);
 						}
-						return listDoc2;
+						return listDocDownloaded;
 					}
 					if (ignore != null) {
 						var lstDocument = (from d in DownloadAll.Instance.bookShelf.docs

@@ -508,7 +508,7 @@ namespace DocDrive_Windows.UI.Main.Bookshelf
                     // reloaded only on HTTP 200; a failed request is not written to the cache.
                     if (Connection.CheckNet())
                     {
-                        response = BookshelfService.DocumentOrderForShelf(dialog, shelfId, lstDocId).Result;
+                        response = BookshelfService.DocumentOrderForShelf(dialog, shelfId, lstDocId, null, null).Result;
 
                         // Successful selection -> Get Server info
                         if (response != null && response.StatusCode == System.Net.HttpStatusCode.OK)
@@ -668,7 +668,7 @@ namespace DocDrive_Windows.UI.Main.Bookshelf
                 bool isOffline = true;
                 var dialogLoading = new ProgressForm(new Action<CustomMetroForm>((dialog) =>
                 {
-                    response = BookshelfService.ResetOrderForShelf(dialog, shelfId).Result;
+                    response = BookshelfService.ResetOrderForShelf(dialog, shelfId, null, null).Result;
 
                     // Successful -> Get Server info
                     if (response != null && response.StatusCode == System.Net.HttpStatusCode.OK)

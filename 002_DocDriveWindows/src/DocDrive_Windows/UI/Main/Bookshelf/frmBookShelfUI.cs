@@ -284,7 +284,7 @@ namespace DocDrive_Windows.UI.Main.Bookshelf
             Is_selected_bookmark = false;
             // The toggle is only ever switched on here; a null or false session value leaves the
             // designer's initial state unchanged.
-            bool? filterOnlyDownloaded = SessionManager.CurrentSession.FilterOnlyDownloaded;
+            bool? filterOnlyDownloaded = MasterServices.SessionManager.CurrentSession.FilterOnlyDownloaded;
             if (filterOnlyDownloaded.HasValue && filterOnlyDownloaded.Value)
             {
                 this.toggleDisplayDownloaded.Checked = filterOnlyDownloaded.Value;
@@ -299,7 +299,7 @@ namespace DocDrive_Windows.UI.Main.Bookshelf
             loader.onFinish += Loader_onFinish;
             this.MouseClick += new MouseEventHandler(Mouse_Click);
             this.mLastState = this.WindowState;
-            if (SessionManager.IsGuest)
+            if (MasterServices.SessionManager.IsGuest)
             {
                 ShowHideButtonOnForm(btnNotify, false);
             }
@@ -339,9 +339,9 @@ namespace DocDrive_Windows.UI.Main.Bookshelf
             // "x."/"y." prefixes, for example LOCATION followed by "120 ,340".
             Program.EventAggregator.PublishEvent<DocDrive_Windows.Service.SendLogData>(new DocDrive_Windows.Service.SendLogData
             {
-                loginid = SessionManager.CurrentSession.LoginID,
+                loginid = MasterServices.SessionManager.CurrentSession.LoginID,
                 managementid = DeviceInfoUtils.GetManagementID(),
-                org_code = SessionManager.CurrentSession.Org_Code,
+                org_code = MasterServices.SessionManager.CurrentSession.Org_Code,
                 contents_code = "",
                 created_at = DateTime.UtcNow.ToString(DocConfigValue.DATE_FORMAT),
                 log_type = GAEventCategory.EVENT,
@@ -359,7 +359,6 @@ namespace DocDrive_Windows.UI.Main.Bookshelf
                 label_title = "",
                 pageIndex = ""
             });
-            loader.onFinish += Loader_onFinish;
         }
 
         /// <summary>
@@ -385,9 +384,9 @@ namespace DocDrive_Windows.UI.Main.Bookshelf
                 });
                 Program.EventAggregator.PublishEvent<DocDrive_Windows.Service.SendLogData>(new DocDrive_Windows.Service.SendLogData
                 {
-                    loginid = SessionManager.CurrentSession.LoginID,
+                    loginid = MasterServices.SessionManager.CurrentSession.LoginID,
                     managementid = DeviceInfoUtils.GetManagementID(),
-                    org_code = SessionManager.CurrentSession.Org_Code,
+                    org_code = MasterServices.SessionManager.CurrentSession.Org_Code,
                     contents_code = "",
                     created_at = DateTime.UtcNow.ToString(DocConfigValue.DATE_FORMAT),
                     log_type = GAEventCategory.EVENT,
@@ -425,9 +424,9 @@ namespace DocDrive_Windows.UI.Main.Bookshelf
                 });
                 Program.EventAggregator.PublishEvent<DocDrive_Windows.Service.SendLogData>(new DocDrive_Windows.Service.SendLogData
                 {
-                    loginid = SessionManager.CurrentSession.LoginID,
+                    loginid = MasterServices.SessionManager.CurrentSession.LoginID,
                     managementid = DeviceInfoUtils.GetManagementID(),
-                    org_code = SessionManager.CurrentSession.Org_Code,
+                    org_code = MasterServices.SessionManager.CurrentSession.Org_Code,
                     contents_code = "",
                     created_at = DateTime.UtcNow.ToString(DocConfigValue.DATE_FORMAT),
                     log_type = GAEventCategory.EVENT,
@@ -495,16 +494,16 @@ namespace DocDrive_Windows.UI.Main.Bookshelf
             this.txtSearch.KeyPress += new KeyPressEventHandler(this.TxtSearch_KeyPress);
             this.FormBorderStyle = FormBorderStyle.None;
             Is_selected_bookmark = false;
-            bool? filterOnlyDownloaded = SessionManager.CurrentSession.FilterOnlyDownloaded;
+            bool? filterOnlyDownloaded = MasterServices.SessionManager.CurrentSession.FilterOnlyDownloaded;
             if (filterOnlyDownloaded.HasValue && filterOnlyDownloaded.Value)
             {
                 this.toggleDisplayDownloaded.Checked = filterOnlyDownloaded.Value;
             }
-            if (SessionManager.CurrentSession.bookShelfResult != null)
+            if (MasterServices.SessionManager.CurrentSession.bookShelfResult != null)
             {
                 // The cached shelf is parsed once and stored in DownloadAll; all three theme
                 // values are then derived from that stored object through GetBarColor.
-                DownloadAll.Instance.bookShelf = JParser.toObject<BookShelfResponse>(SessionManager.CurrentSession.bookShelfResult, true);
+                DownloadAll.Instance.bookShelf = JParser.toObject<BookShelfResponse>(MasterServices.SessionManager.CurrentSession.bookShelfResult, true);
                 ThemseManager.THEMES_COLOR = ControlsUtils.GetBarColor(DownloadAll.Instance.bookShelf).color;
                 ThemseManager.THEMES_COLOR_STYLE = ControlsUtils.GetBarColor(DownloadAll.Instance.bookShelf).colorTextboxBorder;
                 ThemseManager.THEMES_COLOR_TITLE_BAR = ControlsUtils.GetBarColor(DownloadAll.Instance.bookShelf).colorTitleBar;
@@ -522,7 +521,7 @@ namespace DocDrive_Windows.UI.Main.Bookshelf
             loader.onFinish += Loader_onFinish;
             this.mLastState = this.WindowState;
             mainPanel.MouseWheel += new MouseEventHandler(MainPanel_MouseWheel);
-            if (SessionManager.IsGuest)
+            if (MasterServices.SessionManager.IsGuest)
             {
                 ShowHideButtonOnForm(btnNotify, false);
             }
@@ -630,7 +629,7 @@ namespace DocDrive_Windows.UI.Main.Bookshelf
             // shelf stays on screen.
             if (DownloadAll.Instance.bookShelf.user_expired)
             {
-                AccountManager.UpdateAccountStatus(ACCOUNT_STATUS.EXPIRED);
+                MasterServices.AccountManager.UpdateAccountStatus(ACCOUNT_STATUS.EXPIRED);
                 progresser?.Close();
                 return;
             }
@@ -640,9 +639,9 @@ namespace DocDrive_Windows.UI.Main.Bookshelf
                 // The saved shelf is reselected only when a tab with that key exists; if selection
                 // throws, the progress form is closed and processing continues with whatever tab
                 // is selected.
-                if (tabControl.TabPages.ContainsKey(SessionManager.CurrentSession.CurrentShelf))
+                if (tabControl.TabPages.ContainsKey(MasterServices.SessionManager.CurrentSession.CurrentShelf))
                 {
-                    this.tabControl.SelectTab(SessionManager.CurrentSession.CurrentShelf);
+                    this.tabControl.SelectTab(MasterServices.SessionManager.CurrentSession.CurrentShelf);
                 }
             }
             catch

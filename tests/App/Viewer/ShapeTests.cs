@@ -1,0 +1,159 @@
+using System.Drawing;
+using System.Globalization;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using DocDrive_Windows.CustomControl.Shape;
+using DocDrive_Windows.DocConfig;
+using DocDrive_Windows.Utils.Shape;
+using DocDrive_Windows.WebAPI.WebResponse;
+using Xunit;
+
+namespace DocDrive.Tests.App.Viewer
+{
+    /// <summary>
+    /// Shapes over a page (job 9): drawn on a panel as the viewer does (page at 10,10, zoom 1), then
+    /// driven with the mouse: select, resize, move, freehand strokes; each change lands in valShape.
+    /// </summary>
+    public class ShapeTests
+    {
+        public ShapeTests()
+        {
+            Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
+        }
+
+        private static T OnPanel<T>(T shape, ValShape valShape, PointF location, SizeF size) where T : ShapeBase
+        {
+            var panel = new Panel { Size = new Size(800, 1000) };
+            shape.Parent = panel;
+            shape.isLeft = true;
+            shape.valShape = valShape;
+            shape.CanvasMarginLeft = 10;
+            shape.MarginLeft = 10;
+            shape.MarginTop = 10;
+            shape.ZoomShape = 1;
+            shape.LocationShape = location;
+            shape.SizeShape = size;
+            panel.Controls.Add(shape);
+            return shape;
+        }
+
+        private static void Mouse(Control c, string handler, MouseButtons button, Point p)
+        {
+            typeof(Control).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(c, new object[] { new MouseEventArgs(button, 1, p.X, p.Y, 0) });
+        }
+
+        private static void Paint(Control c)
+        {
+            using (var bitmap = new Bitmap(c.Width, c.Height))
+            using (var g = Graphics.FromImage(bitmap))
+            {
+                typeof(Control).GetMethod("OnPaint", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(c, new object[] { new PaintEventArgs(g, c.ClientRectangle) });
+            }
+        }
+
+        /// <summary>Selects the shape with a press on it; the paint then shows its edit points.</summary>
+        private static void Select(ShapeBase shape, Point onShape)
+        {
+            Mouse(shape, "OnMouseMove", MouseButtons.None, onShape);
+            Mouse(shape, "OnMouseDown", MouseButtons.Left, onShape);
+            Mouse(shape, "OnMouseUp", MouseButtons.Left, onShape);
+            Paint(shape);
+        }
+
+        private static RectangleF Rect(ValShape valShape) => ShapeUtils.ConvertStringToRectF(valShape.rect);
+
+        [Fact]
+        public void Rectangle_DraggedAtItsBottomRightPoint_GrowsOnThePage()
+        {
+            // 200 x 100 at page x 100, bottom y 500 (PDF units, y upwards)
+            var valShape = new ValShape { pattern = (int)ShapeType.Rect, color = 1, rect = "100,500,200,100" };
+            var shape = OnPanel(new ShapeRectangle(), valShape, new PointF(100, 192), new SizeF(200, 100));
+            Assert.Equal(new Rectangle(100, 192, 220, 120), shape.Bounds);
+
+            Select(shape, new Point(110, 60));
+            Assert.True(shape.isResize);
+
+            var corner = new Point(210, 110);               // the bottom-right edit point, in the shape
+            Mouse(shape, "OnMouseMove", MouseButtons.None, corner);
+            Assert.Equal(Cursors.SizeNWSE, shape.Cursor);
+            Mouse(shape, "OnMouseDown", MouseButtons.Left, corner);
+            Mouse(shape, "OnMouseMove", MouseButtons.Left, new Point(240, 130));
+            Mouse(shape, "OnMouseUp", MouseButtons.Left, new Point(240, 130));
+
+            Assert.Equal(new RectangleF(100, 480, 230, 120), Rect(valShape));
+            Assert.Equal(new Size(250, 140), shape.Size);
+        }
+
+        [Fact]
+        public void Ellipse_DraggedByItsBody_MovesOnThePage()
+        {
+            var valShape = new ValShape { pattern = (int)ShapeType.Circle, color = 2, rect = "100,500,200,100" };
+            var shape = OnPanel(new ShapeEllipse(), valShape, new PointF(100, 192), new SizeF(200, 100));
+            Select(shape, new Point(110, 60));
+
+            Mouse(shape, "OnMouseMove", MouseButtons.None, new Point(110, 60));
+            Assert.Equal(Cursors.SizeAll, shape.Cursor);
+            Mouse(shape, "OnMouseDown", MouseButtons.Left, new Point(110, 60));
+            Mouse(shape, "OnMouseMove", MouseButtons.Left, new Point(150, 40));
+            Mouse(shape, "OnMouseUp", MouseButtons.Left, new Point(150, 40));
+
+            Assert.Equal(new Point(140, 172), shape.Location);
+            Assert.Equal(new RectangleF(140, 520, 200, 100), Rect(valShape));
+        }
+
+        [Fact]
+        public void Line_DraggedByItsBody_MovesBothEnds()
+        {
+            var valShape = new ValShape { pattern = (int)ShapeType.Line, color = 0, pnt1 = "100,500", pnt2 = "300,400", rect = "100,400,200,100" };
+            var shape = new ShapeLine();
+            var panel = new Panel { Size = new Size(800, 1000) };
+            shape.Parent = panel;
+            shape.valShape = valShape;
+            shape.MarginLeft = 10;
+            shape.MarginTop = 10;
+            shape.ZoomShape = 1;
+            shape.PointStart = new PointF(100, 292);         // page height 792: y from the top
+            shape.PointEnd = new PointF(300, 392);
+            shape.InitLine();
+            panel.Controls.Add(shape);
+            Assert.Equal(new Rectangle(100, 292, 220, 120), shape.Bounds);
+
+            var middle = new Point(110, 60);                   // on the line, half way
+            Select(shape, middle);
+            Mouse(shape, "OnMouseMove", MouseButtons.None, middle);
+            Assert.Equal(Cursors.SizeAll, shape.Cursor);
+            Mouse(shape, "OnMouseDown", MouseButtons.Left, middle);
+            Mouse(shape, "OnMouseMove", MouseButtons.Left, new Point(130, 50));
+            Mouse(shape, "OnMouseUp", MouseButtons.Left, new Point(130, 50));
+
+            Assert.Equal("120,510", valShape.pnt1);
+            Assert.Equal("320,410", valShape.pnt2);
+        }
+
+        [Fact]
+        public void Freehand_TwoStrokes_KeepTheirPointsAndTheRectangleShrinksToThem()
+        {
+            var valShape = new ValShape { pattern = (int)ShapeType.FreeHand, color = 3, rect = "0,0,600,800" };
+            var shape = OnPanel(new ShapeFreehand(), valShape, new PointF(0, 0), new SizeF(600, 800));
+            Paint(shape);                                       // no points yet: drawing starts
+            Assert.True(shape.isDraw);
+
+            Mouse(shape, "OnMouseDown", MouseButtons.Left, new Point(110, 110));
+            Mouse(shape, "OnMouseMove", MouseButtons.Left, new Point(160, 110));
+            Mouse(shape, "OnMouseUp", MouseButtons.Left, new Point(160, 110));
+            Mouse(shape, "OnMouseDown", MouseButtons.Left, new Point(110, 210));
+            Mouse(shape, "OnMouseMove", MouseButtons.Left, new Point(210, 210));
+            Mouse(shape, "OnMouseUp", MouseButtons.Left, new Point(210, 210));
+
+            Assert.Equal(2, ShapeUtils.GetListLine(valShape.points.TrimEnd('|')).Length);
+
+            shape.UpdatePointOfFreeHandShape();
+            // strokes from x 100 to 200 and y (upwards) 600 to 700, plus 10 around them
+            Assert.Equal(new RectangleF(90, 590, 120, 120), Rect(valShape));
+            Assert.Equal(new Rectangle(90, 90, 140, 140), shape.Bounds);
+        }
+    }
+}
