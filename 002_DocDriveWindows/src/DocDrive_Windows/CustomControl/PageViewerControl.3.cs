@@ -36,6 +36,8 @@ namespace DocDrive_Windows.CustomControl
 {
     public partial class PageViewerControl : UserControl, ISubscriber<CacheStreamDeleteEvent>
     {
+        private static SessionManager SessionManager => Service.MasterServices.SessionManager;
+        private static DataSyncService DataSyncService => Service.MasterServices.DataSyncService;
         private void treeView_AfterSelect(object sender, TreeViewEventArgs e)
         {
             int pageIndex;

@@ -22,6 +22,8 @@ namespace DocDrive_Windows.UI.Main.Login
 {
     public partial class frmLogin : CustomMetroForm, ISubscriber<GuestLogin>, ISubscriber<UserLoginEvent>
     {
+        private static SessionManager SessionManager => Service.MasterServices.SessionManager;
+        private static AccountManager AccountManager => Service.MasterServices.AccountManager;
         private bool _isClickTxtLoginKey;
 
         public frmLogin()

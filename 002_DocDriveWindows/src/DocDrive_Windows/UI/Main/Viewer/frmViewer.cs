@@ -33,6 +33,8 @@ namespace DocDrive_Windows.UI.Main.Viewer
 {
     public class frmViewer : CustomMetroForm
     {
+        private static HistoryManager HistoryManager => Service.MasterServices.HistoryManager;
+        private static UriSchemeManager UriSchemeManager => Service.MasterServices.UriSchemeManager;
         private PageViewerControl _viewerControl;
         private List<PageViewerControl> listPageViewerControl = new List<PageViewerControl>();
         private BookShelfResponse _bookShelf;
