@@ -10,9 +10,14 @@ namespace DocDrive_Windows.CustomControl
     {
         public void InvokeInUIThread(Action<object> action, object param)
         {
+            InvokeInUIThread<object>(action, param);
+        }
+
+        public void InvokeInUIThread<T>(Action<T> action, T param)
+        {
             if (InvokeRequired)
             {
-                Invoke(action, param);
+                Invoke(action, new object[] { param });
             }
             else
             {

@@ -951,8 +951,8 @@ namespace DocDrive_Windows.Service
                     mDoc1.SaveToFile(strDirtyFile, 4u, null);
                     if (dbDoc != null)
                     {
-                        string lastPageOpened = dbDoc.Last_page_opened;
-                        string lastPosition = dbDoc.Last_page_opened;
+                        int lastPageOpened = dbDoc.Last_page_opened;
+                        int lastPosition = dbDoc.Last_page_opened;
                     }
                     FSDKobject ofDocumentDirty = new FSDKobject();
 

@@ -104,7 +104,7 @@ namespace DocDrive_Windows.UI.Main.BookMarkList
         private ListView CreateListView(bool isBookViewer)
         {
             ListView list = new BookMarkListView();
-            list.BorderStyle = BorderStyle.None;
+            list.BorderStyle = System.Windows.Forms.BorderStyle.None;
             list.Dock = DockStyle.Fill;
             list.Location = new System.Drawing.Point(3, 3);
             list.Name = "listView";

@@ -80,7 +80,7 @@ namespace DocDrive_Windows.UI.Main.Login
             }
             else
             {
-                SessionManager.SaveKey("", "", "");
+                SessionManager.SaveKey("", "", "", false);
             }
 
             // 入力ボックスFocus設定

@@ -315,7 +315,7 @@ namespace DocDrive_Windows.UI.Main.Viewer
             
             new ProgressForm((dialog) =>
             {
-                BookshelfService.VerifyExpiredDocument(dialog, shelfCurId, docCurId);
+                BookshelfService.VerifyExpiredDocument(dialog, shelfCurId, docCurId, true, true);
             },
             TextResourceUtils.GetResourceByResourceName("Loading")).ShowDialog();
             
@@ -469,11 +469,11 @@ namespace DocDrive_Windows.UI.Main.Viewer
             {
                 foreach (var item in shelfEntity.docs)
                 {
-                    DocumentResponse doc = Parser.JParser.toObject<DocumentResponse>(item.ToString(), true);
+                    DocumentResponse shelfDoc = Parser.JParser.toObject<DocumentResponse>(item.ToString(), true);
 
-                    if (currentDocument.key == doc.key)
+                    if (currentDocument.key == shelfDoc.key)
                     {
-                        currentDocument.source_shelf_id = doc.source_shelf_id;
+                        currentDocument.source_shelf_id = shelfDoc.source_shelf_id;
                     }
                 }   
             }
@@ -504,7 +504,7 @@ namespace DocDrive_Windows.UI.Main.Viewer
                 if (!MasterServices.SessionManager.IsGuest && listPageViewerControl.Count == 0)
                 {
                     new ProgressForm((dialog) => {
-                        BookshelfService.VerifyExpiredDocument(dialog, currentDocument.ShelfId, currentDocument.key, true);
+                        BookshelfService.VerifyExpiredDocument(dialog, currentDocument.ShelfId, currentDocument.key, true, true);
                     },
                     TextResourceUtils.GetResourceByResourceName("Loading")).ShowDialog(this);
 
@@ -1119,11 +1119,11 @@ namespace DocDrive_Windows.UI.Main.Viewer
             {
                 if (e.Delta > 0)
                 {
-                    _viewerControl.PreviousPage();
+                    _viewerControl.PreviousPage(false);
                 }
                 else
                 {
-                    _viewerControl.NextPage();
+                    _viewerControl.NextPage(false);
                 }
             }
         }

@@ -1,0 +1,107 @@
+using System.Linq;
+using System.Threading;
+using DocDrive_Windows.DocConfig;
+using DocDrive_Windows.Model.WebResponse;
+using DocDrive_Windows.Operation;
+using DocDrive_Windows.Service;
+using DocDrive_Windows.WebAPI;
+using Xunit;
+
+namespace DocDrive.Tests.App.Web
+{
+    /// <summary>Signing in and out against the server stand-in, as the login and settings forms do.</summary>
+    [Collection("Program state")]
+    public class AccountTests
+    {
+        public AccountTests()
+        {
+            WebSession.Begin();
+        }
+
+        /// <summary>Sign-in with ID and key: the server's key is kept in the session and sent on later calls.</summary>
+        [Fact]
+        public void SignInKeepsTheServersKey()
+        {
+            using (var standIn = new StandIn())
+            {
+                string authKey = WebSession.SignIn("demo", "DEMO-1234-ABCD");
+
+                Assert.Equal(ACCOUNT_STATUS.AUTHED, MasterServices.AccountManager.STATUS);
+                Assert.Equal(authKey, MasterServices.SessionManager.CurrentSession.AuthKey);
+                Assert.Equal("demo", standIn.Server.Store.SessionUser(authKey).LoginId);
+            }
+        }
+
+        /// <summary>A wrong key, a full device list and an ended account each end in their own status and a message.</summary>
+        [Theory]
+        [InlineData("demo", "DEMO-0000-0000", ACCOUNT_STATUS.LOGIN_FAILED)]
+        [InlineData("second", "SECO-5678-EFGH", ACCOUNT_STATUS.LIMITED_DEVIVE_OVER)]
+        [InlineData("expired", "EXPI-0000-IJKL", ACCOUNT_STATUS.EXPIRED)]
+        public void RefusedSignInSetsTheStatus(string loginId, string loginKey, ACCOUNT_STATUS status)
+        {
+            using (var standIn = new StandIn())
+            using (var dialogs = new DialogCloser())
+            {
+                MasterServices.SessionManager.Logout();
+                // "second" may use one device, and another device already holds it.
+                standIn.Server.Store.Login("second", "SECO5678EFGH", null, false, "OTHER-DEVICE", "", "other");
+
+                Assert.Null(WebSession.SignIn(loginId, loginKey));
+
+                Assert.Equal(status, MasterServices.AccountManager.STATUS);
+                Assert.NotNull(StandIn.WaitFor(() => dialogs.Messages.FirstOrDefault()));
+            }
+        }
+
+        /// <summary>At start the saved key signs in again: the shelves load with it, no new sign-in.</summary>
+        [Fact]
+        public void SavedKeySignsInAgainAtStart()
+        {
+            using (var standIn = new StandIn())
+            {
+                MasterServices.SessionManager.SaveKey("demo", "DEMO-1234-ABCD", "", true);
+                string authKey = WebSession.SignIn("demo", "DEMO-1234-ABCD");
+
+                var restarted = new SessionManager();
+                restarted.InitSession();
+                MasterServices.AccountManager.ForceLogin(restarted.CurrentSession.AuthKey);
+                BookShelfResponse shelf = BookshelfService.LoadBookAndBookShelf(null, r => { }, (u, e) => { }, true).Result;
+
+                Assert.Equal(authKey, restarted.CurrentSession.AuthKey);
+                Assert.Contains(shelf.shelves, s => s.title == "Shared Shelf A");
+            }
+        }
+
+        /// <summary>Log-out ends the session on the server and clears the kept key.</summary>
+        [Fact]
+        public void LogOutEndsTheSession()
+        {
+            using (var standIn = new StandIn())
+            {
+                string authKey = WebSession.SignIn("demo", "DEMO-1234-ABCD");
+
+                MasterServices.AccountManager.Logout();
+
+                Assert.NotNull(StandIn.WaitFor(() => standIn.Server.Store.SessionUser(authKey) == null ? "" : null));
+                Assert.NotNull(StandIn.WaitFor(() => MasterServices.SessionManager.CurrentSession.AuthKey == "" ? "" : null));
+            }
+        }
+
+        /// <summary>Merging a second account brings its shelves into the signed-in one.</summary>
+        [Fact]
+        public void MergeBringsTheSecondAccountsShelves()
+        {
+            using (var standIn = new StandIn())
+            {
+                WebSession.SignIn("demo", "DEMO-1234-ABCD");
+                AccessRespone result = null;
+
+                MasterServices.AccountManager.MergeAccount("second", "SECO-5678-EFGH", r => result = r, (u, e) => { }).Wait();
+                BookShelfResponse shelf = BookshelfService.LoadBookAndBookShelf(null, r => { }, (u, e) => { }, true).Result;
+
+                Assert.Equal(200, result.code);
+                Assert.Contains(shelf.shelves, s => s.title == "Archive");
+            }
+        }
+    }
+}
