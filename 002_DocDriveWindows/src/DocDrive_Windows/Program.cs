@@ -80,7 +80,7 @@ namespace DocDrive_Windows
             Application.SetUnhandledExceptionMode(UnhandledExceptionMode.CatchException);
             AppDomain.CurrentDomain.UnhandledException += new UnhandledExceptionEventHandler(domain_UnhandledException);
 
-            if (mutex.WaitOne(TimeSpan.Zero, true))
+            if (mutex.WaitOne(TimeSpan.Zero, true) && URINativeMethods.LockInstance("{0A49D547-FEBF-4BB5-8366-7872EAD52A84}"))
             {
                 Application.EnableVisualStyles();
                 Application.SetCompatibleTextRenderingDefault(false);

@@ -19,12 +19,11 @@ namespace DocDrive_Windows.Database
         {
             bool IsReleaseEnv = true;
             var conn = System.Configuration.ConfigurationManager.ConnectionStrings["DBEntities"].ConnectionString;
-            string result = conn.Replace("|DataDirectory|Database", Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\meebook");
+            string result = conn.Replace("|DataDirectory|Database", Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\torsaro");
             return IsReleaseEnv ? result : conn;
         }
         protected override void OnModelCreating(DbModelBuilder modelBuilder)
         {
-            throw new UnintentionalCodeFirstException();
         }
         public virtual DbSet<DbAllMarker> DbAllMarkers { get; set; }
         public virtual DbSet<DbDoc> DbDocs { get; set; }

@@ -19,6 +19,7 @@ namespace DocDrive_Windows.Database
             {
                 dbPath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\meebook\\local.db";
             }
+            Directory.CreateDirectory(dbPath.Substring(0, dbPath.LastIndexOf('\\')));
             if (!File.Exists(dbPath))
             {
                 FileStream fs = null;

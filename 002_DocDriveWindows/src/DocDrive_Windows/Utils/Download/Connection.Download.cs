@@ -81,9 +81,9 @@ namespace DocDrive_Windows.Utils.Download
                 if (file.ToLower().EndsWith("mp4"))
                 {
                     // Videos come plain and are stored encrypted under the "@AE" name.
-                    CustomFileStream plain = new CustomFileStream(partial, doc.key);
-                    bool encrypted = plain.EcryptedFile(target.Insert(target.LastIndexOf('.'), "@AE"), doc.key);
-                    plain.Close();
+                    CustomFileStream plain = FileStreamManager.GetFileStream(partial, FileMode.Open, doc.key);
+                    bool encrypted = plain != null && plain.EcryptedFile(target.Insert(target.LastIndexOf('.'), "@AE"), doc.key);
+                    FileStreamManager.CloseFileStream(plain);
                     return encrypted;
                 }
                 if (File.Exists(target))

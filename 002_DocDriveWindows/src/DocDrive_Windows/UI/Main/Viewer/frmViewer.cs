@@ -276,6 +276,10 @@ namespace DocDrive_Windows.UI.Main.Viewer
             HistoryManager.HistoryPage = null;
             PageViewerControl searchOldTab = null;
             searchOldTab = listPageViewerControl.FirstOrDefault(a => a.Name.Equals(_currentTab.Name));
+            // Mono selects the first tab page as soon as it is added, before its viewer is in the list;
+            // AddTabToTablist shows that tab itself.
+            if (searchOldTab == null)
+                return;
             if (_viewerControl.oldPage != -2)
             {
                 Program.EventAggregator.PublishEvent(new GoogleAnalyticsEvent()

@@ -1,0 +1,121 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using DocDrive.Tests.App.Web;
+using DocDrive.Tests.PdfLibrary;
+using DocDrive_Windows.CustomControl;
+using DocDrive_Windows.DocConfig;
+using DocDrive_Windows.Factory;
+using DocDrive_Windows.Model.Constant;
+using DocDrive_Windows.Model.WebResponse;
+using DocDrive_Windows.Service;
+using DocDrive_Windows.UI.Main.Viewer;
+using DocDrive_Windows.Utils.Download;
+using Xunit;
+
+namespace DocDrive.Tests.App.Viewer
+{
+    /// <summary>
+    /// The viewer behind the licence check: the test starts the engine's manager and PDF module itself, then
+    /// runs a guest session (documents are read as they lie in the book folder; no expiry check, no sync)
+    /// with one shelf holding two documents: Alpha (3 pages, outline) and Beta (2 pages).
+    /// </summary>
+    public sealed class ViewerSession : IDisposable
+    {
+        public const int ShelfId = 9701;
+
+        public DocumentResponse Alpha { get; }
+        public DocumentResponse Beta { get; }
+
+        public ViewerSession()
+        {
+            Module1.FSCRT_Library_CreateDefaultMgr();
+            Module1.FSCRT_PDFModule_Initialize();
+
+            WebSession.Begin();
+            MasterServices.SessionManager.CurrentSession.IsQuest = true;
+
+            Alpha = Document("viewer-alpha", new[] { "Alpha one", "Alpha two", "Alpha three two" }, true);
+            Beta = Document("viewer-beta", new[] { "Beta one", "Beta two" }, false);
+            DownloadAll.Instance.bookShelf = new BookShelfResponse
+            {
+                shelves = new List<ShelfInfo> { new ShelfInfo { id = ShelfId, shelf_type = 1, title = "Viewer", docs = new List<object>() } },
+                docs = new List<DocumentResponse> { Alpha, Beta },
+                srvat = "0"
+            };
+        }
+
+        private static DocumentResponse Document(string key, string[] pages, bool outline)
+        {
+            string file = key + ".pdf";
+            TestPdf.Write(CommonConst.BOOK_DIR + file, pages, outline);
+            return new DocumentResponse
+            {
+                name = key + ".pdf", key = key, file = file, ext = "pdf", ShelfId = ShelfId.ToString(),
+                size = (int)new FileInfo(CommonConst.BOOK_DIR + file).Length
+            };
+        }
+
+        /// <summary>A new viewer window with the documents open in tabs (single page mode).</summary>
+        public frmViewer Open(params DocumentResponse[] documents)
+        {
+            FormFactory.ReleaseBookViewForm();
+            var viewer = (frmViewer)FormFactory.GetBookViewerForm();
+            viewer.Show();
+            foreach (var document in documents)
+            {
+                viewer.AddTabToTablist(document);
+                Pump();
+            }
+            viewer.PageViewerControl.SetMaxPageMode(PageMode.Single);
+            viewer.PageViewerControl.CurrentPageIndex = 0;
+            Pump();
+            return viewer;
+        }
+
+        public static void Pump(int milliseconds = 100)
+        {
+            var watch = Stopwatch.StartNew();
+            do
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(10);
+            } while (watch.ElapsedMilliseconds < milliseconds);
+        }
+
+        /// <summary>Pumps messages until the condition holds (background workers report through them).</summary>
+        public static bool PumpUntil(Func<bool> condition, int milliseconds = 10000)
+        {
+            var watch = Stopwatch.StartNew();
+            while (!condition() && watch.ElapsedMilliseconds < milliseconds)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(10);
+            }
+            return condition();
+        }
+
+        public static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+        }
+
+        public static void Call(object owner, string name, params object[] args)
+        {
+            owner.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(owner, args);
+        }
+
+        public void Dispose()
+        {
+            FormFactory.ReleaseBookViewForm();
+        }
+    }
+
+    [CollectionDefinition("Viewer", DisableParallelization = true)]
+    public sealed class ViewerCollection : ICollectionFixture<ViewerSession>
+    {
+    }
+}

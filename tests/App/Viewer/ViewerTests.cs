@@ -1,0 +1,213 @@
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using DocDrive_Windows.CustomControl;
+using DocDrive_Windows.CustomControl.Shape;
+using DocDrive_Windows.Database;
+using DocDrive_Windows.DocConfig;
+using DocDrive_Windows.Service;
+using DocDrive_Windows.UI.Main.Viewer;
+using DocDrive_Windows.Utils.ListView;
+using DocDrive_Windows.WebAPI.WebResponse;
+using Xunit;
+using static DocDrive.Tests.App.Viewer.ViewerSession;
+
+namespace DocDrive.Tests.App.Viewer
+{
+    /// <summary>The viewer window's jobs, driven with real documents behind the licence check.</summary>
+    [Collection("Viewer")]
+    public class ViewerTests
+    {
+        private readonly ViewerSession _session;
+
+        public ViewerTests(ViewerSession session)
+        {
+            _session = session;
+        }
+
+        private static TabCustomControl Tabs(frmViewer viewer) => Field<TabCustomControl>(viewer, "tabBookList");
+
+        [Fact]
+        public void Documents_OpenInTabs_AndTheCloseButtonClosesOne()
+        {
+            frmViewer viewer = _session.Open(_session.Alpha, _session.Beta);
+            try
+            {
+                TabCustomControl tabs = Tabs(viewer);
+                Assert.Equal(2, tabs.TabPages.Count);
+                Assert.Equal(_session.Beta.key, viewer.CurrentDocument.key);
+                Assert.Equal(2, viewer.PageViewerControl.GetPageNumber());
+
+                Rectangle close = tabs.GetCloseButtonRectangle(0);
+                Call(tabs, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, close.X + 5, close.Y + 5, 0));
+                Pump();
+
+                Assert.Equal(1, tabs.TabPages.Count);
+                Assert.EndsWith("@" + _session.Beta.key, tabs.TabPages[0].Name);
+            }
+            finally
+            {
+                viewer.Close();
+            }
+        }
+
+        [Fact]
+        public void Pages_TurnForwardAndBack_AndStopAtTheFirst()
+        {
+            frmViewer viewer = _session.Open(_session.Alpha);
+            try
+            {
+                PageViewerControl pages = viewer.PageViewerControl;
+                pages.NextPage(false);
+                pages.MovePage(Keys.Right);
+                Assert.Equal(2, pages.CurrentPageIndex);
+                pages.PreviousPage(false);
+                Assert.Equal(1, pages.CurrentPageIndex);
+                pages.JumpToPage(0);
+                pages.PreviousPage(false);
+                Assert.Equal(0, pages.CurrentPageIndex);
+            }
+            finally
+            {
+                viewer.Close();
+            }
+        }
+
+        [Fact]
+        public void Thumbnails_ListEveryPage_AndAClickGoesToItsPage()
+        {
+            frmViewer viewer = _session.Open(_session.Alpha);
+            try
+            {
+                PageViewerControl pages = viewer.PageViewerControl;
+                var panel = new Panel { Size = new Size(200, 600) };
+                viewer.Controls.Add(panel);
+                pages.ShowThumbnail(panel);
+                LazyListView thumbnails = pages.GetThumbnailListView();
+                Assert.True(PumpUntil(() => thumbnails.Items.Count == 3));
+
+                thumbnails.Items[2].Selected = true;
+                Pump();
+                Assert.Equal(2, pages.CurrentPageIndex);
+            }
+            finally
+            {
+                viewer.Close();
+            }
+        }
+
+        [Fact]
+        public void TableOfContents_HoldsTheOutline_AndAnEntryGoesToItsPage()
+        {
+            frmViewer viewer = _session.Open(_session.Alpha);
+            try
+            {
+                PageViewerControl pages = viewer.PageViewerControl;
+                Assert.True(pages.IsContentTableExist);
+                TreeNode root = pages.GetTreeView().Nodes[0];
+                Assert.Equal(new[] { "Chapter One", "Chapter Two" }, root.Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray());
+
+                pages.GetTreeView().SelectedNode = root.Nodes[1];
+                Pump();
+                Assert.Equal(1, pages.CurrentPageIndex);
+            }
+            finally
+            {
+                viewer.Close();
+            }
+        }
+
+        [Fact]
+        public void Zoom_GrowsAndShrinksThePage_AndResetRestoresIt()
+        {
+            frmViewer viewer = _session.Open(_session.Alpha);
+            try
+            {
+                PageViewerControl pages = viewer.PageViewerControl;
+                float start = Field<float>(pages, "m_fZoom");
+                pages.ZoomContent(true);
+                Assert.True(Field<float>(pages, "m_fZoom") > start);
+                pages.ZoomContent(false);
+                pages.ZoomContent(false);
+                Assert.True(Field<float>(pages, "m_fZoom") < start);
+                pages.ResetZoom();
+                Assert.Equal(start, Field<float>(pages, "m_fZoom"));
+            }
+            finally
+            {
+                viewer.Close();
+            }
+        }
+
+        [Fact]
+        public void Search_ListsEveryPageWithTheWord_AndNextGoesToTheNextHit()
+        {
+            frmViewer viewer = _session.Open(_session.Alpha);
+            try
+            {
+                PageViewerControl pages = viewer.PageViewerControl;
+                pages.SearchTextAdvanced("two");
+                Assert.True(PumpUntil(() => pages.FormSearch.listView.Items.Count == 2));
+                Assert.Equal(new[] { "1", "2" }, pages.FormSearch.listView.Items.Cast<ListViewItem>().Select(i => i.SubItems[4].Text).ToArray());
+
+                pages.FormSearch.listView.Items[0].Selected = true;
+                Call(pages.FormSearch, "listView_Click", pages.FormSearch.listView, System.EventArgs.Empty);
+                Pump();
+                Assert.Equal(1, pages.CurrentPageIndex);
+                Call(pages, "mnuNext_Click", null, System.EventArgs.Empty);
+                Assert.Equal(2, pages.CurrentPageIndex);
+            }
+            finally
+            {
+                viewer.Close();
+            }
+        }
+
+        [Fact]
+        public void PageMark_IsSetOnThePage_AndSetAgainItIsRemoved()
+        {
+            frmViewer viewer = _session.Open(_session.Alpha);
+            try
+            {
+                PageViewerControl pages = viewer.PageViewerControl;
+                pages.JumpToPage(1);
+                Call(pages, "mnuBookmark_Click", null, System.EventArgs.Empty);
+                Assert.True(pages.isShowMarkPage(1));
+                Assert.False(pages.isShowMarkPage(0));
+
+                Call(pages, "mnuBookmark_Click", null, System.EventArgs.Empty);
+                Assert.False(pages.isShowMarkPage(1));
+            }
+            finally
+            {
+                viewer.Close();
+            }
+        }
+
+        [Fact]
+        public void Shape_FromThePalette_IsDrawnOnThePage_AndStoredWhenDone()
+        {
+            frmViewer viewer = _session.Open(_session.Beta);
+            try
+            {
+                PageViewerControl pages = viewer.PageViewerControl;
+                var valShape = new ValShape { pattern = (int)ShapeType.Circle, font_size = 12 };
+                pages.CreateNewShape(valShape);
+                Assert.Contains(Field<Panel>(pages, "_mainPanel").Controls.OfType<ShapeEllipse>(), s => s.valShape == valShape);
+
+                pages.DrawCompleted();                          // the new shape gets its key
+                pages.DrawCompleted();                          // and is stored
+                DbAllMarker stored = MasterServices.DataContextService.SafeCall(() =>
+                    DBHelper.GetCurrentContext().DbAllMarkers.ToList().FirstOrDefault(m => m.Key_path == valShape.key));
+                Assert.NotNull(stored);
+                Assert.Equal(BookMarkType.shape.ToString(), stored.Mark_type);
+                Assert.Equal(_session.Beta.key, stored.File_key);
+                Assert.Equal((int)ShapeType.Circle, stored.pattern);
+            }
+            finally
+            {
+                viewer.Close();
+            }
+        }
+    }
+}
