@@ -14,12 +14,14 @@ using DocDrive_Windows.Model.WebResponse;
 using DocDrive_Windows.Service;
 using DocDrive_Windows.UI.Main.Viewer;
 using DocDrive_Windows.Utils.Download;
+using PDFReader_Demo_CSharp.Interface.GSDK;
 using Xunit;
 
 namespace DocDrive.Tests.App.Viewer
 {
     /// <summary>
-    /// The viewer behind the licence check: the test starts the engine's manager and PDF module itself, then
+    /// The viewer behind the licence check: the test starts the engine's manager and PDF module itself (for both
+    /// wrappers), then
     /// runs a guest session (documents are read as they lie in the book folder; no expiry check, no sync)
     /// with one shelf holding two documents: Alpha (3 pages, outline) and Beta (2 pages).
     /// </summary>
@@ -34,6 +36,8 @@ namespace DocDrive.Tests.App.Viewer
         {
             Module1.FSCRT_Library_CreateDefaultMgr();
             Module1.FSCRT_PDFModule_Initialize();
+            CRTInterface.VALLARO_CreateMgr(true);           // the second wrapper (FDF import/export, saving)
+            CRTInterface.VALLARO_InitPDFModule();
 
             WebSession.Begin();
             MasterServices.SessionManager.CurrentSession.IsQuest = true;

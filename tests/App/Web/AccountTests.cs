@@ -1,16 +1,19 @@
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using DocDrive_Windows.DocConfig;
 using DocDrive_Windows.Model.WebResponse;
 using DocDrive_Windows.Operation;
 using DocDrive_Windows.Service;
+using DocDrive_Windows.UI.Main.Login;
 using DocDrive_Windows.WebAPI;
+using System.Windows.Forms;
 using Xunit;
 
 namespace DocDrive.Tests.App.Web
 {
     /// <summary>Signing in and out against the server stand-in, as the login and settings forms do.</summary>
-    [Collection("Program state")]
+    [Collection("Web")]
     public class AccountTests
     {
         public AccountTests()
@@ -30,6 +33,32 @@ namespace DocDrive.Tests.App.Web
                 Assert.Equal(authKey, MasterServices.SessionManager.CurrentSession.AuthKey);
                 Assert.Equal("demo", standIn.Server.Store.SessionUser(authKey).LoginId);
             }
+        }
+
+        /// <summary>The login form lets sign-in start only with both fields filled, and writes the key in groups of four.</summary>
+        [Fact]
+        public void SignInNeedsIdAndKey()
+        {
+            using (var login = new frmLogin())
+            {
+                Control id = Field(login, "txtLoginID"), key = Field(login, "txtLoginKey"), button = Field(login, "btnLogin");
+
+                id.Text = "demo";
+                key.Text = "";
+                Assert.False(button.Enabled);
+
+                key.Text = "DEMO1234ABCD";
+                Assert.True(button.Enabled);
+                Assert.Equal("DEMO-1234-ABCD", key.Text);
+
+                id.Text = " ";
+                Assert.False(button.Enabled);
+            }
+        }
+
+        private static Control Field(Form form, string name)
+        {
+            return (Control)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
         }
 
         /// <summary>A wrong key, a full device list and an ended account each end in their own status and a message.</summary>

@@ -11,7 +11,7 @@ using Xunit;
 
 namespace DocDrive.Tests.App.Web
 {
-    [Collection("Program state")]
+    [Collection("Web")]
     public class AnalyticsTests
     {
         /// <summary>Analytics: an event published as Program wires it arrives at the analytics URL as a hit.</summary>
@@ -40,7 +40,7 @@ namespace DocDrive.Tests.App.Web
         }
     }
 
-    [Collection("Program state")]
+    [Collection("Web")]
     public class ProxyTests
     {
         /// <summary>

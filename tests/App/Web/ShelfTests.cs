@@ -18,7 +18,7 @@ using Xunit;
 namespace DocDrive.Tests.App.Web
 {
     /// <summary>Shelves, documents and messages of a signed-in user (or a guest) from the server stand-in.</summary>
-    [Collection("Program state")]
+    [Collection("Web")]
     public class ShelfTests : ISubscriber<GuestLogin>
     {
         private GuestLogin _guestLogin;

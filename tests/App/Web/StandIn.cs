@@ -43,3 +43,12 @@ namespace DocDrive.Tests.App.Web
         }
     }
 }
+
+namespace DocDrive.Tests.App.Web
+{
+    /// <summary>The web tests share the program's static state (session, settings): one at a time, alone.</summary>
+    [Xunit.CollectionDefinition("Web", DisableParallelization = true)]
+    public sealed class WebCollection
+    {
+    }
+}

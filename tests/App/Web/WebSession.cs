@@ -1,5 +1,6 @@
 using System.IO;
 using DocDrive_Windows;
+using DocDrive_Windows.Database;
 using DocDrive_Windows.Model.Constant;
 using DocDrive_Windows.Service;
 using DocDrive_Windows.WebAPI;
@@ -13,7 +14,10 @@ namespace DocDrive.Tests.App.Web
         {
             if (Program.EventAggregator == null)
                 Program.EventAggregator = new EventAggregator();
+            if (DLog.Writer == null)
+                DLog.DocLogInit();
             MasterServices.SessionManager.InitSession();
+            new LocalDB().createTables();
             Directory.CreateDirectory(CommonConst.BOOK_DIR);
         }
 

@@ -172,6 +172,11 @@ namespace DocDrive_Windows.CustomControl
                 };
                 doc.openIfNeeded += open;
                 DownloadAll.Instance.addItem(doc);
+                if (doc.State == DownloaderState.Expired)
+                {
+                    doc.openIfNeeded -= open;
+                    BookshelfService.ShowDocExpiredMessage("ExpiredDoc");
+                }
                 return false;
             }
 

@@ -34,7 +34,7 @@ namespace DocDrive_Windows.Utils
             }
             DirectoryInfo directory = new DirectoryInfo(URL);
             FileInfo[] listFile = directory.GetFiles();
-            string currentZipFile = CommonConst.BOOK_DIR + CommonConst.ZIP_FILE;
+            string currentZipFile = Path.GetFullPath(CommonConst.BOOK_DIR + CommonConst.ZIP_FILE);
             foreach (FileInfo file in listFile)
             {
                 try

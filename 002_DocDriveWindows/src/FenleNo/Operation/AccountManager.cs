@@ -359,6 +359,7 @@ namespace DocDrive_Windows.Operation
                 {
                     Console.WriteLine(ex);
                 }
+                isComfirmDialogAlreadyExist = false;
                 if (SessionManager.IsLogged && conformDialog.DialogResult == DialogResult.OK)
                 {
                     ForceLogout();

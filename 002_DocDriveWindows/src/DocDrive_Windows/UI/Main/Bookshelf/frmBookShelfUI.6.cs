@@ -477,11 +477,24 @@ namespace DocDrive_Windows.UI.Main.Bookshelf
         }
 
         /// <summary>
-        /// Draws the selected shelf again after its content or order changed.
+        /// Draws the shelves again from the reloaded bookshelf after a shelf's content or order
+        /// changed, keeping the selected shelf.
         /// </summary>
         public void RedrawUI()
         {
-            InvokeSetValue(() => DrawToFlowPanel());
+            InvokeSetValue(() =>
+            {
+                string selected = tabControl.SelectedTab?.Name;
+                DrawBooshelfAndBookCovers();
+                if (selected != null && tabControl.TabPages.ContainsKey(selected))
+                {
+                    _isDrawingTabs = true;
+                    tabControl.SelectTab(selected);
+                    _isDrawingTabs = false;
+                    DownloadAll.Instance.currentTab = tabControl.SelectedTab;
+                }
+                DrawToFlowPanel();
+            });
         }
 
         /// <summary>

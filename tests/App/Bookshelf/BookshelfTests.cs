@@ -1,0 +1,247 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using DocDrive.Tests.App.Viewer;
+using DocDrive.Tests.App.Web;
+using DocDrive_Windows;
+using DocDrive_Windows.DocConfig;
+using DocDrive_Windows.Model.Constant;
+using DocDrive_Windows.Model.WebResponse;
+using DocDrive_Windows.UI.Main.Bookshelf;
+using DocDrive_Windows.UI.Main.Setting;
+using DocDrive_Windows.UI.Main.Viewer;
+using DocDrive_Windows.Utils;
+using DocDrive_Windows.Utils.Worker;
+using Xunit;
+using static DocDrive.Tests.App.Bookshelf.BookshelfWindow;
+
+namespace DocDrive.Tests.App.Bookshelf
+{
+    /// <summary>The bookshelf window of a signed-in user, against the server stand-in.</summary>
+    [Collection("Web")]
+    public class BookshelfTests
+    {
+        /// <summary>One tab per shelf; the chosen shelf's documents in cover, tile and list mode.</summary>
+        [Fact]
+        public void ShowsATabPerShelfAndTheChosenShelfInEachMode()
+        {
+            using (new StandIn())
+            using (var window = new BookshelfWindow())
+            {
+                Assert.Equal(new[] { "Shared Shelf A", "Shared Shelf B", "My picks" }, window.Tabs.TabPages.Cast<TabPage>().Select(t => t.Text));
+                window.Select(ShelfA);
+                window.Click("btnCover");
+                Assert.Equal(new[] { Guide, Notes, Clip }, window.Shown);
+                Assert.All(window.Items, i => Assert.IsType<GroupCovers>(i));
+
+                window.Click("btnTiles");
+                Assert.Equal(new[] { Guide, Notes, Clip }, window.Shown);
+                Assert.All(window.Items, i => Assert.IsType<GroupTiles>(i));
+
+                window.Select(ShelfB);
+                window.Click("btnList");
+                Assert.Equal(new[] { Notes, Old }, window.Shown);
+                Assert.All(window.Items, i => Assert.IsType<GroupList>(i));
+            }
+        }
+
+        /// <summary>Movies, documents, all; "only downloaded" keeps the downloaded ones.</summary>
+        [Fact]
+        public void FiltersByKindAndByDownload()
+        {
+            using (new StandIn())
+            using (var window = new BookshelfWindow())
+            {
+                window.Select(ShelfA);
+                window.Click("btnMovies");
+                Assert.Equal(new[] { Clip }, window.Shown);
+                window.Click("btnDocument");
+                Assert.Equal(new[] { Guide, Notes }, window.Shown);
+                window.Click("btnAll");
+
+                window.Field<CheckBox>("toggleDisplayDownloaded").CheckState = CheckState.Checked;
+                ViewerSession.Pump();
+                Assert.Empty(window.Shown);
+                window.Field<CheckBox>("toggleDisplayDownloaded").CheckState = CheckState.Unchecked;
+                ViewerSession.Pump();
+                Assert.Equal(new[] { Guide, Notes, Clip }, window.Shown);
+            }
+        }
+
+        /// <summary>Refreshing without the server shows the shelf kept from the last load.</summary>
+        [Fact]
+        public void RefreshOfflineShowsTheCachedShelf()
+        {
+            using (new StandIn())
+            using (var window = new BookshelfWindow())
+            {
+                DocConfigValue.SERVER_URL = "http://127.0.0.1:9/api/";
+                window.Click("btnRefresh");
+                ViewerSession.Pump(500);
+
+                Assert.Equal(3, window.Tabs.TabPages.Count);
+                window.Select(ShelfB);
+                Assert.Equal(new[] { Notes, Old }, window.Shown);
+            }
+        }
+
+        /// <summary>
+        /// "Download all" of a document's menu fetches the shelf's documents, refuses the expired one
+        /// without asking the server, and "Delete" removes the download again.
+        /// </summary>
+        [Fact]
+        public void DownloadsFromTheMenuRefusesExpiredAndDeletes()
+        {
+            using (var standIn = new StandIn())
+            using (var window = new BookshelfWindow())
+            {
+                // Behind the licence check: the engine's manager and PDF module, for the page text.
+                Module1.FSCRT_Library_CreateDefaultMgr();
+                Module1.FSCRT_PDFModule_Initialize();
+                var requests = new StringWriter();
+                standIn.Server.Log = TextWriter.Synchronized(requests);
+                window.Select(ShelfB);
+                DocumentResponse notes = window.Doc(Notes), old = window.Doc(Old);
+
+                window.Form.CreateMenu(notes);
+                window.Form._bookShelfMenu.Items[0].PerformClick();
+                window.Form._bookShelfMenu.Close();
+
+                Assert.Equal(DownloaderState.Expired, old.State);
+                Assert.True(ViewerSession.PumpUntil(() => notes.State == DownloaderState.Ended, 20000));
+                Assert.True(FileUtils.CheckExists(notes));
+                Assert.Contains("file=Notes.pdf", requests.ToString());
+                Assert.DoesNotContain("file=Old.pdf", requests.ToString());
+
+                window.Form.CreateMenu(notes);
+                window.Form._bookShelfMenu.Items[0].PerformClick();
+                window.Form._bookShelfMenu.Close();
+                ViewerSession.Pump();
+
+                Assert.False(File.Exists(CommonConst.BOOK_DIR + notes.file));
+                Assert.Equal(DownloaderState.Prepared, notes.State);
+            }
+        }
+
+        /// <summary>A shelf's order is saved by moving an item in sort mode, and reset again.</summary>
+        [Fact]
+        public void SortsAShelfAndResetsItsOrder()
+        {
+            using (new StandIn())
+            using (var window = new BookshelfWindow())
+            {
+                window.Select(ShelfA);
+                window.Click("btnCover");
+                window.Invoke("mnuSort_Click", null, EventArgs.Empty);
+                window.Invoke("ChangeIndexOfControlInList", window.Items[0], window.Items[2]);
+                window.Click("btnEditSort");
+                ViewerSession.Pump(300);
+                Assert.Equal(new[] { Clip, Notes, Guide }, window.Shown);
+
+                WhenShown<DocDrive_Windows.CustomControl.frmConfirmYesNo>(confirm => confirm.btnOK.PerformClick());
+                window.Invoke("mnuResetSort_Click", null, EventArgs.Empty);
+                ViewerSession.Pump(300);
+                Assert.Equal(new[] { Guide, Notes, Clip }, window.Shown);
+            }
+        }
+
+        /// <summary>A document sent to a user shelf is on it after a reload; removed, it is gone.</summary>
+        [Fact]
+        public void SendsToAndRemovesFromAUserShelf()
+        {
+            using (new StandIn())
+            using (var window = new BookshelfWindow())
+            {
+                window.Select(ShelfB);
+                window.Invoke("AddDocToUserShelf_Click", new ToolStripMenuItem { Name = MyPicks, Tag = window.Doc(Notes) }, EventArgs.Empty);
+                window.Click("btnRefresh");
+                window.Select(MyPicks);
+                Assert.Equal(new[] { Guide, Notes }, window.Shown);
+
+                window.Invoke("RemoveDocFromUserShelf_Click", new ToolStripMenuItem { Tag = window.Doc(Notes) }, EventArgs.Empty);
+                window.Click("btnRefresh");
+                window.Select(MyPicks);
+                Assert.Equal(new[] { Guide }, window.Shown);
+            }
+        }
+
+        /// <summary>The messages button lists the user's notifications.</summary>
+        [Fact]
+        public void ListsNotifications()
+        {
+            using (new StandIn())
+            using (var window = new BookshelfWindow())
+            {
+                string[] titles = null;
+                WhenShown<frmNotify>(notify =>
+                {
+                    titles = ViewerSession.Field<ListView>(notify, "lstMessages").Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text).ToArray();
+                    notify.Close();
+                });
+                window.Click("btnNotify");
+
+                Assert.Equal(new[] { "Welcome", "Maintenance", "New document" }, titles);
+            }
+        }
+
+        /// <summary>Dictionary search over the shelf's indexes lists the entries with the word.</summary>
+        [Fact]
+        public void SearchesTheDictionaries()
+        {
+            using (new StandIn())
+            using (var window = new BookshelfWindow())
+            {
+                window.Field<Control>("txtSearch").Text = "apple";
+                window.Invoke("SearchFullText", SearchBackgroundWorker.SearchType.DICTION);
+                var results = window.Field<frmSearchList>("_formSearch");
+
+                Assert.True(ViewerSession.PumpUntil(() => results.listView.Items.Count > 0));
+                Assert.Equal(Guide, results.listView.Items[0].SubItems[4].Text);
+                results.Close();
+            }
+        }
+
+        /// <summary>The version button of the settings popup opens the user guide.</summary>
+        [Fact]
+        public void SettingsOpenTheUserGuide()
+        {
+            using (new StandIn())
+            using (var window = new BookshelfWindow())
+            {
+                bool guideShown = false;
+                WhenShown<frmSetings>(settings =>
+                {
+                    WhenShown<frmUserGuild>(guide =>
+                    {
+                        guideShown = true;
+                        guide.Close();
+                    });
+                    ViewerSession.Field<Button>(settings, "metroButton1").PerformClick();
+                    settings.Close();
+                });
+                window.Click("btnSeting");
+
+                Assert.True(guideShown);
+            }
+        }
+
+        /// <summary>A video that is not downloaded yet is fetched and then handed to the player.</summary>
+        [Fact]
+        public void OpensAVideoInThePlayer()
+        {
+            using (new StandIn())
+            using (var window = new BookshelfWindow())
+            {
+                window.Select(ShelfA);
+                window.Click("btnCover");
+                window.Items.Single(i => i.getDocumentResponseID == Clip).Start_Viewer(null);
+
+                Assert.True(ViewerSession.PumpUntil(() => Application.OpenForms.OfType<frmVideo>().Any(), 20000));
+                Assert.True(FileUtils.CheckExists(window.Doc(Clip)));
+                foreach (var video in Application.OpenForms.OfType<frmVideo>().ToList())
+                    video.Close();
+            }
+        }
+    }
+}

@@ -1,0 +1,105 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DocDrive.Tests.App.Viewer;
+using DocDrive.Tests.App.Web;
+using DocDrive_Windows.CustomControl;
+using DocDrive_Windows.Factory;
+using DocDrive_Windows.Model.Constant;
+using DocDrive_Windows.Model.WebResponse;
+using DocDrive_Windows.UI.Main.Bookshelf;
+using DocDrive_Windows.Utils.Download;
+
+namespace DocDrive.Tests.App.Bookshelf
+{
+    /// <summary>
+    /// The bookshelf window as it opens after signing in as "demo" against the server stand-in, and
+    /// what the user sees and does in it (tabs, the items of the selected shelf, button clicks).
+    /// </summary>
+    public sealed class BookshelfWindow : IDisposable
+    {
+        public const string ShelfA = "1", ShelfB = "2", MyPicks = "100";
+        public const string Guide = "d7a1c2f0-0001", Notes = "d7a1c2f0-0002", Old = "d7a1c2f0-0003", Clip = "d7a1c2f0-0005";
+        private static readonly string[] SeedFiles = { "Guide", "Notes", "Old", "Atlas", "Clip" };
+
+        public frmBookShelfUI Form { get; }
+
+        public BookshelfWindow()
+        {
+            WebSession.Begin();
+            DeleteSeedFiles();
+            WebSession.SignIn("demo", "DEMO-1234-ABCD");
+            Form = (frmBookShelfUI)FormFactory.GetBookShelfForm();
+            Form.Show();
+            ViewerSession.PumpUntil(() => Tabs.TabPages.Count > 0);
+        }
+
+        public TabControl Tabs => Field<TabControl>("tabControl");
+
+        public void Select(string shelfId)
+        {
+            Tabs.SelectTab(shelfId);
+            ViewerSession.Pump();
+        }
+
+        /// <summary>Document keys of the shown items, in order.</summary>
+        public List<string> Shown => Items.Select(i => i.getDocumentResponseID).ToList();
+
+        public List<GroupBookShelfBase> Items =>
+            Field<Control>("mainContainer").Controls.OfType<GroupBookShelfBase>().Where(c => c.Visible).ToList();
+
+        public DocumentResponse Doc(string key) => DownloadAll.Instance.bookShelf.docs.First(d => d.key == key);
+
+        public T Field<T>(string name) =>
+            (T)typeof(frmBookShelfUI).GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(Form);
+
+        /// <summary>Clicks the named button of the window (its Click handler).</summary>
+        public void Click(string button)
+        {
+            Invoke(button + "_Click", Field<Control>(button), EventArgs.Empty);
+        }
+
+        public object Invoke(string method, params object[] args)
+        {
+            object result = typeof(frmBookShelfUI).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Invoke(Form, args);
+            ViewerSession.Pump();
+            return result;
+        }
+
+        /// <summary>Runs action on the first window of type T once it is shown (also inside a modal loop).</summary>
+        public static void WhenShown<T>(Action<T> action) where T : Form
+        {
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                if (form != null)
+                {
+                    timer.Stop();
+                    timer.Dispose();
+                    action(form);
+                }
+            };
+            timer.Start();
+        }
+
+        private static void DeleteSeedFiles()
+        {
+            if (!Directory.Exists(CommonConst.BOOK_DIR))
+                return;
+            foreach (string file in Directory.GetFiles(CommonConst.BOOK_DIR).Where(f => SeedFiles.Any(n => Path.GetFileName(f).StartsWith(n))))
+                File.Delete(file);
+        }
+
+        public void Dispose()
+        {
+            Form.Close();
+            Form.Dispose();
+            ViewerSession.Pump();
+            DeleteSeedFiles();
+        }
+    }
+}
