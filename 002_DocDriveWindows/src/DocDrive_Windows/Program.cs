@@ -195,6 +195,7 @@ namespace DocDrive_Windows
 
             if (isRestart)
             {
+                URINativeMethods.UnlockInstance();
                 Application.Restart();
             }
 

@@ -29,6 +29,9 @@ namespace DocDrive_Windows.Utils
         [DllImport("libc", EntryPoint = "flock")]
         private static extern int Flock(int fd, int operation);
 
+        [DllImport("libc", EntryPoint = "close")]
+        private static extern int Close(int fd);
+
         /// <summary>
         /// True when no other instance holds the lock (always true on Windows, where the mutex decides).
         /// The lock lasts as long as this process.
@@ -42,6 +45,16 @@ namespace DocDrive_Windows.Utils
             string path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "torsaro", name + ".lock");
             _lockFile = Open(path, O_RDWR | O_CREAT, Convert.ToInt32("600", 8));
             return _lockFile >= 0 && Flock(_lockFile, LOCK_EX | LOCK_NB) == 0;
+        }
+
+        /// <summary>Gives the lock up before a restart, so the new instance is the first one.</summary>
+        public static void UnlockInstance()
+        {
+            if (_lockFile >= 0)
+            {
+                Close(_lockFile);
+                _lockFile = -1;
+            }
         }
     }
 }
