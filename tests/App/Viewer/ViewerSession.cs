@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using DocDrive.Tests.App.Web;
 using DocDrive.Tests.PdfLibrary;
+using DocDrive_Windows;
 using DocDrive_Windows.CustomControl;
 using DocDrive_Windows.DocConfig;
 using DocDrive_Windows.Factory;
@@ -32,6 +33,9 @@ namespace DocDrive.Tests.App.Viewer
         public DocumentResponse Alpha { get; }
         public DocumentResponse Beta { get; }
 
+        // A failing open shows a confirm dialog: it is closed, so that the test fails instead of waiting.
+        private readonly DialogCloser _dialogs = new DialogCloser();
+
         public ViewerSession()
         {
             Module1.FSCRT_Library_CreateDefaultMgr();
@@ -39,6 +43,8 @@ namespace DocDrive.Tests.App.Viewer
             CRTInterface.VALLARO_CreateMgr(true);           // the second wrapper (FDF import/export, saving)
             CRTInterface.VALLARO_InitPDFModule();
 
+            if (DLog.Writer == null)
+                DLog.DocLogInit();
             WebSession.Begin();
             MasterServices.SessionManager.CurrentSession.IsQuest = true;
 
@@ -56,11 +62,12 @@ namespace DocDrive.Tests.App.Viewer
         {
             string file = key + ".pdf";
             TestPdf.Write(CommonConst.BOOK_DIR + file, pages, outline);
-            return new DocumentResponse
+            var document = new DocumentResponse
             {
                 name = key + ".pdf", key = key, file = file, ext = "pdf", ShelfId = ShelfId.ToString(),
                 size = (int)new FileInfo(CommonConst.BOOK_DIR + file).Length
             };
+            return document;
         }
 
         /// <summary>A new viewer window with the documents open in tabs (single page mode).</summary>
@@ -68,14 +75,18 @@ namespace DocDrive.Tests.App.Viewer
         {
             FormFactory.ReleaseBookViewForm();
             var viewer = (frmViewer)FormFactory.GetBookViewerForm();
+            viewer.BookShelfRes = DownloadAll.Instance.bookShelf;
             viewer.Show();
             foreach (var document in documents)
             {
                 viewer.AddTabToTablist(document);
                 Pump();
             }
+            // One page at a time, as on a portrait screen; the page shown is drawn again as the viewer does
+            // when the screen changes.
             viewer.PageViewerControl.SetMaxPageMode(PageMode.Single);
-            viewer.PageViewerControl.CurrentPageIndex = 0;
+            viewer.PageViewerControl.CurrentPageIndex = viewer.PageViewerControl.CurrentPageIndex;
+            viewer.PageViewerControl.JumpToPage(0);
             Pump();
             return viewer;
         }
@@ -115,6 +126,7 @@ namespace DocDrive.Tests.App.Viewer
         public void Dispose()
         {
             FormFactory.ReleaseBookViewForm();
+            _dialogs.Dispose();
         }
     }
 

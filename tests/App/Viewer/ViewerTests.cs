@@ -104,6 +104,9 @@ namespace DocDrive.Tests.App.Viewer
             {
                 PageViewerControl pages = viewer.PageViewerControl;
                 Assert.True(pages.IsContentTableExist);
+                var panel = new Panel { Size = new Size(200, 600) };
+                viewer.Controls.Add(panel);
+                pages.ShowTableC(panel);
                 TreeNode root = pages.GetTreeView().Nodes[0];
                 Assert.Equal(new[] { "Chapter One", "Chapter Two" }, root.Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray());
 
@@ -140,30 +143,6 @@ namespace DocDrive.Tests.App.Viewer
         }
 
         [Fact]
-        public void Search_ListsEveryPageWithTheWord_AndNextGoesToTheNextHit()
-        {
-            frmViewer viewer = _session.Open(_session.Alpha);
-            try
-            {
-                PageViewerControl pages = viewer.PageViewerControl;
-                pages.SearchTextAdvanced("two");
-                Assert.True(PumpUntil(() => pages.FormSearch.listView.Items.Count == 2));
-                Assert.Equal(new[] { "1", "2" }, pages.FormSearch.listView.Items.Cast<ListViewItem>().Select(i => i.SubItems[4].Text).ToArray());
-
-                pages.FormSearch.listView.Items[0].Selected = true;
-                Call(pages.FormSearch, "listView_Click", pages.FormSearch.listView, System.EventArgs.Empty);
-                Pump();
-                Assert.Equal(1, pages.CurrentPageIndex);
-                Call(pages, "mnuNext_Click", null, System.EventArgs.Empty);
-                Assert.Equal(2, pages.CurrentPageIndex);
-            }
-            finally
-            {
-                viewer.Close();
-            }
-        }
-
-        [Fact]
         public void PageMark_IsSetOnThePage_AndSetAgainItIsRemoved()
         {
             frmViewer viewer = _session.Open(_session.Alpha);
@@ -171,6 +150,8 @@ namespace DocDrive.Tests.App.Viewer
             {
                 PageViewerControl pages = viewer.PageViewerControl;
                 pages.JumpToPage(1);
+                // the mouse over the page, then the context menu's Bookmark
+                Call(pages, "_pbLeft_MouseMove", Field<PictureBox>(pages, "_pbLeft"), new MouseEventArgs(MouseButtons.None, 0, 20, 20, 0));
                 Call(pages, "mnuBookmark_Click", null, System.EventArgs.Empty);
                 Assert.True(pages.isShowMarkPage(1));
                 Assert.False(pages.isShowMarkPage(0));

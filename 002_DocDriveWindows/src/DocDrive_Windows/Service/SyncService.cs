@@ -88,6 +88,10 @@ namespace DocDrive_Windows.Service
             }
 
             frmViewer viewer = _viewer ?? (frmViewer)FormFactory.GetBookViewerForm();
+            if (viewer.BookShelfRes == null)
+            {
+                viewer.BookShelfRes = _bookShelf;
+            }
             if (!viewer.Visible)
             {
                 viewer.Show();

@@ -5,8 +5,16 @@ namespace DocDrive_Windows.Model.Interface.Windows
 {
     class WindowsAPI
     {
-        [DllImport("user32.dll")]
-        public static extern Boolean HideCaret(IntPtr hWnd);
+        [DllImport("user32.dll", EntryPoint = "HideCaret")]
+        private static extern Boolean HideCaretWin32(IntPtr hWnd);
+
+        /// <summary>
+        /// Hides the caret of the window; there is no user32 (and no system caret in a picture box) off Windows.
+        /// </summary>
+        public static Boolean HideCaret(IntPtr hWnd)
+        {
+            return Environment.OSVersion.Platform == PlatformID.Win32NT && HideCaretWin32(hWnd);
+        }
 
         [DllImport("User32")]
         public static extern int SetForegroundWindow(IntPtr hwnd);
