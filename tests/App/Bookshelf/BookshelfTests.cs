@@ -76,7 +76,7 @@ namespace DocDrive.Tests.App.Bookshelf
             using (new StandIn())
             using (var window = new BookshelfWindow())
             {
-                DocConfigValue.SERVER_URL = "http://127.0.0.1:9/api/";
+                DocConfigValue.SERVER_URL = "http://127.0.0.1:" + DocDriveServer.StubServer.FreePort() + "/api/";
                 window.Click("btnRefresh");
                 ViewerSession.Pump(500);
 

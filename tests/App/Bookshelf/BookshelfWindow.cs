@@ -10,6 +10,8 @@ using DocDrive_Windows.CustomControl;
 using DocDrive_Windows.Factory;
 using DocDrive_Windows.Model.Constant;
 using DocDrive_Windows.Model.WebResponse;
+using DocDrive_Windows.Operation;
+using DocDrive_Windows.Service;
 using DocDrive_Windows.UI.Main.Bookshelf;
 using DocDrive_Windows.Utils.Download;
 
@@ -24,6 +26,11 @@ namespace DocDrive.Tests.App.Bookshelf
         public const string ShelfA = "1", ShelfB = "2", MyPicks = "100";
         public const string Guide = "d7a1c2f0-0001", Notes = "d7a1c2f0-0002", Old = "d7a1c2f0-0003", Clip = "d7a1c2f0-0005";
         private static readonly string[] SeedFiles = { "Guide", "Notes", "Old", "Atlas", "Clip" };
+
+        private static readonly FieldInfo SessionField = typeof(SessionManager).GetField("_currentSessionInstance", BindingFlags.NonPublic | BindingFlags.Instance);
+        private readonly object _session = SessionField.GetValue(MasterServices.SessionManager);
+        private readonly BookShelfResponse _bookShelf = DownloadAll.Instance.bookShelf;
+        private readonly TabPage _currentTab = DownloadAll.Instance.currentTab;
 
         public frmBookShelfUI Form { get; }
 
@@ -100,6 +107,10 @@ namespace DocDrive.Tests.App.Bookshelf
             Form.Dispose();
             ViewerSession.Pump();
             DeleteSeedFiles();
+            // Other collections keep their session and shelf across tests.
+            SessionField.SetValue(MasterServices.SessionManager, _session);
+            DownloadAll.Instance.bookShelf = _bookShelf;
+            DownloadAll.Instance.currentTab = _currentTab;
         }
     }
 }

@@ -43,6 +43,7 @@ namespace DocDrive.Tests.App.Viewer
             CRTInterface.VALLARO_CreateMgr(true);           // the second wrapper (FDF import/export, saving)
             CRTInterface.VALLARO_InitPDFModule();
 
+            Directory.CreateDirectory(CommonConst.BOOK_DIR);  // the data folder, as the program's start makes it
             if (DLog.Writer == null)
                 DLog.DocLogInit();
             WebSession.Begin();
@@ -58,8 +59,10 @@ namespace DocDrive.Tests.App.Viewer
             };
         }
 
-        private static DocumentResponse Document(string key, string[] pages, bool outline)
+        private static DocumentResponse Document(string name, string[] pages, bool outline)
         {
+            // A key of its own for each run: the marks and last pages stored under it start empty.
+            string key = name + "-" + Guid.NewGuid().ToString("N").Substring(0, 8);
             string file = key + ".pdf";
             TestPdf.Write(CommonConst.BOOK_DIR + file, pages, outline);
             var document = new DocumentResponse

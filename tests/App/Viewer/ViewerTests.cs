@@ -6,6 +6,7 @@ using DocDrive_Windows.CustomControl.Shape;
 using DocDrive_Windows.Database;
 using DocDrive_Windows.DocConfig;
 using DocDrive_Windows.Service;
+using DocDrive_Windows.UI.Main.BookMarkList;
 using DocDrive_Windows.UI.Main.Viewer;
 using DocDrive_Windows.Utils.ListView;
 using DocDrive_Windows.WebAPI.WebResponse;
@@ -158,6 +159,56 @@ namespace DocDrive.Tests.App.Viewer
 
                 Call(pages, "mnuBookmark_Click", null, System.EventArgs.Empty);
                 Assert.False(pages.isShowMarkPage(1));
+            }
+            finally
+            {
+                viewer.Close();
+            }
+        }
+
+        [Fact]
+        public void BookmarkList_FromTheViewer_ListsThePageMark_AndOpensItsPage()
+        {
+            frmViewer viewer = _session.Open(_session.Alpha);
+            try
+            {
+                PageViewerControl pages = viewer.PageViewerControl;
+                pages.JumpToPage(2);
+                Call(pages, "_pbLeft_MouseMove", Field<PictureBox>(pages, "_pbLeft"), new MouseEventArgs(MouseButtons.None, 0, 20, 20, 0));
+                Call(pages, "mnuBookmark_Click", null, System.EventArgs.Empty);
+                pages.JumpToPage(0);
+
+                // The list is modal: once its marks are in (they are added from a thread), the page mark is
+                // opened as a click on it does.
+                string[] listed = null;
+                var chooser = new System.Threading.Thread(() =>
+                {
+                    var watch = System.Diagnostics.Stopwatch.StartNew();
+                    while (listed == null && watch.ElapsedMilliseconds < 10000)
+                    {
+                        System.Threading.Thread.Sleep(50);
+                        frmBookMarkList list = Application.OpenForms.OfType<frmBookMarkList>().FirstOrDefault(f => f.IsHandleCreated && f.Visible);
+                        list?.Invoke((MethodInvoker)(() =>
+                        {
+                            ListViewItem mark = list.Controls.OfType<ListView>().SelectMany(l => l.Items.Cast<ListViewItem>())
+                                .FirstOrDefault(i => i.SubItems.Count > 5);
+                            if (mark == null)
+                                return;
+                            listed = mark.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(i => i.Text).ToArray();
+                            Call(list, "OpenBookMark", mark);
+                        }));
+                    }
+                    if (listed == null)
+                        Application.OpenForms.OfType<frmBookMarkList>().FirstOrDefault()?.Invoke((MethodInvoker)(() => Application.OpenForms.OfType<frmBookMarkList>().First().Close()));
+                }) { IsBackground = true };
+                chooser.Start();
+                Call(viewer, "btnGetBookmark_Click", null, System.EventArgs.Empty);
+                Pump();
+
+                Assert.NotNull(listed);
+                Assert.Equal(_session.Alpha.key, listed[2]);
+                Assert.Equal("2", listed[5]);
+                Assert.Equal(2, viewer.PageViewerControl.CurrentPageIndex);
             }
             finally
             {

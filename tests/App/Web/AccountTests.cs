@@ -5,6 +5,7 @@ using DocDrive_Windows.DocConfig;
 using DocDrive_Windows.Model.WebResponse;
 using DocDrive_Windows.Operation;
 using DocDrive_Windows.Service;
+using DocDrive_Windows.UI.Main.LoadingForm;
 using DocDrive_Windows.UI.Main.Login;
 using DocDrive_Windows.WebAPI;
 using System.Windows.Forms;
@@ -75,7 +76,11 @@ namespace DocDrive.Tests.App.Web
                 // "second" may use one device, and another device already holds it.
                 standIn.Server.Store.Login("second", "SECO5678EFGH", null, false, "OTHER-DEVICE", "", "other");
 
-                Assert.Null(WebSession.SignIn(loginId, loginKey));
+                string authKey = "";
+                // As the login form does: the call runs under a progress dialog, which owns the message.
+                new ProgressForm(dialog => authKey = WebSession.SignIn(loginId, loginKey), "").ShowDialog();
+
+                Assert.Null(authKey);
 
                 Assert.Equal(status, MasterServices.AccountManager.STATUS);
                 Assert.NotNull(StandIn.WaitFor(() => dialogs.Messages.FirstOrDefault()));

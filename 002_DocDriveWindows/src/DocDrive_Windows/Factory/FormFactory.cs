@@ -45,6 +45,8 @@ namespace DocDrive_Windows.Factory
             if (_bookShelfForm == null || _bookShelfForm.IsDisposed)
             {
                 _bookShelfForm = bookShelf != null ? new frmBookShelfUI(bookShelf) : new frmBookShelfUI();
+                // After a sign-in the hidden login form is still the main window: it closes with the bookshelf.
+                _bookShelfForm.FormClosed += (sender, e) => { if (_loginForm != null && !_loginForm.Visible) _loginForm.Close(); };
             }
             return _bookShelfForm;
         }

@@ -55,6 +55,8 @@ namespace DocDrive_Windows.UI.Main.LoadingForm
                 }
                 if (!IsDisposed && IsHandleCreated)
                 {
+                    // A modal box ends through DialogResult: Mono drops Close (WM_CLOSE) while the
+                    // box is disabled by a later modal dialog, such as the bookshelf's loading box.
                     BeginInvoke(new Action(Close));
                 }
             });
