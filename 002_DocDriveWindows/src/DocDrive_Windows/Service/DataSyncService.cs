@@ -158,7 +158,7 @@ namespace DocDrive_Windows.Service
                     MasterServices.DataContextService.SafeCall(()=>DBHelper.GetCurrentContext().DbAllMarkers.ToList().Where(m=>m.Shelf_id == "" + shelfId).ToList());
             if (markersList.Count>0)
             {
-                foreach (DocDrive_Windows.Database.DbAllMarker marker in markersList.Where(m => m.Deleted == 1).ToList())
+                foreach (DocDrive_Windows.Database.DbAllMarker marker in markersList.Where(m => m.Synced == 0).ToList())
                 {
                     BookMarkPost bookMarkPost = new BookMarkPost
                                                 {
@@ -177,6 +177,7 @@ namespace DocDrive_Windows.Service
                         }
                         bookMarkPost.value = "";
                         yield return bookMarkPost;
+                        continue;
                     }
                     if (marker.Mark_type == BookMarkType.pagemark.ToString())
                     {

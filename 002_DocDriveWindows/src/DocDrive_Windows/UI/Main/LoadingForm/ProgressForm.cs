@@ -57,7 +57,7 @@ namespace DocDrive_Windows.UI.Main.LoadingForm
                 {
                     // A modal box ends through DialogResult: Mono drops Close (WM_CLOSE) while the
                     // box is disabled by a later modal dialog, such as the bookshelf's loading box.
-                    BeginInvoke(new Action(Close));
+                    BeginInvoke(new Action(() => { if (Modal) DialogResult = DialogResult.OK; else Close(); }));
                 }
             });
         }
