@@ -32,7 +32,6 @@ namespace DocDrive.Tests.App.Viewer
         [Fact]
         public void Sync_KeepsThePageMarksOfTheServer_AndSendsTheDeletedOnes()
         {
-            BookShelfResponse viewerShelf = DownloadAll.Instance.bookShelf;
             using (var standIn = new StandIn())
             {
                 try
@@ -72,7 +71,7 @@ namespace DocDrive.Tests.App.Viewer
                 finally
                 {
                     MasterServices.SessionManager.CurrentSession.IsQuest = true;
-                    DownloadAll.Instance.bookShelf = viewerShelf;
+                    DownloadAll.Instance.bookShelf = _session.BookShelf;
                 }
             }
         }

@@ -32,6 +32,7 @@ namespace DocDrive.Tests.App.Viewer
 
         public DocumentResponse Alpha { get; }
         public DocumentResponse Beta { get; }
+        public BookShelfResponse BookShelf { get; }
 
         // A failing open shows a confirm dialog: it is closed, so that the test fails instead of waiting.
         private readonly DialogCloser _dialogs = new DialogCloser();
@@ -47,11 +48,10 @@ namespace DocDrive.Tests.App.Viewer
             if (DLog.Writer == null)
                 DLog.DocLogInit();
             WebSession.Begin();
-            MasterServices.SessionManager.CurrentSession.IsQuest = true;
 
             Alpha = Document("viewer-alpha", new[] { "Alpha one", "Alpha two", "Alpha three two" }, true);
             Beta = Document("viewer-beta", new[] { "Beta one", "Beta two" }, false);
-            DownloadAll.Instance.bookShelf = new BookShelfResponse
+            BookShelf = new BookShelfResponse
             {
                 shelves = new List<ShelfInfo> { new ShelfInfo { id = ShelfId, shelf_type = 1, title = "Viewer", docs = new List<object>() } },
                 docs = new List<DocumentResponse> { Alpha, Beta },
@@ -76,6 +76,9 @@ namespace DocDrive.Tests.App.Viewer
         /// <summary>A new viewer window with the documents open in tabs (single page mode).</summary>
         public frmViewer Open(params DocumentResponse[] documents)
         {
+            // The guest session and its shelf (other tests sign in and load other shelves)
+            MasterServices.SessionManager.CurrentSession.IsQuest = true;
+            DownloadAll.Instance.bookShelf = BookShelf;
             FormFactory.ReleaseBookViewForm();
             var viewer = (frmViewer)FormFactory.GetBookViewerForm();
             viewer.BookShelfRes = DownloadAll.Instance.bookShelf;

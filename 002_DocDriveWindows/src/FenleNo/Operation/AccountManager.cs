@@ -255,6 +255,8 @@ namespace DocDrive_Windows.Operation
                     }
                 }
             }
+            // Mono closes no form while a modal one is open (the settings popup, a progress dialog).
+            System.Windows.Forms.Application.Exit();
         }
 
         public void Logout()

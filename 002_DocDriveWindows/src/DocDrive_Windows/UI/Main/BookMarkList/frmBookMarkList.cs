@@ -467,6 +467,9 @@ namespace DocDrive_Windows.UI.Main.BookMarkList
             {
             if (this.InvokeRequired && !IsDisposed)
                 this.Invoke((MethodInvoker)(() => listView.Items.AddRange(listBookmark.ToArray())));
+            else if (!IsDisposed)
+                // The list can be filled before the form's window exists (Mono): then no thread owns it yet.
+                listView.Items.AddRange(listBookmark.ToArray());
             }
             catch(Exception ee)
             {

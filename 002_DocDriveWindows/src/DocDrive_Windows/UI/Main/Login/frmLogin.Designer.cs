@@ -305,6 +305,7 @@ namespace DocDrive_Windows.UI.Main.Login
                 this.metroPanel2.Controls.Add(this.toggleKeepKey);
             }
             this.metroPanel2.Controls.Add(this.btnLogin);
+            this.metroPanel2.Controls.Add(this.btnGuestAccess);
             this.metroPanel2.Dock = System.Windows.Forms.DockStyle.Fill;
             this.metroPanel2.HorizontalScrollbarBarColor = true;
             this.metroPanel2.HorizontalScrollbarHighlightOnWheel = false;
