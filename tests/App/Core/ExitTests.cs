@@ -46,6 +46,7 @@ namespace DocDrive.Tests.App.Core
 
                 var info = new ProcessStartInfo("mono", "\"" + Path.Combine(copy, "DocDrive_Windows.exe") + "\"") { UseShellExecute = false, WorkingDirectory = copy };
                 info.EnvironmentVariables["HOME"] = program.Home;
+                info.EnvironmentVariables.Remove("XDG_CONFIG_HOME");
                 info.EnvironmentVariables["MONO_IOMAP"] = "all";
                 using (var second = Process.Start(info))
                 {

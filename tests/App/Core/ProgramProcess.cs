@@ -31,6 +31,7 @@ namespace DocDrive.Tests.App.Core
                 WorkingDirectory = Path.GetDirectoryName(exe)
             };
             info.EnvironmentVariables["HOME"] = Home;
+            info.EnvironmentVariables.Remove("XDG_CONFIG_HOME");
             info.EnvironmentVariables["MONO_IOMAP"] = "all";
             Process process = Process.Start(info);
             _processes.Add(process);

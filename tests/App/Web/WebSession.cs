@@ -16,9 +16,9 @@ namespace DocDrive.Tests.App.Web
                 Program.EventAggregator = new EventAggregator();
             if (DLog.Writer == null)
                 DLog.DocLogInit();
+            Directory.CreateDirectory(CommonConst.BOOK_DIR);
             MasterServices.SessionManager.InitSession();
             new LocalDB().createTables();
-            Directory.CreateDirectory(CommonConst.BOOK_DIR);
         }
 
         /// <summary>Signs in through AccountAPI.Login and stores the key as AccountManager does; the key, or null.</summary>
