@@ -28,6 +28,9 @@ namespace DocDrive.Tests.App.Core
         {
             var links = MasterServices.UriSchemeManager.URLSchemeList;
             links.Enqueue("docdrive://open?shelfId=" + ViewerSession.ShelfId + "&documentKey=" + _session.Alpha.key + "&index=2 ");
+            // The guest session and its shelf, as the viewer tests open them
+            MasterServices.SessionManager.CurrentSession.IsQuest = true;
+            DownloadAll.Instance.bookShelf = _session.BookShelf;
             FormFactory.ReleaseBookViewForm();
             var shelf = (frmBookShelfUI)FormFactory.GetBookShelfForm(DownloadAll.Instance.bookShelf);
             shelf.Show();
