@@ -22,6 +22,9 @@ namespace DocDrive.Tests.App.Core
             using (var server = StubServer.Start(StubServer.FreePort(), data))
             using (var program = new ProgramProcess())
             {
+                // Windows already there are this process's own (forms that other tests showed, some only
+                // hidden), not the program's: the searches below take only the windows shown after them.
+                string[] before = Xdotool("search --name .").Split('\n');
                 // The program's folder again, with ServerURL pointing at the stand-in.
                 var first = program.Start();
                 Assert.True(ProgramProcess.WaitFor(() => program.Session("KeepKey") == ":|:"));
@@ -52,15 +55,14 @@ namespace DocDrive.Tests.App.Core
                 {
                     try
                     {
-                        Assert.True(ProgramProcess.WaitFor(() => Xdotool("search --name ^OK$") != ""));
-                        string ok = Xdotool("search --name ^OK$").Split('\n')[0];
-                        Xdotool("mousemove --window " + ok + " 5 5 click 1");
+                        Assert.True(ProgramProcess.WaitFor(() => Shown("^OK$", before) != null));
+                        Xdotool("mousemove --window " + Shown("^OK$", before) + " 5 5 click 1");
 
                         Assert.True(second.WaitForExit(60000));
                         Assert.Equal("", program.Session("AuthKey"));
                         Assert.False(Directory.Exists(Path.Combine(program.DataFolder, "data", "thumb")));
                         // A new process of the program shows the login form.
-                        Assert.True(ProgramProcess.WaitFor(() => Restarted(copy).Any() && Xdotool("search --name ^Log.in$") != ""));
+                        Assert.True(ProgramProcess.WaitFor(() => Restarted(copy).Any() && Shown("^Log.in$", before) != null));
                     }
                     finally
                     {
@@ -81,6 +83,12 @@ namespace DocDrive.Tests.App.Core
                 try { return File.ReadAllText("/proc/" + d + "/cmdline").Contains(folder); }
                 catch (Exception) { return false; }
             }).Select(int.Parse).ToArray();
+        }
+
+        /// <summary>A window named by pattern, shown and not among before (null when there is none).</summary>
+        private static string Shown(string pattern, string[] before)
+        {
+            return Xdotool("search --onlyvisible --name " + pattern).Split('\n').FirstOrDefault(w => w != "" && !before.Contains(w));
         }
 
         private static string Xdotool(string args)

@@ -35,12 +35,19 @@ namespace DocDrive.Tests.App.Core
             var shelf = (frmBookShelfUI)FormFactory.GetBookShelfForm(DownloadAll.Instance.bookShelf);
             shelf.Show();
 
-            Assert.True(ViewerSession.PumpUntil(() => links.Count == 0));
             var viewer = (frmViewer)FormFactory.GetBookViewerForm();
-            ViewerSession.Pump();
-            Assert.Equal(_session.Alpha.key, viewer.PageViewerControl.ShowDocument.key);
-            Assert.Equal(1, viewer.PageViewerControl.CurrentPageIndex);
-            shelf.Hide();
+            try
+            {
+                Assert.True(ViewerSession.PumpUntil(() => links.Count == 0));
+                ViewerSession.Pump();
+                Assert.Equal(_session.Alpha.key, viewer.PageViewerControl.ShowDocument.key);
+                Assert.Equal(1, viewer.PageViewerControl.CurrentPageIndex);
+            }
+            finally
+            {
+                viewer.Close();
+                shelf.Hide();
+            }
         }
     }
 }

@@ -59,7 +59,7 @@ namespace DocDrive.Tests.App.Viewer
             };
         }
 
-        private static DocumentResponse Document(string name, string[] pages, bool outline)
+        internal static DocumentResponse Document(string name, string[] pages, bool outline)
         {
             // A key of its own for each run: the marks and last pages stored under it start empty.
             string key = name + "-" + Guid.NewGuid().ToString("N").Substring(0, 8);
