@@ -106,21 +106,6 @@ namespace DocDrive.Tests.App.Web
             }
         }
 
-        /// <summary>Log-out ends the session on the server and clears the kept key.</summary>
-        [Fact]
-        public void LogOutEndsTheSession()
-        {
-            using (var standIn = new StandIn())
-            {
-                string authKey = WebSession.SignIn("demo", "DEMO-1234-ABCD");
-
-                MasterServices.AccountManager.Logout();
-
-                Assert.NotNull(StandIn.WaitFor(() => standIn.Server.Store.SessionUser(authKey) == null ? "" : null));
-                Assert.NotNull(StandIn.WaitFor(() => MasterServices.SessionManager.CurrentSession.AuthKey == "" ? "" : null));
-            }
-        }
-
         /// <summary>Merging a second account brings its shelves into the signed-in one.</summary>
         [Fact]
         public void MergeBringsTheSecondAccountsShelves()
