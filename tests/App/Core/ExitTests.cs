@@ -3,42 +3,33 @@ using System.Data.SQLite;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using DocDriveServer;
+using System.Runtime.InteropServices;
 using Xunit;
 
 namespace DocDrive.Tests.App.Core
 {
-    /// <summary>The program's exit: a logout ends the process and starts it again.</summary>
+    /// <summary>
+    /// The program's exit, run as its own processes against the server stand-in's own process: a logout
+    /// ends the process and starts it again; a guest's closing of the bookshelf deletes the guest's books.
+    /// </summary>
     public class ExitTests
     {
         /// <summary>
         /// A saved key that the server refuses: the start opens the bookshelf, the user confirms the
         /// "not authorised" dialog, which logs out; the process ends and a new one shows the login form.
         /// </summary>
-        [Fact(Skip = "Passes alone; in the full run the restarted program's dialog is not always found in time (to be made reliable)")]
+        [Fact]
         public void LogoutRestartsTheProgram()
         {
-            string data = Path.Combine(Path.GetTempPath(), "docdrive-exit-" + Guid.NewGuid().ToString("N"));
-            using (var server = StubServer.Start(StubServer.FreePort(), data))
-            using (var program = new ProgramProcess())
+            using (var program = new ProgramProcess(withServer: true))
             {
                 // Windows already there are this process's own (forms that other tests showed, some only
                 // hidden), not the program's: the searches below take only the windows shown after them.
                 string[] before = Xdotool("search --name .").Split('\n');
-                // The program's folder again, with ServerURL pointing at the stand-in.
                 var first = program.Start();
                 Assert.True(ProgramProcess.WaitFor(() => program.Session("KeepKey") == ":|:"));
                 first.Kill();
                 first.WaitForExit();
-                var tests = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/'));
-                string bin = Path.Combine(tests.Parent.Parent.Parent.Parent.FullName, "002_DocDriveWindows", "bin", tests.Parent.Name, "net48");
-                string copy = Path.Combine(program.Home, "bin");
-                Directory.CreateDirectory(copy);
-                foreach (string file in Directory.GetFiles(bin).Concat(Directory.GetDirectories(bin)))
-                    Process.Start("ln", "-s \"" + file + "\" \"" + copy + "\"").WaitForExit();
-                File.Delete(Path.Combine(copy, "DocDrive_Windows.exe.config"));
-                File.WriteAllText(Path.Combine(copy, "DocDrive_Windows.exe.config"),
-                    File.ReadAllText(Path.Combine(bin, "DocDrive_Windows.exe.config")).Replace("127.0.0.1:5080", "127.0.0.1:" + server.Port));
                 using (var db = new SQLiteConnection("Data Source=" + Path.Combine(program.DataFolder, "DocDriveLocalDB.sdf")))
                 using (var command = db.CreateCommand())
                 {
@@ -47,32 +38,53 @@ namespace DocDrive.Tests.App.Core
                     command.ExecuteNonQuery();
                 }
 
-                var info = new ProcessStartInfo("mono", "\"" + Path.Combine(copy, "DocDrive_Windows.exe") + "\"") { UseShellExecute = false, WorkingDirectory = copy };
-                info.EnvironmentVariables["HOME"] = program.Home;
-                info.EnvironmentVariables.Remove("XDG_CONFIG_HOME");
-                info.EnvironmentVariables["MONO_IOMAP"] = "all";
-                using (var second = Process.Start(info))
+                var second = program.Start();
+                try
                 {
-                    try
-                    {
-                        Assert.True(ProgramProcess.WaitFor(() => Shown("^OK$", before) != null));
-                        Xdotool("mousemove --window " + Shown("^OK$", before) + " 5 5 click 1");
+                    Assert.True(ProgramProcess.WaitFor(() => Shown("^Not.authorised.$", before) != null));
+                    Click(Shown("^OK$", before));
 
-                        Assert.True(second.WaitForExit(60000));
-                        Assert.Equal("", program.Session("AuthKey"));
-                        Assert.False(Directory.Exists(Path.Combine(program.DataFolder, "data", "thumb")));
-                        // A new process of the program shows the login form.
-                        Assert.True(ProgramProcess.WaitFor(() => Restarted(copy).Any() && Shown("^Log.in$", before) != null));
-                    }
-                    finally
-                    {
-                        if (!second.HasExited) second.Kill();
-                        foreach (int pid in Restarted(copy))
-                            Process.GetProcessById(pid).Kill();
-                    }
+                    Assert.True(second.WaitForExit(60000));
+                    Assert.Equal("", program.Session("AuthKey"));
+                    Assert.False(Directory.Exists(Path.Combine(program.DataFolder, "data", "thumb")));
+                    // A new process of the program shows the login form.
+                    Assert.True(ProgramProcess.WaitFor(() => Restarted(program.Folder).Any() && Shown("^Log.in$", before) != null));
+                }
+                finally
+                {
+                    foreach (int pid in Restarted(program.Folder))
+                        Process.GetProcessById(pid).Kill();
                 }
             }
-            try { Directory.Delete(data, true); } catch (IOException) { }
+        }
+
+        /// <summary>
+        /// A guest closes the bookshelf (as a window manager closes it); the sync of user shelves on the
+        /// way out is refused for a guest, the user confirms, and the program ends with the guest's books
+        /// deleted, the guest package kept.
+        /// </summary>
+        [Fact]
+        public void AGuestsBooksAreDeletedAtExit()
+        {
+            using (var program = new ProgramProcess(withServer: true))
+            {
+                string[] before = Xdotool("search --name .").Split('\n');
+                string data = Path.Combine(program.DataFolder, "data");
+                var process = program.Start();
+                Assert.True(ProgramProcess.WaitFor(() => Shown("^Guest.access$", before) != null));
+                Click(Shown("^Guest.access$", before));
+                Assert.True(ProgramProcess.WaitFor(() => File.Exists(Path.Combine(data, "Guide.pdf")) && Shown("^Guide$", before) != null));
+
+                CloseWindow(Shown("^Bookshelf$", before));
+                Assert.True(ProgramProcess.WaitFor(() =>
+                {
+                    string ok = Shown("^OK$", before);
+                    if (ok != null)
+                        Click(ok);
+                    return process.HasExited;
+                }));
+                Assert.Equal(new[] { "001.zip" }, Directory.GetFileSystemEntries(data).Select(Path.GetFileName));
+            }
         }
 
         /// <summary>Processes running the program from folder.</summary>
@@ -91,12 +103,38 @@ namespace DocDrive.Tests.App.Core
             return Xdotool("search --onlyvisible --name " + pattern).Split('\n').FirstOrDefault(w => w != "" && !before.Contains(w));
         }
 
+        private static void Click(string window)
+        {
+            Xdotool("mousemove --window " + window + " 5 5 click 1");
+        }
+
         private static string Xdotool(string args)
         {
             var xdotool = Process.Start(new ProcessStartInfo("xdotool", args) { UseShellExecute = false, RedirectStandardOutput = true });
             string output = xdotool.StandardOutput.ReadToEnd().Trim();
             xdotool.WaitForExit();
             return output;
+        }
+
+        [DllImport("libX11.so.6")] private static extern IntPtr XOpenDisplay(IntPtr name);
+        [DllImport("libX11.so.6")] private static extern IntPtr XInternAtom(IntPtr display, string name, bool onlyIfExists);
+        [DllImport("libX11.so.6")] private static extern int XSendEvent(IntPtr display, IntPtr window, bool propagate, IntPtr mask, long[] xevent);
+        [DllImport("libX11.so.6")] private static extern int XCloseDisplay(IntPtr display);
+
+        /// <summary>What a window manager sends when the user closes a window: WM_DELETE_WINDOW.</summary>
+        private static void CloseWindow(string window)
+        {
+            IntPtr display = XOpenDisplay(IntPtr.Zero);
+            // XClientMessageEvent: type, serial, send_event, display, window, message_type, format, data.
+            var xevent = new long[24];
+            xevent[0] = 33;
+            xevent[3] = (long)display;
+            xevent[4] = long.Parse(window);
+            xevent[5] = (long)XInternAtom(display, "WM_PROTOCOLS", false);
+            xevent[6] = 32;
+            xevent[7] = (long)XInternAtom(display, "WM_DELETE_WINDOW", false);
+            XSendEvent(display, new IntPtr(xevent[4]), false, IntPtr.Zero, xevent);
+            XCloseDisplay(display);
         }
     }
 }

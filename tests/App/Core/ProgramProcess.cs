@@ -3,29 +3,63 @@ using System.Collections.Generic;
 using System.Data.SQLite;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
+using System.Net.Sockets;
 using System.Threading;
 
 namespace DocDrive.Tests.App.Core
 {
     /// <summary>
-    /// The built program run as its own processes under Mono, with a home folder of its own (a fresh machine).
+    /// The built program run as its own processes under Mono, with a home folder of its own (a fresh machine);
+    /// with a server, the stand-in runs as its own process too and the program from a copy of its folder
+    /// whose ServerURL points at it.
     /// </summary>
     public sealed class ProgramProcess : IDisposable
     {
         private readonly List<Process> _processes = new List<Process>();
+        private readonly string _folder;
 
         public string Home { get; } = Path.Combine(Path.GetTempPath(), "docdrive-core-" + Guid.NewGuid().ToString("N"));
 
         /// <summary>The program's data folder (%AppData%\torsaro under Mono: ~/.config/torsaro).</summary>
         public string DataFolder => Path.Combine(Home, ".config", "torsaro");
 
+        public ProgramProcess(bool withServer = false)
+        {
+            _folder = Built("002_DocDriveWindows");
+            if (!withServer)
+                return;
+            int port = DocDriveServer.StubServer.FreePort();
+            string copy = Path.Combine(Home, "bin");
+            Directory.CreateDirectory(copy);
+            foreach (string file in Directory.GetFiles(_folder).Concat(Directory.GetDirectories(_folder)))
+                if (!file.EndsWith(".config"))
+                    Process.Start("ln", "-s \"" + file + "\" \"" + copy + "\"").WaitForExit();
+            foreach (string config in Directory.GetFiles(_folder, "*.config"))
+                File.WriteAllText(Path.Combine(copy, Path.GetFileName(config)), File.ReadAllText(config).Replace("127.0.0.1:5080", "127.0.0.1:" + port));
+            _folder = copy;
+            Run(Path.Combine(Built(Path.Combine("stubs", "server")), "Server.exe"), "--port " + port + " --data \"" + Path.Combine(Home, "server") + "\"");
+            WaitFor(() => { try { using (new TcpClient("127.0.0.1", port)) return true; } catch (SocketException) { return false; } });
+        }
+
+        /// <summary>The program's folder (a copy when it runs against a server process).</summary>
+        public string Folder => _folder;
+
         public Process Start(params string[] args)
         {
-            // tests/bin/<configuration>/net48 -> 002_DocDriveWindows/bin/<configuration>/net48
+            return Run(Path.Combine(_folder, "DocDrive_Windows.exe"), string.Join(" ", args));
+        }
+
+        /// <summary>tests/bin/(configuration)/net48 -> project/bin/(configuration)/net48</summary>
+        private static string Built(string project)
+        {
             var testDir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/', '\\'));
-            string exe = Path.Combine(testDir.Parent.Parent.Parent.Parent.FullName, "002_DocDriveWindows", "bin",
-                testDir.Parent.Name, "net48", "DocDrive_Windows.exe");
-            var info = new ProcessStartInfo("mono", "\"" + exe + "\" " + string.Join(" ", args))
+            return Path.Combine(testDir.Parent.Parent.Parent.Parent.FullName, project, "bin", testDir.Parent.Name, "net48");
+        }
+
+        private Process Run(string exe, string args)
+        {
+            var info = new ProcessStartInfo("mono", "\"" + exe + "\" " + args)
             {
                 UseShellExecute = false,
                 WorkingDirectory = Path.GetDirectoryName(exe)
