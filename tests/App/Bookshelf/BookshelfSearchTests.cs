@@ -1,0 +1,89 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using DocDrive.Tests.App.Viewer;
+using DocDrive.Tests.App.Web;
+using DocDrive_Windows;
+using DocDrive_Windows.DocConfig;
+using DocDrive_Windows.Factory;
+using DocDrive_Windows.Model.WebResponse;
+using DocDrive_Windows.UI.Main.Bookshelf;
+using DocDrive_Windows.UI.Main.Viewer;
+using DocDrive_Windows.Utils.Download;
+using DocDriveServer;
+using Xunit;
+using static DocDrive.Tests.App.Bookshelf.BookshelfWindow;
+
+namespace DocDrive.Tests.App.Bookshelf
+{
+    /// <summary>The bookshelf's search over the downloaded documents, and its paging as a shelf grows.</summary>
+    [Collection("Web")]
+    public class BookshelfSearchTests
+    {
+        /// <summary>A full-text hit chosen in the result list opens the viewer on its document at its page.</summary>
+        [Fact]
+        public void FullTextHitOpensTheDocumentAtItsPage()
+        {
+            using (var standIn = new StandIn())
+            using (new DialogCloser())
+            {
+                // Guide without its dictionary index: its downloaded page text is searched in full.
+                standIn.Server.Store.State.Docs.Single(d => d.Key == Guide).IndexKey = null;
+                using (var window = new BookshelfWindow())
+                {
+                    // Behind the licence check: the engine's manager and PDF module.
+                    Module1.FSCRT_Library_CreateDefaultMgr();
+                    Module1.FSCRT_PDFModule_Initialize();
+                    DocumentResponse guide = window.Doc(Guide);
+                    DownloadAll.Instance.addItem(guide);
+                    Assert.True(ViewerSession.PumpUntil(() => guide.State == DownloaderState.Ended, 20000));
+
+                    window.Field<Control>("txtSearch").Text = "banana";
+                    window.Invoke("search_select_ItemClicked", null, new ToolStripItemClickedEventArgs(window.Field<ToolStripItem>("search_normal")));
+                    var results = window.Field<frmSearchList>("_formSearch");
+                    Assert.True(ViewerSession.PumpUntil(() => results.listView.Items.Count > 0));
+                    ListViewItem hit = results.listView.Items.Cast<ListViewItem>().Single();
+                    Assert.Equal("1", hit.SubItems[3].Text);
+
+                    hit.Selected = true;
+                    ViewerSession.Call(results, "listView_Click", results.listView, EventArgs.Empty);
+                    var viewer = (frmViewer)FormFactory.GetBookViewerForm();
+                    Assert.True(ViewerSession.PumpUntil(() => viewer.PageViewerControl.ShowDocument?.key == Guide));
+                    Assert.Equal(1, viewer.PageViewerControl.CurrentPageIndex);
+                    results.Close();
+                    viewer.Close();
+                    FormFactory.ReleaseBookViewForm();
+                }
+            }
+        }
+
+        /// <summary>A shelf longer than a page shows one page; scrolled to the bottom, the next page is added.</summary>
+        [Fact]
+        public void ScrollingToTheBottomAddsTheNextPage()
+        {
+            using (var standIn = new StandIn())
+            {
+                // Shelf A grows to 60 documents, far more than one page of covers.
+                State state = standIn.Server.Store.State;
+                for (int i = 0; i < 57; i++)
+                {
+                    state.Docs.Add(new DocRec { Key = "page-doc-" + i, Name = "Page" + i + ".pdf", File = "Page" + i + ".pdf", Ext = "pdf", Size = 1024, CreatedAt = "20260101090000", PublishAt = "20260101090000" });
+                    state.Shelves.Single(s => s.Id == 1).Docs.Add(new ShelfDoc { Key = "page-doc-" + i });
+                }
+                using (var window = new BookshelfWindow())
+                {
+                    window.Select(ShelfA);
+                    window.Click("btnList");
+                    int pageSize = window.Field<int>("_pageSize");
+                    Assert.InRange(pageSize, 1, 29);
+                    Assert.Equal(pageSize, window.Shown.Count);
+
+                    var panel = window.Field<Panel>("mainPanel");
+                    window.Invoke("mainPanel_Scroll", panel, new ScrollEventArgs(ScrollEventType.ThumbPosition, panel.VerticalScroll.Maximum));
+                    Assert.Equal(2 * pageSize, window.Shown.Count);
+                    Assert.Equal(new[] { Guide, Notes, Clip, "page-doc-0" }, window.Shown.Take(4));
+                }
+            }
+        }
+    }
+}
