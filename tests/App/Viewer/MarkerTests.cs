@@ -1,0 +1,221 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Data.SQLite;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Windows.Forms;
+using DocDrive_Windows.CustomControl;
+using DocDrive_Windows.Database;
+using DocDrive_Windows.DocConfig;
+using DocDrive_Windows.Model.Constant;
+using DocDrive_Windows.Model.WebResponse;
+using DocDrive_Windows.Service;
+using DocDrive_Windows.UI.Main.Viewer;
+using DocDriveServer;
+using Evviria.PDF.Annotations;
+using Xunit;
+using static DocDrive.Tests.App.Viewer.ViewerSession;
+
+namespace DocDrive.Tests.App.Viewer
+{
+    /// <summary>The viewer's dictionary lookup of a selected word (job 7), page marks' memos and markers (job 8).</summary>
+    [Collection("Viewer")]
+    public class MarkerTests
+    {
+        private readonly ViewerSession _session;
+
+        public MarkerTests(ViewerSession session)
+        {
+            _session = session;
+        }
+
+        /// <summary>
+        /// Selects text on the page shown with the mouse, from PDF x = fromX to x = toX on the first line
+        /// (Helvetica 24 at x 72, baseline 700: "Alpha two" has "two" from x 140 to 177).
+        /// </summary>
+        private static void Select(PageViewerControl pages, float fromX, float toX)
+        {
+            float zoom = Field<float>(pages, "m_fZoom");
+            PictureBox page = Field<PictureBox>(pages, "_pbLeft");
+            var from = new MouseEventArgs(MouseButtons.Left, 1, (int)(fromX * zoom), (int)((792 - 706) * zoom), 0);
+            var to = new MouseEventArgs(MouseButtons.Left, 1, (int)(toX * zoom), (int)((792 - 710) * zoom), 0);
+            Call(pages, "_pbLeft_MouseDown", page, from);
+            Call(pages, "_pbLeft_MouseMove", page, to);
+            Call(pages, "_pbLeft_MouseUp", page, to);
+        }
+
+        /// <summary>Runs open, which shows the memo modal; the memo gets text and Save. Gives the memo's text as shown.</summary>
+        private static string Memo(string text, Action open)
+        {
+            string shown = null;
+            var writer = new System.Threading.Thread(() =>
+            {
+                var watch = System.Diagnostics.Stopwatch.StartNew();
+                while (shown == null && watch.ElapsedMilliseconds < 10000)
+                {
+                    System.Threading.Thread.Sleep(50);
+                    frmMemo memo = Application.OpenForms.OfType<frmMemo>().FirstOrDefault(f => f.IsHandleCreated && f.Visible);
+                    memo?.Invoke((MethodInvoker)(() =>
+                    {
+                        shown = memo.getTextMemo;
+                        Field<TextBox>(memo, "txtMemo").Text = text;
+                        Call(memo, "btnSave_Click", null, EventArgs.Empty);
+                    }));
+                }
+            }) { IsBackground = true };
+            writer.Start();
+            open();
+            return shown;
+        }
+
+        private static DbAllMarker Stored(string fileKey, string markType) => MasterServices.DataContextService.SafeCall(() =>
+            DBHelper.GetCurrentContext().DbAllMarkers.ToList().FirstOrDefault(m => m.File_key == fileKey && m.Mark_type == markType));
+
+        private static string Text(DbAllMarker mark, string text) => mark.text_base64 == 1 ? Encoding.UTF8.GetString(Convert.FromBase64String(text)) : text;
+
+        [Fact]
+        public void PageMark_EditBookmark_StoresItsMemo()
+        {
+            var document = Document("viewer-memo", new[] { "Memo one", "Memo two" }, false);
+            _session.BookShelf.docs.Add(document);
+            frmViewer viewer = _session.Open(document);
+            try
+            {
+                PageViewerControl pages = viewer.PageViewerControl;
+                pages.JumpToPage(1);
+                Call(pages, "_pbLeft_MouseMove", Field<PictureBox>(pages, "_pbLeft"), new MouseEventArgs(MouseButtons.None, 0, 20, 20, 0));
+                Call(pages, "mnuBookmark_Click", null, EventArgs.Empty);
+
+                Memo("read again", () => Call(pages, "mnuEditBookmark_Click", null, EventArgs.Empty));
+                DbAllMarker mark = Stored(document.key, BookMarkType.pagemark.ToString());
+                Assert.Equal(1, mark.Page_number);
+                Assert.Equal("read again", Text(mark, mark.Text));
+
+                // the memo opens with the stored text
+                Assert.Equal("read again", Memo("read again", () => Call(pages, "mnuEditBookmark_Click", null, EventArgs.Empty)));
+            }
+            finally
+            {
+                viewer.Close();
+                _session.BookShelf.docs.Remove(document);
+            }
+        }
+
+        [Fact]
+        public void Marker_OnSelectedText_IsStoredWithItsColourAndMemo()
+        {
+            var document = Document("viewer-marker", new[] { "Alpha one", "Alpha two" }, false);
+            _session.BookShelf.docs.Add(document);
+            frmViewer viewer = _session.Open(document);
+            try
+            {
+                PageViewerControl pages = viewer.PageViewerControl;
+                pages.JumpToPage(1);
+                Select(pages, 139, 170);
+                Assert.Equal("two", pages.m_textSelection.GetChars().Trim());
+
+                // the context menu offers the four colours for a selection; Red is chosen
+                var menu = Field<ContextMenuStrip>(pages, "mnuMenuRightClick");
+                Call(pages, "mnuMenuRightClick_Opening", menu, new CancelEventArgs());
+                ToolStripMenuItem red = menu.Items.OfType<ToolStripMenuItem>().Single(i => i.Name == "Red");
+                Assert.Equal(4, menu.Items.OfType<ToolStripMenuItem>().Count(i => "marker".Equals(i.Tag)));
+                Assert.Equal("two", Memo("see page one", () => red.PerformClick()).Trim());
+
+                DbAllMarker marker = Stored(document.key, BookMarkType.marker.ToString());
+                Assert.NotNull(marker);
+                Assert.Equal((int)ColorType.Red, marker.Color_type);
+                Assert.Equal(1, marker.Page_number);
+                Assert.Equal("6,3", marker.range);
+                Assert.Equal("see page one", Text(marker, marker.atstring));
+
+                // and in the PDF, as a highlight on the page (the documents here have no pdf_engine setting);
+                // its name and memo stay unset: the engine's annotation feature check refuses them
+                Assert.Equal(1, pages.pageManager.GetPage(1).CountAnnots(new List<AnnotType> { AnnotType.Highlight }));
+            }
+            finally
+            {
+                viewer.Close();
+                _session.BookShelf.docs.Remove(document);
+            }
+        }
+
+        /// <summary>A dictionary index beside the document, as the server gives it: table dic, a row a page.</summary>
+        private static DocumentResponse Index(DocumentResponse document, string[] pages)
+        {
+            string indexKey = document.key + "-idx";
+            string file = document.key + "_index.sqlite";
+            string plain = Path.GetTempFileName();
+            using (var connection = new SQLiteConnection("Data Source=" + plain + ";Version=3;"))
+            {
+                connection.Open();
+                new SQLiteCommand("CREATE TABLE dic (word TEXT, num INTEGER, kaisetsu TEXT)", connection).ExecuteNonQuery();
+                for (int i = 0; i < pages.Length; i++)
+                {
+                    var insert = new SQLiteCommand("INSERT INTO dic (word, num, kaisetsu) VALUES (@word, @num, @text)", connection);
+                    insert.Parameters.AddWithValue("@word", pages[i]);
+                    insert.Parameters.AddWithValue("@num", i + 1);
+                    insert.Parameters.AddWithValue("@text", "About " + pages[i]);
+                    insert.ExecuteNonQuery();
+                }
+            }
+            SQLiteConnection.ClearAllPools();
+            File.WriteAllBytes(CommonConst.BOOK_DIR + file, DocCrypto.EncryptIndex(File.ReadAllBytes(plain), indexKey));
+            File.Delete(plain);
+            return new DocumentResponse { name = file, key = indexKey, file = file, ext = "sqlite", ShelfId = ShelfId.ToString(),
+                size = (int)new FileInfo(CommonConst.BOOK_DIR + file).Length };
+        }
+
+        [Fact]
+        public void Dictionary_OfTheSelectedWord_ListsItsEntries_AndAnEntryOpensItsPage()
+        {
+            string[] texts = { "Alpha one", "Alpha two", "Alpha three two" };
+            var document = Document("viewer-dict", texts, false);
+            DocumentResponse index = Index(document, texts);
+            document.setSQLFile(index);                          // as the bookshelf pairs them
+            _session.BookShelf.docs.Add(document);
+            _session.BookShelf.docs.Add(index);
+            frmViewer viewer = _session.Open(document);
+            try
+            {
+                PageViewerControl pages = viewer.PageViewerControl;
+                pages.JumpToPage(1);
+                Select(pages, 139, 170);
+                Call(pages, "mnuDictionary_Click", null, EventArgs.Empty);
+
+                frmDictionaryList list = pages.FormDictionarySearch;
+                var grid = Field<DataGridView>(list, "dictionaryList");
+                Assert.True(PumpUntil(() => list.Visible && grid.RowCount > 0));
+                // entries with "two" in their heading: pages 2 and 3 (indexes 1 and 2), under a group row
+                var headings = Enumerable.Range(0, grid.RowCount).Where(r => (string)grid[3, r].Value != "")
+                    .Select(r => (string)grid[0, r].Value + "@" + grid[3, r].Value).ToList();
+                Assert.Contains("Alpha two@1", headings);
+                Assert.Contains("Alpha three two@2", headings);
+
+                int row = Enumerable.Range(0, grid.RowCount).First(r => (string)grid[0, r].Value == "Alpha three two");
+                Call(list, "dictionaryList_CellClick", grid, new DataGridViewCellEventArgs(0, row));
+                frmDictionaryViewer entry = list.FormDictionaryViewer;
+                Assert.Equal("Alpha three two", entry.Text);
+                Call(entry, "OpenDicPage_Click", null, EventArgs.Empty);
+                Pump();
+
+                Assert.Equal(document.key, viewer.CurrentDocument.key);
+                Assert.Equal(2, viewer.PageViewerControl.CurrentPageIndex);
+            }
+            finally
+            {
+                CloseDictionary(viewer);
+                viewer.Close();
+                _session.BookShelf.docs.Remove(document);
+                _session.BookShelf.docs.Remove(index);
+            }
+        }
+
+        private static void CloseDictionary(frmViewer viewer)
+        {
+            viewer.PageViewerControl.FormDictionarySearch?.FormDictionaryViewer?.Dispose();
+            viewer.PageViewerControl.FormDictionarySearch?.Dispose();
+        }
+    }
+}

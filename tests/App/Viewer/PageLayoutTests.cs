@@ -1,0 +1,179 @@
+using System.Collections.Generic;
+using System.Drawing;
+using System.Windows.Forms;
+using DocDrive_Windows.CustomControl;
+using DocDrive_Windows.DocConfig;
+using DocDrive_Windows.Model.WebResponse;
+using DocDrive_Windows.Operation;
+using DocDrive_Windows.UI.Main.Viewer;
+using Xunit;
+using static DocDrive.Tests.App.Viewer.ViewerSession;
+
+namespace DocDrive.Tests.App.Viewer
+{
+    /// <summary>How the viewer lays pages out (single/double, cover, reading direction) and moves between them.</summary>
+    [Collection("Viewer")]
+    public class PageLayoutTests
+    {
+        private readonly ViewerSession _session;
+
+        public PageLayoutTests(ViewerSession session)
+        {
+            _session = session;
+        }
+
+        /// <summary>A three page document with the cover and reading direction its parameters name.</summary>
+        private static DocumentResponse Book(int notopcover, int r2l)
+        {
+            DocumentResponse document = Document("viewer-layout", new[] { "Page one", "Page two", "Page three" }, false);
+            document.param = new Dictionary<string, object> { { "notopcover", notopcover }, { "r2l", r2l }, { "pdf_engine", "evviria" } };
+            return document;
+        }
+
+        /// <summary>The viewer on this (landscape) screen: the page mode the screen gives, as when the screen changes.</summary>
+        private frmViewer OpenByScreen(DocumentResponse document)
+        {
+            frmViewer viewer = _session.Open(document);
+            Call(viewer, "SystemEvents_UserPreferenceChanging", null, null);
+            Pump();
+            Assert.Equal(PageMode.Double, viewer.PageViewerControl.GetMaxPageMode());
+            return viewer;
+        }
+
+        private static void Key(frmViewer viewer, Keys key)
+        {
+            var args = new object[] { new Message(), key };
+            viewer.GetType().GetMethod("ProcessCmdKey", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(viewer, args);
+            Pump();
+        }
+
+        [Fact]
+        public void DoublePages_PairAfterALoneCover_OrFromTheFirstPageWithoutOne()
+        {
+            frmViewer viewer = OpenByScreen(Book(0, 0));
+            try
+            {
+                PageViewerControl pages = viewer.PageViewerControl;
+                Assert.Equal(-1, pages.CurrentPageIndex);      // the cover stands alone: page 0 on the right
+                Assert.True(Field<PictureBox>(pages, "_pbRight").Visible);
+                pages.NextPage(false);
+                Assert.Equal(1, pages.CurrentPageIndex);       // then 1-2
+                pages.JumpToPage(2);
+                Assert.Equal(1, pages.CurrentPageIndex);
+                pages.PreviousPage(false);
+                Assert.Equal(-1, pages.CurrentPageIndex);
+            }
+            finally
+            {
+                viewer.Close();
+            }
+
+            viewer = OpenByScreen(Book(1, 0));
+            try
+            {
+                PageViewerControl pages = viewer.PageViewerControl;
+                Assert.Equal(0, pages.CurrentPageIndex);       // 0-1
+                pages.JumpToPage(1);
+                Assert.Equal(0, pages.CurrentPageIndex);
+                pages.NextPage(false);
+                Assert.Equal(2, pages.CurrentPageIndex);       // the last page alone
+                Assert.False(Field<PictureBox>(pages, "_pbRight").Visible);
+            }
+            finally
+            {
+                viewer.Close();
+            }
+        }
+
+        [Fact]
+        public void RightToLeft_DrawsTheFirstPageOnTheRight_AndTheRightKeyStillTurnsForward()
+        {
+            frmViewer viewer = OpenByScreen(Book(1, 1));
+            try
+            {
+                PageViewerControl pages = viewer.PageViewerControl;
+                Assert.True(Field<PictureBox>(pages, "_pbLeft").Left > Field<PictureBox>(pages, "_pbRight").Left);
+                Key(viewer, Keys.Right);
+                Assert.Equal(2, pages.CurrentPageIndex);
+                Key(viewer, Keys.Left);
+                Assert.Equal(0, pages.CurrentPageIndex);
+            }
+            finally
+            {
+                viewer.Close();
+            }
+
+            viewer = OpenByScreen(Book(1, 0));
+            try
+            {
+                PageViewerControl pages = viewer.PageViewerControl;
+                Assert.True(Field<PictureBox>(pages, "_pbLeft").Left < Field<PictureBox>(pages, "_pbRight").Left);
+            }
+            finally
+            {
+                viewer.Close();
+            }
+        }
+
+        [Fact]
+        public void TypedPage_Wheel_AndBack_ReturnToThePageBeforeAJump_ThenClose()
+        {
+            frmViewer viewer = _session.Open(_session.Alpha);
+            try
+            {
+                PageViewerControl pages = viewer.PageViewerControl;
+                Call(viewer, "btnTableContent_Click", null, System.EventArgs.Empty);     // the contents, shown from page 0
+                Pump();
+                // page number 3 typed into a link to the document
+                viewer.AddTabToTablist(_session.Alpha, new URLRet("", "Alpha", null, "3", null, _session.Alpha.ShelfId, _session.Alpha.key));
+                Pump();
+                Assert.Equal(2, pages.CurrentPageIndex);
+
+                Call(viewer, "OnMouseWheel", new MouseEventArgs(MouseButtons.None, 0, 10, 10, 120));
+                Assert.Equal(1, pages.CurrentPageIndex);
+                Call(viewer, "OnMouseWheel", new MouseEventArgs(MouseButtons.None, 0, 10, 10, -120));
+                Assert.Equal(2, pages.CurrentPageIndex);
+
+                pages.GetTreeView().SelectedNode = pages.GetTreeView().Nodes[0].Nodes[1];   // a jump from page 2
+                Pump();
+                Assert.Equal(1, pages.CurrentPageIndex);
+                Call(viewer, "btnBack_Click", null, System.EventArgs.Empty);
+                Assert.Equal(2, pages.CurrentPageIndex);
+                Assert.False(viewer.IsDisposed);
+                Call(viewer, "btnBack_Click", null, System.EventArgs.Empty);  // no history left
+                Pump();
+                Assert.True(viewer.IsDisposed || !viewer.Visible);
+            }
+            finally
+            {
+                if (!viewer.IsDisposed)
+                    viewer.Close();
+            }
+        }
+
+        [Fact]
+        public void FullScreen_F11HidesTheToolbar_AndEscapeRestoresItAndTheSize()
+        {
+            frmViewer viewer = _session.Open(_session.Beta);
+            try
+            {
+                Size size = viewer.Size;
+                Key(viewer, Keys.F11);
+                Assert.True(viewer.IsFullScreen);
+                Assert.False(viewer.btnBack.Visible);
+                Assert.False(Field<TabCustomControl>(viewer, "tabBookList").Visible);
+                Assert.Equal(Screen.PrimaryScreen.Bounds.Size, viewer.Size);
+
+                Key(viewer, Keys.Escape);
+                Assert.False(viewer.IsFullScreen);
+                Assert.True(viewer.btnBack.Visible);
+                Assert.True(Field<TabCustomControl>(viewer, "tabBookList").Visible);
+                Assert.Equal(size, viewer.Size);
+            }
+            finally
+            {
+                viewer.Close();
+            }
+        }
+    }
+}
