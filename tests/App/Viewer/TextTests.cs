@@ -1,0 +1,114 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using DocDrive_Windows.CustomControl;
+using DocDrive_Windows.Model.WebResponse;
+using DocDrive_Windows.Service;
+using DocDrive_Windows.UI.Main.Viewer;
+using DocDrive_Windows.Utils.Download;
+using Xunit;
+using static DocDrive.Tests.App.Viewer.ViewerSession;
+
+namespace DocDrive.Tests.App.Viewer
+{
+    /// <summary>The viewer's text jobs: selecting and copying a page's text, the hand tool, and searching the document.</summary>
+    [Collection("Viewer")]
+    public class TextTests
+    {
+        private readonly ViewerSession _session;
+
+        public TextTests(ViewerSession session)
+        {
+            _session = session;
+        }
+
+        // A point of the page (PDF units, origin bottom left) as the page's picture box shows it.
+        private static MouseEventArgs At(PageViewerControl pages, float x, float y, MouseButtons button = MouseButtons.Left)
+        {
+            float zoom = Field<float>(pages, "m_fZoom");
+            return new MouseEventArgs(button, 1, (int)(x * zoom), (int)((792 - y) * zoom), 0);
+        }
+
+        [Fact]
+        public void Text_DraggedOverIsCopied_AndTheHandToolPansInstead()
+        {
+            frmViewer viewer = _session.Open(_session.Alpha);
+            try
+            {
+                PageViewerControl pages = viewer.PageViewerControl;
+                PictureBox page = Field<PictureBox>(pages, "_pbLeft");
+                // "Alpha one" is written at (72, 700) in 24 pt Helvetica: the drag goes over "Alpha"
+                Call(pages, "_pbLeft_MouseDown", page, At(pages, 73, 708));
+                Call(pages, "_pbLeft_MouseMove", page, At(pages, 130, 706));
+                Call(pages, "_pbLeft_MouseUp", page, At(pages, 130, 706));
+                Clipboard.Clear();
+                Call(pages, "mnuCopyMenuItem_Click", null, EventArgs.Empty);
+                Assert.Equal("Alpha", Clipboard.GetText());
+
+                // the hand tool: a drag up scrolls the zoomed page down and selects nothing
+                pages.ZoomContent(true);
+                pages.ZoomContent(true);
+                Pump();
+                Call(pages, "mnuHandTool_Click", null, EventArgs.Empty);
+                Assert.Null(pages.m_textSelection);
+                Panel panel = Field<Panel>(pages, "_mainPanel");
+                int scrolled = panel.VerticalScroll.Value;
+                Call(pages, "_pbLeft_MouseDown", page, new MouseEventArgs(MouseButtons.Left, 1, 150, 300, 0));
+                Call(pages, "_pbLeft_MouseMove", page, new MouseEventArgs(MouseButtons.Left, 0, 150, 200, 0));
+                Call(pages, "_pbLeft_MouseUp", page, new MouseEventArgs(MouseButtons.Left, 1, 150, 200, 0));
+                Assert.Equal(scrolled + 100, panel.VerticalScroll.Value);
+                Assert.Null(pages.m_textSelection);
+            }
+            finally
+            {
+                viewer.Close();
+            }
+        }
+
+        [Fact]
+        public void Search_ListsThePagesHit_AndNextPreviousClearWork()
+        {
+            DocumentResponse book = Document("viewer-text", new[] { "Cover", "A hit here", "Nothing", "Nothing", "Last hit" }, false);
+            // The page text index, as the downloader builds it for a downloaded document (a guest's index is
+            // written under another key than the search reads it with), from the file as the guest session reads it.
+            MasterServices.SessionManager.CurrentSession.IsQuest = true;
+            Call(DownloadAll.Instance, "BuildPageText", book);
+            frmViewer viewer = _session.Open(book);
+            try
+            {
+                PageViewerControl pages = viewer.PageViewerControl;
+                // The viewer takes the page mode of this (landscape) screen again, as when the screen changes:
+                // two pages at a time after the cover (0 | 1-2 | 3-4).
+                Call(viewer, "SystemEvents_UserPreferenceChanging", null, null);
+                viewer.SearchValue = "hit";
+                Call(viewer, "btnSearchText_Click", null, EventArgs.Empty);
+                frmSearchListBookViewer found = pages.FormSearch;
+                Assert.True(PumpUntil(() => found.listView.Items.Count == 2));
+                Assert.Equal(new[] { "1", "4" }, new[] { found.listView.Items[0].SubItems[4].Text, found.listView.Items[1].SubItems[4].Text });
+
+                // a click on the first hit opens its pages with the word marked
+                found.listView.Items[0].Selected = true;
+                Call(found, "listView_Click", found.listView, EventArgs.Empty);
+                Pump();
+                List<PictureBox> left = Field<List<PictureBox>>(pages, "m_pbLeftSearchList");
+                List<PictureBox> right = Field<List<PictureBox>>(pages, "m_pbRightSearchList");
+                Assert.Equal(1, pages.CurrentPageIndex);
+                Assert.Equal(1, left.Count + right.Count);
+
+                Call(pages, "mnuNext_Click", null, EventArgs.Empty);
+                Assert.Equal(3, pages.CurrentPageIndex);
+                Call(pages, "mnuBefore_Click", null, EventArgs.Empty);
+                Assert.Equal(1, pages.CurrentPageIndex);
+                Call(pages, "mnuClear_Click", null, EventArgs.Empty);
+                Assert.Empty(left.Concat(right));
+                pages.JumpToPage(3);
+                Assert.Empty(left.Concat(right));
+            }
+            finally
+            {
+                viewer.Close();
+            }
+        }
+    }
+}
