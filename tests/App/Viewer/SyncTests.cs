@@ -37,6 +37,12 @@ namespace DocDrive.Tests.App.Viewer
                 try
                 {
                     MasterServices.SessionManager.CurrentSession.IsQuest = false;
+                    // the user's marks start empty (the viewer tests leave marks of documents on no shelf of this user's)
+                    MasterServices.DataContextService.SafeCall(() =>
+                    {
+                        DBHelper.GetCurrentContext().DbAllMarkers.RemoveRange(DBHelper.GetCurrentContext().DbAllMarkers.ToList());
+                        DBHelper.GetCurrentContext().SaveChanges();
+                    });
                     string authKey = WebSession.SignIn("demo", "DEMO-1234-ABCD");
                     BookShelfResponse bookShelf = BookshelfService.LoadBookAndBookShelf(null, r => { }, (u, e) => { }, true).Result;
                     DownloadAll.Instance.bookShelf = bookShelf;
