@@ -73,7 +73,7 @@ namespace DocDrive.Tests.App.Core
                 var process = program.Start();
                 Assert.True(ProgramProcess.WaitFor(() => Shown("^Guest.access$", before) != null));
                 Click(Shown("^Guest.access$", before));
-                Assert.True(ProgramProcess.WaitFor(() => File.Exists(Path.Combine(data, "Guide.pdf")) && Shown("^Guide$", before) != null));
+                Assert.True(ProgramProcess.WaitFor(() => File.Exists(Path.Combine(data, "Guide.pdf")) && Shown("^Guide$", before) != null && Shown("^Loading", before) == null));
 
                 CloseWindow(Shown("^Bookshelf$", before));
                 Assert.True(ProgramProcess.WaitFor(() =>

@@ -97,9 +97,10 @@ namespace DocDrive.Tests.App.Core
         public static bool WaitFor(Func<bool> condition, int milliseconds = 60000)
         {
             var watch = Stopwatch.StartNew();
-            while (!condition() && watch.ElapsedMilliseconds < milliseconds)
+            bool met;
+            while (!(met = condition()) && watch.ElapsedMilliseconds < milliseconds)
                 Thread.Sleep(200);
-            return condition();
+            return met;
         }
 
         public void Dispose()

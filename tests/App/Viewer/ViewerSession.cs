@@ -111,12 +111,13 @@ namespace DocDrive.Tests.App.Viewer
         public static bool PumpUntil(Func<bool> condition, int milliseconds = 10000)
         {
             var watch = Stopwatch.StartNew();
-            while (!condition() && watch.ElapsedMilliseconds < milliseconds)
+            bool met;
+            while (!(met = condition()) && watch.ElapsedMilliseconds < milliseconds)
             {
                 Application.DoEvents();
                 System.Threading.Thread.Sleep(10);
             }
-            return condition();
+            return met;
         }
 
         public static T Field<T>(object owner, string name)
