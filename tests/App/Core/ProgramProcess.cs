@@ -33,7 +33,10 @@ namespace DocDrive.Tests.App.Core
             string copy = Path.Combine(Home, "bin");
             Directory.CreateDirectory(copy);
             foreach (string file in Directory.GetFiles(_folder).Concat(Directory.GetDirectories(_folder)))
-                if (!file.EndsWith(".config"))
+                if (file.EndsWith(".exe"))
+                    // a copy: Mono reads the config beside the exe's real path, which a link would lead back to
+                    File.Copy(file, Path.Combine(copy, Path.GetFileName(file)));
+                else if (!file.EndsWith(".config"))
                     Process.Start("ln", "-s \"" + file + "\" \"" + copy + "\"").WaitForExit();
             foreach (string config in Directory.GetFiles(_folder, "*.config"))
                 File.WriteAllText(Path.Combine(copy, Path.GetFileName(config)), File.ReadAllText(config).Replace("127.0.0.1:5080", "127.0.0.1:" + port));
