@@ -35,16 +35,7 @@ namespace DocDrive.Tests.App.Viewer
         /// Selects text on the page shown with the mouse, from PDF x = fromX to x = toX on the first line
         /// (Helvetica 24 at x 72, baseline 700: "Alpha two" has "two" from x 140 to 177).
         /// </summary>
-        private static void Select(PageViewerControl pages, float fromX, float toX)
-        {
-            float zoom = Field<float>(pages, "m_fZoom");
-            PictureBox page = Field<PictureBox>(pages, "_pbLeft");
-            var from = new MouseEventArgs(MouseButtons.Left, 1, (int)(fromX * zoom), (int)((792 - 706) * zoom), 0);
-            var to = new MouseEventArgs(MouseButtons.Left, 1, (int)(toX * zoom), (int)((792 - 710) * zoom), 0);
-            Call(pages, "_pbLeft_MouseDown", page, from);
-            Call(pages, "_pbLeft_MouseMove", page, to);
-            Call(pages, "_pbLeft_MouseUp", page, to);
-        }
+        private static void Select(PageViewerControl pages, float fromX, float toX) => DragOnPage(pages, fromX, 706, toX, 710);
 
         /// <summary>Runs open, which shows the memo modal; the memo gets text and Save. Gives the memo's text as shown.</summary>
         private static string Memo(string text, Action open)

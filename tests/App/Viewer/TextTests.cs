@@ -23,13 +23,6 @@ namespace DocDrive.Tests.App.Viewer
             _session = session;
         }
 
-        // A point of the page (PDF units, origin bottom left) as the page's picture box shows it.
-        private static MouseEventArgs At(PageViewerControl pages, float x, float y, MouseButtons button = MouseButtons.Left)
-        {
-            float zoom = Field<float>(pages, "m_fZoom");
-            return new MouseEventArgs(button, 1, (int)(x * zoom), (int)((792 - y) * zoom), 0);
-        }
-
         [Fact]
         public void Text_DraggedOverIsCopied_AndTheHandToolPansInstead()
         {
@@ -37,11 +30,8 @@ namespace DocDrive.Tests.App.Viewer
             try
             {
                 PageViewerControl pages = viewer.PageViewerControl;
-                PictureBox page = Field<PictureBox>(pages, "_pbLeft");
                 // "Alpha one" is written at (72, 700) in 24 pt Helvetica: the drag goes over "Alpha"
-                Call(pages, "_pbLeft_MouseDown", page, At(pages, 73, 708));
-                Call(pages, "_pbLeft_MouseMove", page, At(pages, 130, 706));
-                Call(pages, "_pbLeft_MouseUp", page, At(pages, 130, 706));
+                DragOnPage(pages, 73, 708, 130, 706);
                 Clipboard.Clear();
                 Call(pages, "mnuCopyMenuItem_Click", null, EventArgs.Empty);
                 Assert.Equal("Alpha", Clipboard.GetText());
@@ -54,6 +44,7 @@ namespace DocDrive.Tests.App.Viewer
                 Assert.Null(pages.m_textSelection);
                 Panel panel = Field<Panel>(pages, "_mainPanel");
                 int scrolled = panel.VerticalScroll.Value;
+                PictureBox page = Field<PictureBox>(pages, "_pbLeft");
                 Call(pages, "_pbLeft_MouseDown", page, new MouseEventArgs(MouseButtons.Left, 1, 150, 300, 0));
                 Call(pages, "_pbLeft_MouseMove", page, new MouseEventArgs(MouseButtons.Left, 0, 150, 200, 0));
                 Call(pages, "_pbLeft_MouseUp", page, new MouseEventArgs(MouseButtons.Left, 1, 150, 200, 0));
