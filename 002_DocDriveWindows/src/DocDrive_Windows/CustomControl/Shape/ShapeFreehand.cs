@@ -248,7 +248,8 @@ namespace DocDrive_Windows.CustomControl.Shape
             {
                 return;
             }
-            if (ShapeUtils.GetAllPoinfOfFreeHand(valShape.points) == null || ShapeUtils.GetAllPoinfOfFreeHand(valShape.points).Count == 0)
+            var strokes = ShapeUtils.GetAllPoinfOfFreeHand(valShape.points);
+            if (strokes == null || strokes.Count == 0)
             {
                 valShape.points = null;
                 return;
