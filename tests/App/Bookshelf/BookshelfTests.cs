@@ -46,6 +46,26 @@ namespace DocDrive.Tests.App.Bookshelf
             }
         }
 
+        /// <summary>
+        /// A guest's shelf, drawn once when the bookshelf is shown, keeps its covers whole: the delayed
+        /// restore of the panel's size (started while the form was not yet visible) restores the size of
+        /// the loaded page, not that of the empty panel.
+        /// </summary>
+        [Fact]
+        public void AGuestsShelfShowsItsCoversWhole()
+        {
+            using (new StandIn())
+            using (new DialogCloser())
+            using (var window = new BookshelfWindow(guest: true))
+            {
+                ViewerSession.Pump(500);
+                var covers = window.Field<Control>("mainContainer");
+
+                Assert.Equal(new[] { Guide, Notes }, window.Shown);
+                Assert.All(window.Items, cover => Assert.InRange(cover.Bottom, 1, covers.ClientSize.Height));
+            }
+        }
+
         /// <summary>Movies, documents, all; "only downloaded" keeps the downloaded ones.</summary>
         [Fact]
         public void FiltersByKindAndByDownload()

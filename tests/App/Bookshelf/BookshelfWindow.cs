@@ -34,13 +34,24 @@ namespace DocDrive.Tests.App.Bookshelf
 
         public frmBookShelfUI Form { get; }
 
-        public BookshelfWindow()
+        /// <summary>Signed in as "demo"; as a guest, through the login form's guest access button.</summary>
+        public BookshelfWindow(bool guest = false)
         {
             WebSession.Begin();
             DeleteSeedFiles();
-            WebSession.SignIn("demo", "DEMO-1234-ABCD");
-            Form = (frmBookShelfUI)FormFactory.GetBookShelfForm();
-            Form.Show();
+            if (guest)
+            {
+                Form login = FormFactory.GetLoginForm();
+                login.Show();
+                ViewerSession.Field<Button>(login, "btnGuestAccess").PerformClick();
+                Form = (frmBookShelfUI)FormFactory.GetBookShelfForm();
+            }
+            else
+            {
+                WebSession.SignIn("demo", "DEMO-1234-ABCD");
+                Form = (frmBookShelfUI)FormFactory.GetBookShelfForm();
+                Form.Show();
+            }
             ViewerSession.PumpUntil(() => Tabs.TabPages.Count > 0);
         }
 

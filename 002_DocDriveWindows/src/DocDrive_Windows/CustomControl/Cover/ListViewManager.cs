@@ -79,6 +79,7 @@ namespace DocDrive_Windows.CustomControl.Cover
                 
                 Size s = new Size(page.ClientSize.Width, height);
                 container.updateSize(s);
+                size = s;
 
                 container.ResumeLayoutSafe();
                 return s;
@@ -130,6 +131,7 @@ namespace DocDrive_Windows.CustomControl.Cover
                 }
                 Size s = new Size(page.ClientSize.Width, height);
                 container.updateSize(s);
+                size = s;
 
                 container.ResumeLayoutSafe();
                 return s;
