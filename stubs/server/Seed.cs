@@ -91,7 +91,7 @@ namespace DocDriveServer
             {
                 "Meeting notes\nPage one of the notes.\nOrange juice for everyone.",
                 "Actions\nPage two lists the actions.\nBuy more grapes."
-            });
+            }, index: false);
             AddPdf(store, state, "d7a1c2f0-0003", "Old.pdf", YEAR_2020, new[]
             {
                 "Old circular\nThis document is past its period."
@@ -131,13 +131,18 @@ namespace DocDriveServer
             return new ShelfRec { Id = id, Title = title, Order = id, Docs = keys.Select(k => new ShelfDoc { Key = k }).ToList() };
         }
 
-        /// <summary>A PDF with the given page texts (first line = outline entry) and its search index.</summary>
-        private static void AddPdf(Store store, State state, string key, string name, long expireAt, string[] pages)
+        /// <summary>
+        /// A PDF with the given page texts (first line = outline entry) and its search index; without one
+        /// (index false) the bookshelf offers its full-text search over the document's page text.
+        /// </summary>
+        private static void AddPdf(Store store, State state, string key, string name, long expireAt, string[] pages, bool index = true)
         {
             string indexKey = key + "-idx";
             string indexName = name.Replace(".pdf", "_index.sqlite");
-            AddFile(store, state, new DocRec { Key = key, Name = name, File = name, Ext = "pdf", ExpireAt = expireAt, IndexKey = indexKey, Encrypted = true },
+            AddFile(store, state, new DocRec { Key = key, Name = name, File = name, Ext = "pdf", ExpireAt = expireAt, IndexKey = index ? indexKey : null, Encrypted = true },
                 DocCrypto.EncryptDocument(PdfWriter.Write(pages), key));
+            if (!index)
+                return;
             AddFile(store, state, new DocRec { Key = indexKey, Name = indexName, File = indexName, Ext = "sqlite", Encrypted = true },
                 DocCrypto.EncryptIndex(BuildIndex(store, pages), indexKey));
         }

@@ -20,40 +20,37 @@ namespace DocDrive.Tests.App.Bookshelf
     [Collection("Web")]
     public class BookshelfSearchTests
     {
-        /// <summary>A full-text hit chosen in the result list opens the viewer on its document at its page.</summary>
+        /// <summary>
+        /// Once Notes (seeded without a dictionary index) is downloaded, the search menu offers the full
+        /// text; its hit chosen in the result list opens the viewer on Notes at its page.
+        /// </summary>
         [Fact]
         public void FullTextHitOpensTheDocumentAtItsPage()
         {
-            using (var standIn = new StandIn())
+            using (new StandIn())
             using (new DialogCloser())
+            using (var window = new BookshelfWindow())
             {
-                // Guide without its dictionary index: its downloaded page text is searched in full.
-                standIn.Server.Store.State.Docs.Single(d => d.Key == Guide).IndexKey = null;
-                using (var window = new BookshelfWindow())
-                {
-                    // Behind the licence check: the engine's manager and PDF module.
-                    Module1.FSCRT_Library_CreateDefaultMgr();
-                    Module1.FSCRT_PDFModule_Initialize();
-                    DocumentResponse guide = window.Doc(Guide);
-                    DownloadAll.Instance.addItem(guide);
-                    Assert.True(ViewerSession.PumpUntil(() => guide.State == DownloaderState.Ended, 20000));
+                // Behind the licence check: the engine's manager and PDF module.
+                Module1.FSCRT_Library_CreateDefaultMgr();
+                Module1.FSCRT_PDFModule_Initialize();
+                window.Select(ShelfB);
+                Assert.True(window.DownloadFromMenu(window.Doc(Notes)));
 
-                    window.Field<Control>("txtSearch").Text = "banana";
-                    window.Invoke("search_select_ItemClicked", null, new ToolStripItemClickedEventArgs(window.Field<ToolStripItem>("search_normal")));
-                    var results = window.Field<frmSearchList>("_formSearch");
-                    Assert.True(ViewerSession.PumpUntil(() => results.listView.Items.Count > 0));
-                    ListViewItem hit = results.listView.Items.Cast<ListViewItem>().Single();
-                    Assert.Equal("1", hit.SubItems[3].Text);
+                frmSearchList results = window.Search("grapes", "search_normal");
+                Assert.True(window.Field<ToolStripItem>("search_normal").Enabled);
+                Assert.True(ViewerSession.PumpUntil(() => results.listView.Items.Count > 0));
+                ListViewItem hit = results.listView.Items.Cast<ListViewItem>().Single();
+                Assert.Equal("1", hit.SubItems[3].Text);
 
-                    hit.Selected = true;
-                    ViewerSession.Call(results, "listView_Click", results.listView, EventArgs.Empty);
-                    var viewer = (frmViewer)FormFactory.GetBookViewerForm();
-                    Assert.True(ViewerSession.PumpUntil(() => viewer.PageViewerControl.ShowDocument?.key == Guide));
-                    Assert.Equal(1, viewer.PageViewerControl.CurrentPageIndex);
-                    results.Close();
-                    viewer.Close();
-                    FormFactory.ReleaseBookViewForm();
-                }
+                hit.Selected = true;
+                ViewerSession.Call(results, "listView_Click", results.listView, EventArgs.Empty);
+                var viewer = (frmViewer)FormFactory.GetBookViewerForm();
+                Assert.True(ViewerSession.PumpUntil(() => viewer.PageViewerControl.ShowDocument?.key == Notes));
+                Assert.Equal(1, viewer.PageViewerControl.CurrentPageIndex);
+                results.Close();
+                viewer.Close();
+                FormFactory.ReleaseBookViewForm();
             }
         }
 

@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -7,6 +9,7 @@ using System.Windows.Forms;
 using DocDrive.Tests.App.Viewer;
 using DocDrive.Tests.App.Web;
 using DocDrive_Windows.CustomControl;
+using DocDrive_Windows.DocConfig;
 using DocDrive_Windows.Factory;
 using DocDrive_Windows.Model.Constant;
 using DocDrive_Windows.Model.WebResponse;
@@ -78,6 +81,36 @@ namespace DocDrive.Tests.App.Bookshelf
         public void Click(string button)
         {
             Invoke(button + "_Click", Field<Control>(button), EventArgs.Empty);
+        }
+
+        /// <summary>"Download all" of doc's menu (the selected shelf's documents); true once doc is downloaded.</summary>
+        public bool DownloadFromMenu(DocumentResponse doc)
+        {
+            Form.CreateMenu(doc);
+            Form._bookShelfMenu.Items[0].PerformClick();
+            Form._bookShelfMenu.Close();
+            return ViewerSession.PumpUntil(() => doc.State == DownloaderState.Ended, 20000);
+        }
+
+        /// <summary>Types text in the search box and chooses item of the search button's menu; the result window.</summary>
+        public frmSearchList Search(string text, string item)
+        {
+            Field<Control>("txtSearch").Text = text;
+            Click("btnSearch");
+            var menu = Field<ContextMenuStrip>("search_select");
+            Rectangle bounds = Field<ToolStripItem>(item).Bounds;
+            ClickOnScreen(menu.PointToScreen(new Point(bounds.X + bounds.Width / 2, bounds.Y + bounds.Height / 2)));
+            menu.Close();
+            return Field<frmSearchList>("_formSearch");
+        }
+
+        /// <summary>A click of the mouse (X events through xdotool) at a point of the screen.</summary>
+        public static void ClickOnScreen(Point point)
+        {
+            var xdotool = Process.Start(new ProcessStartInfo("xdotool", "mousemove " + point.X + " " + point.Y + " click 1") { UseShellExecute = false });
+            while (!xdotool.HasExited)
+                ViewerSession.Pump(50);
+            ViewerSession.Pump();
         }
 
         public object Invoke(string method, params object[] args)
