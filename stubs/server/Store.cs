@@ -429,18 +429,17 @@ namespace DocDriveServer
         }
 
         /// <summary>
-        /// Validity of a document on a shelf (expireddoc): not on a shelf the user sees (or unknown) is
-        /// {"expired":true} with no expire_at (deleted); past its end date {"expired":true,"expire_at":t};
-        /// otherwise {"expired":false} with its end date ("" when none).
+        /// Validity of a document (expireddoc; the program sends the shelf it shows, which need not hold
+        /// it): on no shelf the user sees (or unknown) is {"expired":true} with no expire_at (deleted);
+        /// past its end date {"expired":true,"expire_at":t}; otherwise {"expired":false} with its end
+        /// date ("" when none).
         /// </summary>
-        public JObject CheckExpire(string authKey, string shelfId, string docKey)
+        public JObject CheckExpire(string authKey, string docKey)
         {
             lock (_lock)
             {
-                User user = Authorize(authKey);
-                ShelfRec shelf = int.TryParse(shelfId, out int id) ? VisibleShelf(user, id) : null;
-                DocRec doc = _state.Docs.FirstOrDefault(d => d.Key == docKey);
-                if (shelf == null || doc == null || !shelf.Docs.Any(d => d.Key == docKey))
+                DocRec doc = VisibleDocs(Authorize(authKey)).FirstOrDefault(d => d.Key == docKey);
+                if (doc == null)
                     return new JObject { ["expired"] = true };
                 string expireAt = doc.ExpireAt > 0 ? doc.ExpireAt.ToString() : "";
                 return new JObject { ["expired"] = doc.IsExpired(Now()), ["publish_at"] = doc.PublishAt, ["expire_at"] = expireAt, ["is_show_dialog"] = "" };

@@ -158,7 +158,7 @@ namespace DocDriveServer
                     return;
                 case "expireddoc":
                     form = ParseForm(body);
-                    Json(response, 200, Store.CheckExpire(auth, Get(form, "current_shelf_id"), Get(form, "doc_key")));
+                    Json(response, 200, Store.CheckExpire(auth, Get(form, "doc_key")));
                     return;
                 case "sync":
                     Json(response, 200, Store.Sync(auth, ParseJson(body)));

@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -6,6 +7,7 @@ using DocDrive.Tests.App.Viewer;
 using DocDrive.Tests.App.Web;
 using DocDrive_Windows;
 using DocDrive_Windows.DocConfig;
+using DocDrive_Windows.Factory;
 using DocDrive_Windows.Model.Constant;
 using DocDrive_Windows.Model.WebResponse;
 using DocDrive_Windows.UI.Main.Bookshelf;
@@ -205,20 +207,39 @@ namespace DocDrive.Tests.App.Bookshelf
             }
         }
 
-        /// <summary>Dictionary search over the shelf's indexes lists the entries with the word.</summary>
+        /// <summary>
+        /// Dictionary search over the downloaded documents lists the entries with the word; its hit in
+        /// Guide, chosen while Shared Shelf B (which does not hold Guide) is selected, opens Guide and
+        /// leaves its download in place.
+        /// </summary>
         [Fact]
         public void SearchesTheDictionaries()
         {
             using (new StandIn())
+            using (var dialogs = new DialogCloser())
             using (var window = new BookshelfWindow())
             {
-                window.Field<Control>("txtSearch").Text = "apple";
-                window.Invoke("SearchFullText", SearchBackgroundWorker.SearchType.DICTION);
-                var results = window.Field<frmSearchList>("_formSearch");
+                // Behind the licence check: the engine's manager and PDF module.
+                Module1.FSCRT_Library_CreateDefaultMgr();
+                Module1.FSCRT_PDFModule_Initialize();
+                window.Select(ShelfA);
+                Assert.True(window.DownloadFromMenu(window.Doc(Guide)));
+                window.Select(ShelfB);
 
+                frmSearchList results = window.Search("apple", "search_dictionary");
                 Assert.True(ViewerSession.PumpUntil(() => results.listView.Items.Count > 0));
-                Assert.Equal(Guide, results.listView.Items[0].SubItems[4].Text);
+                ListViewItem hit = results.listView.Items[0];
+                Assert.Equal(Guide, hit.SubItems[4].Text);
+
+                Rectangle bounds = hit.Bounds;
+                ClickOnScreen(results.listView.PointToScreen(new Point(bounds.X + 10, bounds.Y + bounds.Height / 2)));
+                var viewer = (frmViewer)FormFactory.GetBookViewerForm();
+                Assert.True(ViewerSession.PumpUntil(() => viewer.PageViewerControl?.ShowDocument?.key == Guide));
+                Assert.Empty(dialogs.Messages);
+                Assert.True(FileUtils.CheckExists(window.Doc(Guide)));
                 results.Close();
+                viewer.Close();
+                FormFactory.ReleaseBookViewForm();
             }
         }
 
