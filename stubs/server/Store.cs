@@ -78,7 +78,7 @@ namespace DocDriveServer
         public string Owner;
         public string ClientShelfId;
         public int Order;
-        /// <summary>Documents in their default (shared) or set (user) order.</summary>
+        /// <summary>Documents in their default order (on a user shelf, the order they were added in).</summary>
         public List<ShelfDoc> Docs = new List<ShelfDoc>();
     }
 
@@ -116,7 +116,7 @@ namespace DocDriveServer
         public List<Session> Sessions = new List<Session>();
         public List<ShelfRec> Shelves = new List<ShelfRec>();
         public List<DocRec> Docs = new List<DocRec>();
-        /// <summary>Per "loginid|shelfId": the user's own order of a shared shelf.</summary>
+        /// <summary>Per "loginid|shelfId": the user's own order of a shelf.</summary>
         public Dictionary<string, List<string>> Orders = new Dictionary<string, List<string>>();
         /// <summary>Per "loginid|shelfId": path → bookmark, marker, shape or fdf entry.</summary>
         public Dictionary<string, Dictionary<string, Mark>> Marks = new Dictionary<string, Dictionary<string, Mark>>();
@@ -330,7 +330,7 @@ namespace DocDriveServer
         private List<string> OrderedKeys(User user, ShelfRec shelf)
         {
             List<string> keys = shelf.Docs.Select(d => d.Key).ToList();
-            if (shelf.Type != ShelfRec.SHARED || !_state.Orders.TryGetValue(user.LoginId + "|" + shelf.Id, out List<string> order))
+            if (!_state.Orders.TryGetValue(user.LoginId + "|" + shelf.Id, out List<string> order))
                 return keys;
             return order.Where(keys.Contains).Concat(keys.Where(k => !order.Contains(k))).ToList();
         }
@@ -471,7 +471,7 @@ namespace DocDriveServer
 
         /// <summary>
         /// Sets the user's order of a shelf (layout): keys not on the shelf are dropped, shelf keys left
-        /// out follow in their default order. A user shelf takes the order itself.
+        /// out follow in their default order.
         /// </summary>
         public void SetOrder(string authKey, int shelfId, List<string> order)
         {
@@ -479,16 +479,12 @@ namespace DocDriveServer
             {
                 User user = Authorize(authKey);
                 ShelfRec shelf = VisibleShelf(user, shelfId) ?? throw ApiError.NotFound("shelf");
-                List<string> keys = (order ?? new List<string>()).Where(k => k != null && shelf.Docs.Any(d => d.Key == k)).Distinct().ToList();
-                if (shelf.Type == ShelfRec.USER)
-                    shelf.Docs = keys.Select(k => shelf.Docs.First(d => d.Key == k)).Concat(shelf.Docs.Where(d => !keys.Contains(d.Key))).ToList();
-                else
-                    _state.Orders[user.LoginId + "|" + shelf.Id] = keys;
+                _state.Orders[user.LoginId + "|" + shelf.Id] = (order ?? new List<string>()).Where(k => k != null && shelf.Docs.Any(d => d.Key == k)).Distinct().ToList();
                 Save();
             }
         }
 
-        /// <summary>Drops the user's own order of a shared shelf (layout/reset).</summary>
+        /// <summary>Drops the user's own order of a shelf (layout/reset): its default order again.</summary>
         public void ResetOrder(string authKey, int shelfId)
         {
             lock (_lock)
@@ -577,13 +573,15 @@ namespace DocDriveServer
                         continue;
                     shelf.Title = (string)entry["shelf_title"] ?? "";
                     shelf.Order = order++;
-                    shelf.Docs = ReadShelfDocs(entry["docs"], visible);
+                    // Documents already on the shelf keep the order they were added in; new ones follow.
+                    List<string> added = shelf.Docs.Select(d => d.Key).ToList();
+                    shelf.Docs = ReadShelfDocs(entry["docs"], visible).OrderBy(d => added.Contains(d.Key) ? added.IndexOf(d.Key) : added.Count).ToList();
                     kept.Add(shelf);
                 }
                 foreach (ShelfRec gone in mine.Where(s => !kept.Contains(s)))
                     RemoveShelf(gone);
                 Save();
-                var list = new JArray(kept.Select(s => ShelfJson(s, s.Docs.Select(d => d.Key).ToList())));
+                var list = new JArray(kept.Select(s => ShelfJson(s, OrderedKeys(user, s))));
                 return new JObject { ["shelves"] = list.ToString(Formatting.None) };
             }
         }

@@ -15,6 +15,7 @@ using DocDrive_Windows.UI.Main.Setting;
 using DocDrive_Windows.UI.Main.Viewer;
 using DocDrive_Windows.Utils;
 using DocDrive_Windows.Utils.Worker;
+using DocDriveServer;
 using Xunit;
 using static DocDrive.Tests.App.Bookshelf.BookshelfWindow;
 
@@ -146,25 +147,40 @@ namespace DocDrive.Tests.App.Bookshelf
             }
         }
 
-        /// <summary>A shelf's order is saved by moving an item in sort mode, and reset again.</summary>
+        /// <summary>
+        /// A user shelf sorted with the Edit button: an item dragged onto another swaps with it; Done
+        /// saves the order and keeps the Edit button; after one more document is sent to the shelf, Reset
+        /// brings back the order the documents were added in.
+        /// </summary>
         [Fact]
-        public void SortsAShelfAndResetsItsOrder()
+        public void SortsAUserShelfAndResetsItsOrder()
         {
-            using (new StandIn())
-            using (var window = new BookshelfWindow())
+            using (var standIn = new StandIn())
             {
-                window.Select(ShelfA);
-                window.Click("btnCover");
-                window.Invoke("mnuSort_Click", null, EventArgs.Empty);
-                window.Invoke("ChangeIndexOfControlInList", window.Items[0], window.Items[2]);
-                window.Click("btnEditSort");
-                ViewerSession.Pump(300);
-                Assert.Equal(new[] { Clip, Notes, Guide }, window.Shown);
+                ShelfRec picks = standIn.Server.Store.State.Shelves.Single(s => s.Id == 100);
+                picks.Docs.Add(new ShelfDoc { Key = Notes, SourceShelfId = 1 });
+                picks.Docs.Add(new ShelfDoc { Key = Clip, SourceShelfId = 1 });
+                using (var window = new BookshelfWindow())
+                {
+                    window.Select(MyPicks);
+                    var edit = window.Field<Button>("btnEditSort");
+                    Assert.True(edit.Visible);
+                    window.ChooseFromMenu("btnEditSort", "MenuSortContent", "mnuSort");
+                    Control from = window.Items[2], to = window.Items[0];
+                    DragOnScreen(from.PointToScreen(new Point(from.Width / 2, 20)), to.PointToScreen(new Point(to.Width / 2, 20)));
+                    window.Click("btnEditSort");
+                    ViewerSession.Pump(300);
+                    Assert.True(edit.Visible);
+                    Assert.Equal(new[] { Clip, Notes, Guide }, window.Shown);
+                    window.Select(ShelfB);
+                    window.Invoke("AddDocToUserShelf_Click", new ToolStripMenuItem { Name = MyPicks, Tag = window.Doc(Old) }, EventArgs.Empty);
+                    window.Select(MyPicks);
 
-                WhenShown<DocDrive_Windows.CustomControl.frmConfirmYesNo>(confirm => confirm.btnOK.PerformClick());
-                window.Invoke("mnuResetSort_Click", null, EventArgs.Empty);
-                ViewerSession.Pump(300);
-                Assert.Equal(new[] { Guide, Notes, Clip }, window.Shown);
+                    WhenShown<DocDrive_Windows.CustomControl.frmConfirmYesNo>(confirm => confirm.btnOK.PerformClick());
+                    window.ChooseFromMenu("btnEditSort", "MenuSortContent", "mnuResetSort");
+                    ViewerSession.Pump(300);
+                    Assert.Equal(new[] { Guide, Notes, Clip, Old }, window.Shown);
+                }
             }
         }
 

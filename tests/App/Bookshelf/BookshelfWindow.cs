@@ -96,18 +96,34 @@ namespace DocDrive.Tests.App.Bookshelf
         public frmSearchList Search(string text, string item)
         {
             Field<Control>("txtSearch").Text = text;
-            Click("btnSearch");
-            var menu = Field<ContextMenuStrip>("search_select");
-            Rectangle bounds = Field<ToolStripItem>(item).Bounds;
-            ClickOnScreen(menu.PointToScreen(new Point(bounds.X + bounds.Width / 2, bounds.Y + bounds.Height / 2)));
-            menu.Close();
+            ChooseFromMenu("btnSearch", "search_select", item);
             return Field<frmSearchList>("_formSearch");
+        }
+
+        /// <summary>Clicks button, then the item of the menu it shows.</summary>
+        public void ChooseFromMenu(string button, string menu, string item)
+        {
+            Click(button);
+            Rectangle bounds = Field<ToolStripItem>(item).Bounds;
+            ClickOnScreen(Field<ContextMenuStrip>(menu).PointToScreen(new Point(bounds.X + bounds.Width / 2, bounds.Y + bounds.Height / 2)));
         }
 
         /// <summary>A click of the mouse (X events through xdotool) at a point of the screen.</summary>
         public static void ClickOnScreen(Point point)
         {
-            var xdotool = Process.Start(new ProcessStartInfo("xdotool", "mousemove " + point.X + " " + point.Y + " click 1") { UseShellExecute = false });
+            Xdotool("mousemove " + point.X + " " + point.Y + " click 1");
+        }
+
+        /// <summary>The mouse pressed at from, moved to to and released there.</summary>
+        public static void DragOnScreen(Point from, Point to)
+        {
+            Xdotool("mousemove " + from.X + " " + from.Y + " mousedown 1 sleep 0.3 mousemove " + (from.X + to.X) / 2 + " " + (from.Y + to.Y) / 2
+                + " sleep 0.3 mousemove " + to.X + " " + to.Y + " sleep 0.3 mouseup 1");
+        }
+
+        private static void Xdotool(string commands)
+        {
+            var xdotool = Process.Start(new ProcessStartInfo("xdotool", commands) { UseShellExecute = false });
             while (!xdotool.HasExited)
                 ViewerSession.Pump(50);
             ViewerSession.Pump();

@@ -492,6 +492,7 @@ namespace DocDrive_Windows.UI.Main.Bookshelf
                     tabControl.SelectTab(selected);
                     _isDrawingTabs = false;
                     DownloadAll.Instance.currentTab = tabControl.SelectedTab;
+                    HideButtonEditSort();
                 }
                 DrawToFlowPanel();
             });
