@@ -67,8 +67,8 @@ namespace DocDrive.Tests.App.Bookshelf
         }
 
         /// <summary>
-        /// The settings popup shows the login ID and the key's QR code; Copyright opens its form, and
-        /// About is left out for the Main target.
+        /// The settings popup shows the login ID and the key's QR code, its content whole; Copyright opens
+        /// its form, and About is left out for the Main target.
         /// </summary>
         [Fact]
         public void SettingsShowTheIdAndKeyAndOpenCopyright()
@@ -82,11 +82,15 @@ namespace DocDrive.Tests.App.Bookshelf
                 string id = null;
                 Image qr = null;
                 bool aboutShown = true, copyrightShown = false;
+                string[] cutOff = null;
                 WhenShown<frmSetings>(settings =>
                 {
                     id = ViewerSession.Field<Label>(settings, "lblGuest").Text;
                     qr = ViewerSession.Field<PictureBox>(settings, "imgQrCode").Image;
                     aboutShown = ViewerSession.Field<Button>(settings, "btnAbout").Parent != null;
+                    cutOff = ViewerSession.Field<TableLayoutPanel>(settings, "tableLayoutPanel1").Controls.Cast<Control>()
+                        .Where(c => c.Visible && settings.RectangleToClient(c.RectangleToScreen(c.ClientRectangle)).Right > settings.ClientSize.Width)
+                        .Select(c => c.Name).ToArray();
                     WhenShown<frmCopyright>(copyright =>
                     {
                         copyrightShown = true;
@@ -100,6 +104,7 @@ namespace DocDrive.Tests.App.Bookshelf
 
                 Assert.Equal("demo", id);
                 Assert.NotNull(qr);
+                Assert.Empty(cutOff);
                 Assert.False(aboutShown);
                 Assert.True(copyrightShown);
             }

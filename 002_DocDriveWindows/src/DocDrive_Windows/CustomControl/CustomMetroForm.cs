@@ -1,4 +1,5 @@
 using System;
+using System.Windows.Forms;
 
 namespace DocDrive_Windows.CustomControl
 {
@@ -8,6 +9,15 @@ namespace DocDrive_Windows.CustomControl
     /// </summary>
     public class CustomMetroForm : MetroFramework.Forms.MetroForm
     {
+        /// <summary>
+        /// Keeps the form at least its MinimumSize: Mono's AutoSize sizes a form to its content without
+        /// it (and measures a table's column-spanning cells as nothing), cutting the content off.
+        /// </summary>
+        protected override void SetBoundsCore(int x, int y, int width, int height, BoundsSpecified specified)
+        {
+            base.SetBoundsCore(x, y, Math.Max(width, MinimumSize.Width), Math.Max(height, MinimumSize.Height), specified);
+        }
+
         public void InvokeInUIThread(Action<object> action, object param)
         {
             InvokeInUIThread<object>(action, param);
