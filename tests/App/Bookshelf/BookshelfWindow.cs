@@ -121,7 +121,8 @@ namespace DocDrive.Tests.App.Bookshelf
                 + " sleep 0.3 mousemove " + to.X + " " + to.Y + " sleep 0.3 mouseup 1");
         }
 
-        private static void Xdotool(string commands)
+        /// <summary>Runs xdotool with the commands (X input events) while the windows take them.</summary>
+        public static void Xdotool(string commands)
         {
             var xdotool = Process.Start(new ProcessStartInfo("xdotool", commands) { UseShellExecute = false });
             while (!xdotool.HasExited)

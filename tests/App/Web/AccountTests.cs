@@ -1,12 +1,15 @@
+using System.Drawing;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
+using DocDrive.Tests.App.Bookshelf;
 using DocDrive_Windows.DocConfig;
 using DocDrive_Windows.Model.WebResponse;
 using DocDrive_Windows.Operation;
 using DocDrive_Windows.Service;
 using DocDrive_Windows.UI.Main.LoadingForm;
 using DocDrive_Windows.UI.Main.Login;
+using DocDrive_Windows.Utils;
 using DocDrive_Windows.WebAPI;
 using System.Windows.Forms;
 using Xunit;
@@ -54,6 +57,30 @@ namespace DocDrive.Tests.App.Web
 
                 id.Text = " ";
                 Assert.False(button.Enabled);
+            }
+        }
+
+        /// <summary>With the print-screen filter the program's start adds, a comma typed in the ID box stays.</summary>
+        [Fact]
+        public void ACommaTypedInTheIdBoxStays()
+        {
+            var filter = new PrintScreenMessageFilter();
+            Application.AddMessageFilter(filter);
+            try
+            {
+                using (var login = new frmLogin())
+                {
+                    login.Show();
+                    Control id = Field(login, "txtLoginID");
+                    BookshelfWindow.ClickOnScreen(id.PointToScreen(new Point(10, id.Height / 2)));
+                    BookshelfWindow.Xdotool("type a,b");
+
+                    Assert.Equal("a,b", id.Text);
+                }
+            }
+            finally
+            {
+                Application.RemoveMessageFilter(filter);
             }
         }
 
