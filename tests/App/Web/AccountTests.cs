@@ -3,12 +3,16 @@ using System.Linq;
 using System.Reflection;
 using System.Threading;
 using DocDrive.Tests.App.Bookshelf;
+using DocDrive.Tests.App.Viewer;
+using DocDrive_Windows.CustomControl;
 using DocDrive_Windows.DocConfig;
 using DocDrive_Windows.Model.WebResponse;
 using DocDrive_Windows.Operation;
 using DocDrive_Windows.Service;
+using DocDrive_Windows.UI.Main.Bookshelf;
 using DocDrive_Windows.UI.Main.LoadingForm;
 using DocDrive_Windows.UI.Main.Login;
+using DocDrive_Windows.UI.Main.Setting;
 using DocDrive_Windows.Utils;
 using DocDrive_Windows.WebAPI;
 using System.Windows.Forms;
@@ -133,20 +137,33 @@ namespace DocDrive.Tests.App.Web
             }
         }
 
-        /// <summary>Merging a second account brings its shelves into the signed-in one.</summary>
+        /// <summary>
+        /// Merging a second account from the bookshelf's settings popup: after the success message the
+        /// popup and the merge dialog end, the bookshelf is usable again and shows the second account's
+        /// shelves.
+        /// </summary>
         [Fact]
         public void MergeBringsTheSecondAccountsShelves()
         {
-            using (var standIn = new StandIn())
+            using (new StandIn())
+            using (var window = new BookshelfWindow())
             {
-                WebSession.SignIn("demo", "DEMO-1234-ABCD");
-                AccessRespone result = null;
+                BookshelfWindow.WhenShown<frmSetings>(settings =>
+                {
+                    BookshelfWindow.WhenShown<frmMergeAcc>(merge =>
+                    {
+                        BookshelfWindow.WhenShown<frmConfirmYesNo>(success => success.btnOK.PerformClick());
+                        Field(merge, "txtMergedID").Text = "second";
+                        Field(merge, "txtMergedKey").Text = "SECO5678EFGH";
+                        ((Button)Field(merge, "btnMerge")).PerformClick();
+                    });
+                    ((Button)Field(settings, "btnMergeAcc")).PerformClick();
+                });
+                window.Click("btnSeting");
+                ViewerSession.PumpUntil(() => window.Tabs.TabPages.Count == 4);
 
-                MasterServices.AccountManager.MergeAccount("second", "SECO-5678-EFGH", r => result = r, (u, e) => { }).Wait();
-                BookShelfResponse shelf = BookshelfService.LoadBookAndBookShelf(null, r => { }, (u, e) => { }, true).Result;
-
-                Assert.Equal(200, result.code);
-                Assert.Contains(shelf.shelves, s => s.title == "Archive");
+                Assert.True(window.Form.Enabled);
+                Assert.Contains("Archive", window.Tabs.TabPages.Cast<TabPage>().Select(t => t.Text));
             }
         }
     }

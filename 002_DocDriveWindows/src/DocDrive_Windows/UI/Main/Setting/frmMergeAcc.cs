@@ -151,6 +151,9 @@ namespace DocDrive_Windows.UI.Main.Setting
 
                     this._parent.Hide();
                     this.Hide();
+                    // Hiding a modal dialog closes it on Windows; under Mono only its DialogResult
+                    // closes it, which enables the bookshelf (its owner) again.
+                    this._parent.DialogResult = DialogResult.OK;
                     new ProgressForm((dialog) =>
                     {
                         frmBookShelfUI bookshelf = (frmBookShelfUI)FormFactory.GetBookShelfForm(Utils.Download.DownloadAll.Instance.bookShelf);
