@@ -12,20 +12,22 @@ namespace DocDrive.Tests.App.Core
     /// <summary>
     /// The built program run as its own processes under Mono, with a home folder of its own (a fresh machine);
     /// with a server, the stand-in runs as its own process too and the program from a copy of its folder
-    /// whose ServerURL points at it.
+    /// whose ServerURL points at it. Without a home of its own, it shares this process's data folder.
     /// </summary>
     public sealed class ProgramProcess : IDisposable
     {
         private readonly List<Process> _processes = new List<Process>();
         private readonly string _folder;
+        private readonly bool _ownHome;
 
         public string Home { get; } = Path.Combine(Path.GetTempPath(), "docdrive-core-" + Guid.NewGuid().ToString("N"));
 
         /// <summary>The program's data folder (%AppData%\torsaro under Mono: ~/.config/torsaro).</summary>
         public string DataFolder => Path.Combine(Home, ".config", "torsaro");
 
-        public ProgramProcess(bool withServer = false)
+        public ProgramProcess(bool withServer = false, bool ownHome = true)
         {
+            _ownHome = ownHome;
             _folder = Built("002_DocDriveWindows");
             if (!withServer)
                 return;
@@ -67,8 +69,11 @@ namespace DocDrive.Tests.App.Core
                 UseShellExecute = false,
                 WorkingDirectory = Path.GetDirectoryName(exe)
             };
-            info.EnvironmentVariables["HOME"] = Home;
-            info.EnvironmentVariables.Remove("XDG_CONFIG_HOME");
+            if (_ownHome)
+            {
+                info.EnvironmentVariables["HOME"] = Home;
+                info.EnvironmentVariables.Remove("XDG_CONFIG_HOME");
+            }
             info.EnvironmentVariables["MONO_IOMAP"] = "all";
             Process process = Process.Start(info);
             _processes.Add(process);

@@ -11,6 +11,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Forms;
@@ -33,6 +34,7 @@ namespace DocDrive_Windows.UI.Main.Bookshelf
 {
     public partial class frmBookShelfUI : CustomMetroForm
     {
+        private const string URI_FILE = "uri.tmp";
         /// <summary>
         /// Items per page and per row of the current mode, set by CalculateFlowSize.
         /// </summary>
@@ -140,7 +142,8 @@ namespace DocDrive_Windows.UI.Main.Bookshelf
 
         /// <summary>
         /// A guest's shelf comes with the form; otherwise the shelf is loaded (offline: the cached
-        /// one). Links queued from the command line are opened afterwards.
+        /// one). Links queued from the command line are opened afterwards; later ones come from a
+        /// second start (ShowMe).
         /// </summary>
         private void frmBookShelfUI_Shown(object sender, EventArgs e)
         {
@@ -152,6 +155,22 @@ namespace DocDrive_Windows.UI.Main.Bookshelf
             {
                 RefreshBookShelf(Connection.CheckNet());
             }
+            OpenQueuedLinks();
+            mainPanel.Focus();
+            if (Environment.OSVersion.Platform != PlatformID.Win32NT)
+            {
+                // The second start's WM_SHOWME reaches no other process here: its writing uri.tmp
+                // stands in for it, as the lock file stands in for the named mutex. (The watcher
+                // takes no '\' paths, which MONO_IOMAP maps for files only.)
+                var watcher = new FileSystemWatcher(CommonConst.BOOK_DIR.Replace('\\', Path.DirectorySeparatorChar), URI_FILE) { EnableRaisingEvents = true };
+                watcher.Created += (s, a) => ShowMe();
+                watcher.Changed += (s, a) => ShowMe();
+                components.Add(watcher);
+            }
+        }
+
+        private void OpenQueuedLinks()
+        {
             var uriScheme = MasterServices.UriSchemeManager;
             while (uriScheme.URLSchemeList.Count > 0)
             {
@@ -161,7 +180,36 @@ namespace DocDrive_Windows.UI.Main.Bookshelf
                     ShowViewerByURL(url);
                 }
             }
-            mainPanel.Focus();
+        }
+
+        protected override void WndProc(ref Message m)
+        {
+            if (Environment.OSVersion.Platform == PlatformID.Win32NT && m.Msg == URINativeMethods.WM_SHOWME)
+            {
+                ShowMe();
+            }
+            base.WndProc(ref m);
+        }
+
+        /// <summary>
+        /// A second start left its link in uri.tmp (Program.Main): the bookshelf comes to the front,
+        /// takes the link into UriSchemeManager and opens it as a link given at start. Runs on any
+        /// thread; the file is taken once it holds the link.
+        /// </summary>
+        private void ShowMe()
+        {
+            form_BringToFront();
+            InvokeSetValue(() =>
+            {
+                string file = CommonConst.BOOK_DIR + URI_FILE;
+                string link = File.Exists(file) ? File.ReadAllText(file).Trim() : "";
+                if (link != "")
+                {
+                    File.Delete(file);
+                    MasterServices.UriSchemeManager.URLSchemeList.Enqueue(link);
+                    OpenQueuedLinks();
+                }
+            });
         }
 
         /// <summary>
