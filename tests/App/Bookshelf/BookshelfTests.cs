@@ -69,6 +69,38 @@ namespace DocDrive.Tests.App.Bookshelf
             }
         }
 
+        /// <summary>
+        /// A shelf of 33 documents chosen by a click on its tab pages on as the wheel turns over its
+        /// covers: the next pages are added until its last document is in view.
+        /// </summary>
+        [Fact]
+        public void PagesOnAsTheWheelTurns()
+        {
+            using (var standIn = new StandIn())
+            {
+                State state = standIn.Server.Store.State;
+                DocRec notes = state.Docs.Single(d => d.Key == Notes);
+                string[] keys = Enumerable.Range(0, 31).Select(i => "e0000000-" + i.ToString("0000")).ToArray();
+                foreach (string key in keys)
+                {
+                    state.Docs.Add(new DocRec { Key = key, Name = key + ".pdf", File = key + ".pdf", Ext = "pdf", CreatedAt = notes.CreatedAt, PublishAt = notes.PublishAt, Size = notes.Size });
+                    state.Shelves.Single(s => s.Id == 2).Docs.Add(new ShelfDoc { Key = key });
+                }
+                using (var window = new BookshelfWindow())
+                {
+                    Rectangle tab = window.Tabs.GetTabRect(window.Tabs.TabPages.IndexOfKey(ShelfB));
+                    ClickOnScreen(window.Tabs.PointToScreen(new Point(tab.X + tab.Width / 2, tab.Y + tab.Height / 2)));
+                    var covers = window.Field<Control>("mainPanel");
+                    Point middle = covers.PointToScreen(new Point(covers.Width / 2, covers.Height / 2));
+                    Xdotool("mousemove " + middle.X + " " + middle.Y + " click --repeat 6 --delay 300 5");
+
+                    var last = window.Items.Last();
+                    Assert.Equal(keys.Last(), last.getDocumentResponseID);
+                    Assert.InRange(covers.RectangleToClient(last.RectangleToScreen(last.ClientRectangle)).Bottom, 1, covers.ClientSize.Height);
+                }
+            }
+        }
+
         /// <summary>Movies, documents, all; "only downloaded" keeps the downloaded ones.</summary>
         [Fact]
         public void FiltersByKindAndByDownload()

@@ -128,6 +128,8 @@ namespace DocDrive_Windows.UI.Main.Bookshelf
             MasterServices.SessionManager.SaveCurrentShelf(tab.Name);
             HideButtonEditSort();
             DrawToFlowPanel();
+            // A click on the tab took the focus; wheel turns go to the focused control (paging).
+            mainPanel.Focus();
         }
 
         private void toggleDisplayDownloaded_CheckStateChanged(object sender, EventArgs e)
