@@ -41,23 +41,12 @@ namespace DocDrive.Tests.App.Viewer
         private static string Memo(string text, Action open)
         {
             string shown = null;
-            var writer = new System.Threading.Thread(() =>
+            Answer<frmMemo>(memo =>
             {
-                var watch = System.Diagnostics.Stopwatch.StartNew();
-                while (shown == null && watch.ElapsedMilliseconds < 10000)
-                {
-                    System.Threading.Thread.Sleep(50);
-                    frmMemo memo = Application.OpenForms.OfType<frmMemo>().FirstOrDefault(f => f.IsHandleCreated && f.Visible);
-                    memo?.Invoke((MethodInvoker)(() =>
-                    {
-                        shown = memo.getTextMemo;
-                        Field<TextBox>(memo, "txtMemo").Text = text;
-                        Call(memo, "btnSave_Click", null, EventArgs.Empty);
-                    }));
-                }
-            }) { IsBackground = true };
-            writer.Start();
-            open();
+                shown = memo.getTextMemo;
+                Field<TextBox>(memo, "txtMemo").Text = text;
+                Call(memo, "btnSave_Click", null, EventArgs.Empty);
+            }, open);
             return shown;
         }
 

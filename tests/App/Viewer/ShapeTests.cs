@@ -1,13 +1,18 @@
+using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Globalization;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using DocDrive_Windows.CustomControl;
 using DocDrive_Windows.CustomControl.Shape;
 using DocDrive_Windows.DocConfig;
+using DocDrive_Windows.UI.Main.Viewer;
 using DocDrive_Windows.Utils.Shape;
 using DocDrive_Windows.WebAPI.WebResponse;
 using Xunit;
+using static DocDrive.Tests.App.Viewer.ViewerSession;
 
 namespace DocDrive.Tests.App.Viewer
 {
@@ -15,10 +20,14 @@ namespace DocDrive.Tests.App.Viewer
     /// Shapes over a page (job 9): drawn on a panel as the viewer does (page at 10,10, zoom 1), then
     /// driven with the mouse: select, resize, move, freehand strokes; each change lands in valShape.
     /// </summary>
+    [Collection("Viewer")]
     public class ShapeTests
     {
-        public ShapeTests()
+        private readonly ViewerSession _session;
+
+        public ShapeTests(ViewerSession session)
         {
+            _session = session;
             Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
         }
 
@@ -154,6 +163,34 @@ namespace DocDrive.Tests.App.Viewer
             // strokes from x 100 to 200 and y (upwards) 600 to 700, plus 10 around them
             Assert.Equal(new RectangleF(90, 590, 120, 120), Rect(valShape));
             Assert.Equal(new Rectangle(90, 90, 140, 140), shape.Bounds);
+        }
+    
+        [Fact]
+        public void Arrow_OnThePage_GoingToAnotherPageThroughTheContents_KeepsTheViewerRunning()
+        {
+            var raised = new List<Exception>();
+            ThreadExceptionEventHandler report = (sender, e) => raised.Add(e.Exception);  // as the program's own handler gets them
+            Application.ThreadException += report;
+            frmViewer viewer = _session.Open(_session.Alpha);
+            try
+            {
+                PageViewerControl pages = viewer.PageViewerControl;
+                // the shape palette, Arrow chosen: the arrow stands on page 0
+                Answer<frmAnnotationPopup>(palette => Call(palette, "ShapeButton_Click", palette.Controls.Find("btnArrow", true)[0], EventArgs.Empty),
+                    () => Call(viewer, "btnEdit_Click", null, EventArgs.Empty));
+                Pump();
+
+                Call(viewer, "btnTableContent_Click", null, EventArgs.Empty);
+                pages.GetTreeView().SelectedNode = pages.GetTreeView().Nodes[0].Nodes[1];
+                Pump(500);
+                Assert.Equal(1, pages.CurrentPageIndex);
+                Assert.Empty(raised);
+            }
+            finally
+            {
+                Application.ThreadException -= report;
+                viewer.Close();
+            }
         }
     }
 }

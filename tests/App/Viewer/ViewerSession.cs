@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using DocDrive.Tests.App.Web;
@@ -133,6 +134,28 @@ namespace DocDrive.Tests.App.Viewer
             Call(pages, "_pbLeft_MouseDown", page, from);
             Call(pages, "_pbLeft_MouseMove", page, to);
             Call(pages, "_pbLeft_MouseUp", page, to);
+        }
+
+        /// <summary>Runs open, which shows a modal form of type T; answer is given that form on its own thread.</summary>
+        public static void Answer<T>(Action<T> answer, Action open) where T : Form
+        {
+            bool answered = false;
+            var writer = new System.Threading.Thread(() =>
+            {
+                var watch = Stopwatch.StartNew();
+                while (!answered && watch.ElapsedMilliseconds < 10000)
+                {
+                    System.Threading.Thread.Sleep(50);
+                    T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.IsHandleCreated && f.Visible);
+                    form?.Invoke((MethodInvoker)(() =>
+                    {
+                        answer(form);
+                        answered = true;
+                    }));
+                }
+            }) { IsBackground = true };
+            writer.Start();
+            open();
         }
 
         public static T Field<T>(object owner, string name)

@@ -357,6 +357,7 @@ namespace DocDrive_Windows.CustomControl
             foreach (var item in shapePbList)
             {
                 _mainPanel.Controls.Remove(item);
+                item.Dispose();
             }
             
         }
