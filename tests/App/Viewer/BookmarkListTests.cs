@@ -31,7 +31,7 @@ namespace DocDrive.Tests.App.Viewer
             try
             {
                 PageViewerControl pages = viewer.PageViewerControl;
-                foreach (int page in new[] { 1, 2 })
+                foreach (int page in new[] { 0, 1, 2 })
                 {
                     pages.JumpToPage(page);
                     Call(pages, "_pbLeft_MouseMove", Field<PictureBox>(pages, "_pbLeft"), new MouseEventArgs(MouseButtons.None, 0, 20, 20, 0));
@@ -42,7 +42,7 @@ namespace DocDrive.Tests.App.Viewer
                 list.SetBookShelf(_session.BookShelf, ShelfId.ToString(), true);
                 list.Show();
                 ListView marks = list.Controls.OfType<ListView>().First();
-                Assert.True(PumpUntil(() => marks.Items.Count == 2));
+                Assert.True(PumpUntil(() => marks.Items.Count == 3));
 
                 Field<Control>(list, "txtSearch").Text = "no such mark";
                 Call(list, "btnSearch_Click", null, EventArgs.Empty);
@@ -50,12 +50,12 @@ namespace DocDrive.Tests.App.Viewer
                 Assert.Empty(marks.Items);
                 Field<Control>(list, "txtSearch").Text = "";
                 Call(list, "btnSearch_Click", null, EventArgs.Empty);
-                Assert.True(PumpUntil(() => marks.Items.Count == 2));
+                Assert.True(PumpUntil(() => marks.Items.Count == 3));
 
                 marks.Items[0].Selected = true;
                 Call(list, "listView_MouseClick", marks, new MouseEventArgs(MouseButtons.None, 1, 5, 5, 0));
                 Call(list, "deleteToolStripMenuItem_Click", null, EventArgs.Empty);
-                Assert.Single(marks.Items);
+                Assert.Equal(2, marks.Items.Count);
                 Call(list, "deleteAllToolStripMenuItem_Click", null, EventArgs.Empty);
                 Assert.Empty(marks.Items);
                 Call(list, "btnSearch_Click", null, EventArgs.Empty);   // read again: deleted in the database too

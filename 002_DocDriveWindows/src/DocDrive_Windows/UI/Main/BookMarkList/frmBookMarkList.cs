@@ -652,7 +652,7 @@ namespace DocDrive_Windows.UI.Main.BookMarkList
 
         private void deleteAllToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            foreach(ListViewItem item in _currentListView.Items)
+            foreach(ListViewItem item in _currentListView.Items.Cast<ListViewItem>().ToList())
             {
                 deleteMarker(item);
             }
