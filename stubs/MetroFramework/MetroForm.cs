@@ -23,6 +23,9 @@ namespace MetroFramework.Forms
             ResizeRedraw = true;
         }
 
+        /// <summary>The header space the forms' designers lay their docked controls under (at 20, 60).</summary>
+        protected override Padding DefaultPadding => new Padding(20, 60, 20, 20);
+
         public MetroColorStyle Style { get { return style; } set { style = value; Invalidate(); } }
 
         public MetroFormBorderStyle BorderStyle { get; set; }

@@ -43,6 +43,8 @@ namespace DocDrive.Tests.App.Viewer
                 list.Show();
                 ListView marks = list.Controls.OfType<ListView>().First();
                 Assert.True(PumpUntil(() => marks.Items.Count == 3));
+                // the entries lie below the title area and its search box
+                Assert.True(marks.Top >= Field<Control>(list, "txtSearch").Bottom);
 
                 Field<Control>(list, "txtSearch").Text = "no such mark";
                 Call(list, "btnSearch_Click", null, EventArgs.Empty);
