@@ -1,19 +1,29 @@
+using System;
+using System.IO;
 using System.Linq;
 using System.Net;
+using System.Reflection;
+using System.Text;
+using System.Windows.Forms;
 using DocDrive.Tests.App.Web;
+using DocDrive_Windows.CustomControl;
+using DocDrive_Windows.CustomControl.Shape;
 using DocDrive_Windows.Database;
 using DocDrive_Windows.DocConfig;
+using DocDrive_Windows.Factory;
 using DocDrive_Windows.Model.Constant;
 using DocDrive_Windows.Model.WebResponse;
 using DocDrive_Windows.Service;
+using DocDrive_Windows.UI.Main.Viewer;
 using DocDrive_Windows.Utils.Download;
 using DocDrive_Windows.WebAPI;
 using Newtonsoft.Json.Linq;
 using Xunit;
+using static DocDrive.Tests.App.Viewer.ViewerSession;
 
 namespace DocDrive.Tests.App.Viewer
 {
-    /// <summary>The marks of a shelf synchronised with the server stand-in (job 11), as the viewer does on closing.</summary>
+    /// <summary>The marks of a shelf synchronised with the server stand-in (job 11) when the viewer closes.</summary>
     [Collection("Viewer")]
     public class SyncTests
     {
@@ -29,8 +39,19 @@ namespace DocDrive.Tests.App.Viewer
             return standIn.Server.Store.Sync(authKey, new JObject { ["shelf_id"] = shelfId, ["list"] = new JArray(list) });
         }
 
+        /// <summary>The document open in the viewer from its shelf, at page 0.</summary>
+        private static frmViewer OpenViewer(BookShelfResponse bookShelf, DocumentResponse document)
+        {
+            var viewer = (frmViewer)FormFactory.GetBookViewerForm();
+            viewer.BookShelfRes = bookShelf;
+            viewer.Show();
+            viewer.AddTabToTablist(document);
+            Pump();
+            return viewer;
+        }
+
         [Fact]
-        public void Sync_KeepsThePageMarksOfTheServer_AndSendsTheDeletedOnes()
+        public void ClosingTheViewer_SendsItsMarks_AndKeepsTheServersPageMarksAndShapes_InAFreshDataFolder()
         {
             using (var standIn = new StandIn())
             {
@@ -48,31 +69,44 @@ namespace DocDrive.Tests.App.Viewer
                     DownloadAll.Instance.bookShelf = bookShelf;
                     string shelfId = bookShelf.shelves[0].id.ToString();
                     DocumentResponse notes = bookShelf.docs.First(d => d.name == "Notes.pdf");
+                    notes.ShelfId = shelfId;                            // opened from that shelf's tab
                     var client = new WebClient();
                     client.Headers["us-auth"] = authKey;
                     client.DownloadFile(APIManager.GetServerURL() + BookshelfService.DOWNLOAD_BOOK_PATH + "?file=" + notes.file, CommonConst.BOOK_DIR + notes.file);
 
-                    // a page mark set on another device
-                    string path = notes.key + "/pagemark/1";
-                    ShelfMarks(standIn, authKey, shelfId, new JObject { ["key"] = notes.key, ["path"] = path, ["value"] = "{\"text\":\"\",\"pagelabel\":\"2\"}" });
+                    // a page mark with its memo and a rectangle, set on another device as the program sends them
+                    string memo = Convert.ToBase64String(Encoding.UTF8.GetBytes("buy grapes"));
+                    ShelfMarks(standIn, authKey, shelfId,
+                        new JObject { ["key"] = notes.key, ["path"] = notes.key + "/pagemark/1", ["value"] = "{\"text\":\"" + memo + "\",\"pagelabel\":\"2\",\"text_base64\":1}" },
+                        new JObject { ["key"] = notes.key, ["path"] = notes.key + "/shape/r1", ["value"] = "{\"key\":\"r1\",\"page\":0,\"pageLabel\":null,\"rect\":\"80,0,200,100\",\"pattern\":0,\"color\":1}" });
 
-                    new SyncService(bookShelf, shelfId, false).Sync();
-
-                    DbAllMarker mark = MasterServices.DataContextService.SafeCall(() => DBHelper.GetCurrentContext().DbAllMarkers.ToList()
-                        .FirstOrDefault(m => m.File_key == notes.key && m.Mark_type == BookMarkType.pagemark.ToString() && m.Page_number == 1 && m.Deleted == 0));
-                    Assert.NotNull(mark);
-                    Assert.Equal(shelfId, mark.Shelf_id);
-
-                    // deleted here, it is deleted on the server too
-                    MasterServices.DataContextService.SafeCall(() =>
+                    // a page mark with a memo added here; the viewer closed syncs the shelf
+                    frmViewer viewer = OpenViewer(bookShelf, notes);
+                    PageViewerControl pages = viewer.PageViewerControl;
+                    Call(pages, "_pbLeft_MouseMove", Field<PictureBox>(pages, "_pbLeft"), new MouseEventArgs(MouseButtons.None, 0, 20, 20, 0));
+                    Call(pages, "mnuBookmark_Click", null, EventArgs.Empty);
+                    Answer<frmMemo>(form =>
                     {
-                        mark.Deleted = 1;
-                        mark.Synced = 0;
-                        DBHelper.GetCurrentContext().SaveChanges();
-                    });
-                    new SyncService(bookShelf, shelfId, false).Sync();
+                        Field<TextBox>(form, "txtMemo").Text = "read again";
+                        Call(form, "btnSave_Click", null, EventArgs.Empty);
+                    }, () => Call(pages, "mnuEditBookmark_Click", null, EventArgs.Empty));
+                    viewer.Close();
 
-                    Assert.DoesNotContain(ShelfMarks(standIn, authKey, shelfId)["list"], m => (string)m["path"] == path);
+                    var marks = MasterServices.DataContextService.SafeCall(() => DBHelper.GetCurrentContext().DbAllMarkers.ToList()
+                        .Where(m => m.File_key == notes.key && m.Shelf_id == shelfId && m.Deleted == 0).ToList());
+                    DbAllMarker other = marks.Single(m => m.Mark_type == BookMarkType.pagemark.ToString() && m.Page_number == 1);
+                    Assert.Equal(memo, other.Text);
+                    Assert.Equal("1", marks.Single(m => m.Mark_type == BookMarkType.shape.ToString() && m.Key_path == "r1").Page_lable);
+                    Assert.Contains(ShelfMarks(standIn, authKey, shelfId)["list"], m => (string)m["path"] == notes.key + "/pagemark/0");
+                    // the annotations (FDF) sent on closing came back and were expanded: their working files are gone
+                    Assert.Empty(Directory.GetFiles(CommonConst.BOOK_DIR, "*" + Path.ChangeExtension(notes.file, ".fdf")));
+
+                    // the rectangle drawn on its page and deleted through its menu: deleted on the server too
+                    viewer = OpenViewer(bookShelf, notes);
+                    ShapeRectangle rectangle = Field<Panel>(viewer.PageViewerControl, "_mainPanel").Controls.OfType<ShapeRectangle>().Single();
+                    typeof(ShapeBase).GetMethod("MenuDelete_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(rectangle, new object[] { null, EventArgs.Empty });
+                    viewer.Close();
+                    Assert.DoesNotContain(ShelfMarks(standIn, authKey, shelfId)["list"], m => (string)m["path"] == notes.key + "/shape/r1");
                 }
                 finally
                 {

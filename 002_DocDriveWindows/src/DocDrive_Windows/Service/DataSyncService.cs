@@ -412,6 +412,8 @@ namespace DocDrive_Windows.Service
                                     continue;
                                 }
                                 newMarker.Page_lable = valPageMark.pagelabel;
+                                newMarker.Text = valPageMark.text;
+                                newMarker.text_base64 = valPageMark.text_base64;
                                 newMarker.Synced = 1;
                             }
 
@@ -776,6 +778,8 @@ namespace DocDrive_Windows.Service
                                                documentResponse.file;
 
             mDoc.SaveToFile(strDirtyFile, 4u, null);
+            mDoc.Close();
+            FileStreamManager.CloseFileStream((CustomFileStream)stream);
             
             //remove from DB
             FdfUtils.RemoveMarkerFromDB(documentResponse, bookMark.shelf_id);
@@ -950,6 +954,8 @@ namespace DocDrive_Windows.Service
                     fileFdfServerStream.Close();
 
                     mDoc1.SaveToFile(strDirtyFile, 4u, null);
+                    mDoc1.Close();
+                    FileStreamManager.CloseFileStream(stream);
                     if (dbDoc != null)
                     {
                         int lastPageOpened = dbDoc.Last_page_opened;

@@ -1590,7 +1590,9 @@ namespace DocDrive_Windows.Utils
                 return "";
             }
             var fis = FileStreamManager.GetFileStream(CommonConst.BOOK_DIR + doc.file, FileMode.Open, doc.key);
-            if (sdk.openPDFFile(fis))
+            bool opened = sdk.openPDFFile(fis);
+            FileStreamManager.CloseFileStream(fis);
+            if (opened)
             {
                 return sdk.getDocument().indexTolabel(page);
             }

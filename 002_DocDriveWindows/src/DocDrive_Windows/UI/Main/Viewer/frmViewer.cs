@@ -1170,11 +1170,6 @@ namespace DocDrive_Windows.UI.Main.Viewer
                 }
             }
             
-            Parallel.ForEach(_lstSyncShelf, (shelfId) =>
-                {
-                    var syncService = new SyncService(_bookShelf, shelfId, false);
-                    syncService.Sync();
-                });
             HistoryManager.CleanHistoryList();
             FormFactory.ReleaseBookViewForm();
 
@@ -1184,6 +1179,11 @@ namespace DocDrive_Windows.UI.Main.Viewer
                 p.ShowFormSearch();
             }
             ClearAllContents();
+            Parallel.ForEach(_lstSyncShelf, (shelfId) =>
+                {
+                    var syncService = new SyncService(_bookShelf, shelfId, false);
+                    syncService.Sync();
+                });
 
             if (_viewerControl != null && _viewerControl.GetEnableEvviria() == ApplicationType.FDF)
             {
