@@ -101,6 +101,10 @@ namespace DocDriveServer
                 "Maps\nThe atlas opens with a map of the river.",
                 "Mountains\nThe second map shows the mountains."
             });
+            // Guide keeps the defaults (engine evviria, a top cover, left to right)
+            Doc(state, "d7a1c2f0-0002").PdfEngine = "native";
+            Doc(state, "d7a1c2f0-0002").NoTopCover = 1;
+            Doc(state, "d7a1c2f0-0004").R2L = 1;
             byte[] clip = File.ReadAllBytes(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "seed", "clip.mp4"));
             AddFile(store, state, new DocRec { Key = "d7a1c2f0-0005", Name = "Clip.mp4", File = "Clip.mp4", Ext = "mp4" }, clip);
 
@@ -125,6 +129,8 @@ namespace DocDriveServer
             state.Notifications.Add(new NotificationRec { Title = "New document", Body = "Notes.pdf was added to Shared Shelf B.", CreatedAt = "2026-01-06 08:30:00", LoginId = "demo" });
             return state;
         }
+
+        private static DocRec Doc(State state, string key) => state.Docs.First(d => d.Key == key);
 
         private static ShelfRec Shared(int id, string title, params string[] keys)
         {

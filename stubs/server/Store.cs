@@ -93,6 +93,9 @@ namespace DocDriveServer
         public string IndexKey;
         /// <summary>True when the stored file is enciphered with the document's key (PDFs and indexes).</summary>
         public bool Encrypted;
+        /// <summary>The viewer's parameters: its PDF engine ("evviria" or another), no top cover (1), right to left (1).</summary>
+        public string PdfEngine = "evviria";
+        public int NoTopCover, R2L;
 
         public bool IsExpired(long now) => ExpireAt > 0 && now > ExpireAt;
     }
@@ -424,7 +427,7 @@ namespace DocDriveServer
                 ["md5"] = "", ["created_at"] = doc.CreatedAt, ["publish_at"] = doc.PublishAt,
                 ["expire_at"] = doc.ExpireAt > 0 ? doc.ExpireAt.ToString() : "",
                 ["source_shelf_id"] = null,
-                ["param"] = new JObject { ["notopcover"] = 0, ["r2l"] = 0, ["pdf_engine"] = "evviria" }
+                ["param"] = new JObject { ["notopcover"] = doc.NoTopCover, ["r2l"] = doc.R2L, ["pdf_engine"] = doc.PdfEngine }
             };
         }
 

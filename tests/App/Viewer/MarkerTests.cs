@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data.SQLite;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -12,6 +13,7 @@ using DocDrive_Windows.DocConfig;
 using DocDrive_Windows.Model.Constant;
 using DocDrive_Windows.Model.WebResponse;
 using DocDrive_Windows.Service;
+using DocDrive_Windows.Utils.Download;
 using DocDrive_Windows.UI.Main.Viewer;
 using DocDriveServer;
 using Evviria.PDF.Annotations;
@@ -118,6 +120,39 @@ namespace DocDrive.Tests.App.Viewer
             {
                 viewer.Close();
                 _session.BookShelf.docs.Remove(document);
+            }
+        }
+
+        [Fact]
+        public void Marker_InADocumentOfAnotherEngine_IsDrawnInItsColour_AndKeptThroughTheSync()
+        {
+            using (var standIn = new DocDrive.Tests.App.Web.StandIn())
+            {
+                try
+                {
+                    // Notes.pdf: the server names another PDF engine for it; a page mark of it set on another device
+                    DocumentResponse notes = SyncTests.SignIn("Notes.pdf", out BookShelfResponse bookShelf, out string authKey);
+                    standIn.Server.Store.Sync(authKey, new Newtonsoft.Json.Linq.JObject { ["shelf_id"] = notes.ShelfId, ["list"] = Newtonsoft.Json.Linq.JArray.Parse("[{\"key\":\"" + notes.key + "\",\"path\":\"" + notes.key + "/pagemark/1\",\"value\":\"{}\"}]") });
+                    frmViewer viewer = SyncTests.OpenViewer(bookShelf, notes);
+                    PageViewerControl pages = viewer.PageViewerControl;
+                    DragOnPage(pages, 23, 162, 60, 166);                // "Meeting" in the first line, at x 24, baseline 160
+                    var menu = Field<ContextMenuStrip>(pages, "mnuMenuRightClick");
+                    Call(pages, "mnuMenuRightClick_Opening", menu, new CancelEventArgs());
+                    Memo("", () => menu.Items.OfType<ToolStripMenuItem>().Single(i => i.Name == "Red").PerformClick());
+
+                    DbAllMarker marker = Stored(notes.key, BookMarkType.marker.ToString());
+                    var drawn = Field<PictureBox>(pages, "_pbLeft").Controls.OfType<PictureBox>().Where(p => p.Name.StartsWith(marker.Key_path)).ToList();
+                    Assert.NotEmpty(drawn);
+                    Assert.All(drawn, p => Assert.Equal(Color.FromArgb(77, 255, 51, 51), p.BackColor));
+
+                    viewer.Close();                                      // the viewer syncs the shelf on closing
+                    Assert.NotNull(Stored(notes.key, BookMarkType.marker.ToString()));
+                }
+                finally
+                {
+                    MasterServices.SessionManager.CurrentSession.IsQuest = true;
+                    DownloadAll.Instance.bookShelf = _session.BookShelf;
+                }
             }
         }
 

@@ -39,13 +39,38 @@ namespace DocDrive.Tests.App.Viewer
             return standIn.Server.Store.Sync(authKey, new JObject { ["shelf_id"] = shelfId, ["list"] = new JArray(list) });
         }
 
+        /// <summary>
+        /// Signed in as demo with the user's marks empty (the viewer tests leave marks of documents on no shelf of
+        /// this user's); the named document of the first shelf downloaded, as opened from that shelf's tab.
+        /// </summary>
+        internal static DocumentResponse SignIn(string name, out BookShelfResponse bookShelf, out string authKey)
+        {
+            MasterServices.SessionManager.CurrentSession.IsQuest = false;
+            MasterServices.DataContextService.SafeCall(() =>
+            {
+                DBHelper.GetCurrentContext().DbAllMarkers.RemoveRange(DBHelper.GetCurrentContext().DbAllMarkers.ToList());
+                DBHelper.GetCurrentContext().SaveChanges();
+            });
+            authKey = WebSession.SignIn("demo", "DEMO-1234-ABCD");
+            bookShelf = BookshelfService.LoadBookAndBookShelf(null, r => { }, (u, e) => { }, true).Result;
+            DownloadAll.Instance.bookShelf = bookShelf;
+            DocumentResponse document = bookShelf.docs.First(d => d.name == name);
+            document.ShelfId = bookShelf.shelves[0].id.ToString();
+            var client = new WebClient();
+            client.Headers["us-auth"] = authKey;
+            client.DownloadFile(APIManager.GetServerURL() + BookshelfService.DOWNLOAD_BOOK_PATH + "?file=" + document.file, CommonConst.BOOK_DIR + document.file);
+            return document;
+        }
+
         /// <summary>The document open in the viewer from its shelf, at page 0.</summary>
-        private static frmViewer OpenViewer(BookShelfResponse bookShelf, DocumentResponse document)
+        internal static frmViewer OpenViewer(BookShelfResponse bookShelf, DocumentResponse document)
         {
             var viewer = (frmViewer)FormFactory.GetBookViewerForm();
             viewer.BookShelfRes = bookShelf;
             viewer.Show();
             viewer.AddTabToTablist(document);
+            Pump();
+            Call(viewer, "SystemEvents_UserPreferenceChanging", null, null);   // the page drawn as when the screen changes
             Pump();
             return viewer;
         }
@@ -57,31 +82,17 @@ namespace DocDrive.Tests.App.Viewer
             {
                 try
                 {
-                    MasterServices.SessionManager.CurrentSession.IsQuest = false;
-                    // the user's marks start empty (the viewer tests leave marks of documents on no shelf of this user's)
-                    MasterServices.DataContextService.SafeCall(() =>
-                    {
-                        DBHelper.GetCurrentContext().DbAllMarkers.RemoveRange(DBHelper.GetCurrentContext().DbAllMarkers.ToList());
-                        DBHelper.GetCurrentContext().SaveChanges();
-                    });
-                    string authKey = WebSession.SignIn("demo", "DEMO-1234-ABCD");
-                    BookShelfResponse bookShelf = BookshelfService.LoadBookAndBookShelf(null, r => { }, (u, e) => { }, true).Result;
-                    DownloadAll.Instance.bookShelf = bookShelf;
-                    string shelfId = bookShelf.shelves[0].id.ToString();
-                    DocumentResponse notes = bookShelf.docs.First(d => d.name == "Notes.pdf");
-                    notes.ShelfId = shelfId;                            // opened from that shelf's tab
-                    var client = new WebClient();
-                    client.Headers["us-auth"] = authKey;
-                    client.DownloadFile(APIManager.GetServerURL() + BookshelfService.DOWNLOAD_BOOK_PATH + "?file=" + notes.file, CommonConst.BOOK_DIR + notes.file);
+                    DocumentResponse guide = SignIn("Guide.pdf", out BookShelfResponse bookShelf, out string authKey);
+                    string shelfId = guide.ShelfId;
 
                     // a page mark with its memo and a rectangle, set on another device as the program sends them
                     string memo = Convert.ToBase64String(Encoding.UTF8.GetBytes("buy grapes"));
                     ShelfMarks(standIn, authKey, shelfId,
-                        new JObject { ["key"] = notes.key, ["path"] = notes.key + "/pagemark/1", ["value"] = "{\"text\":\"" + memo + "\",\"pagelabel\":\"2\",\"text_base64\":1}" },
-                        new JObject { ["key"] = notes.key, ["path"] = notes.key + "/shape/r1", ["value"] = "{\"key\":\"r1\",\"page\":0,\"pageLabel\":null,\"rect\":\"80,0,200,100\",\"pattern\":0,\"color\":1}" });
+                        new JObject { ["key"] = guide.key, ["path"] = guide.key + "/pagemark/1", ["value"] = "{\"text\":\"" + memo + "\",\"pagelabel\":\"2\",\"text_base64\":1}" },
+                        new JObject { ["key"] = guide.key, ["path"] = guide.key + "/shape/r1", ["value"] = "{\"key\":\"r1\",\"page\":0,\"pageLabel\":null,\"rect\":\"80,0,200,100\",\"pattern\":0,\"color\":1}" });
 
                     // a page mark with a memo added here; the viewer closed syncs the shelf
-                    frmViewer viewer = OpenViewer(bookShelf, notes);
+                    frmViewer viewer = OpenViewer(bookShelf, guide);
                     PageViewerControl pages = viewer.PageViewerControl;
                     Call(pages, "_pbLeft_MouseMove", Field<PictureBox>(pages, "_pbLeft"), new MouseEventArgs(MouseButtons.None, 0, 20, 20, 0));
                     Call(pages, "mnuBookmark_Click", null, EventArgs.Empty);
@@ -93,20 +104,20 @@ namespace DocDrive.Tests.App.Viewer
                     viewer.Close();
 
                     var marks = MasterServices.DataContextService.SafeCall(() => DBHelper.GetCurrentContext().DbAllMarkers.ToList()
-                        .Where(m => m.File_key == notes.key && m.Shelf_id == shelfId && m.Deleted == 0).ToList());
+                        .Where(m => m.File_key == guide.key && m.Shelf_id == shelfId && m.Deleted == 0).ToList());
                     DbAllMarker other = marks.Single(m => m.Mark_type == BookMarkType.pagemark.ToString() && m.Page_number == 1);
                     Assert.Equal(memo, other.Text);
                     Assert.Equal("1", marks.Single(m => m.Mark_type == BookMarkType.shape.ToString() && m.Key_path == "r1").Page_lable);
-                    Assert.Contains(ShelfMarks(standIn, authKey, shelfId)["list"], m => (string)m["path"] == notes.key + "/pagemark/0");
+                    Assert.Contains(ShelfMarks(standIn, authKey, shelfId)["list"], m => (string)m["path"] == guide.key + "/pagemark/0");
                     // the annotations (FDF) sent on closing came back and were expanded: their working files are gone
-                    Assert.Empty(Directory.GetFiles(CommonConst.BOOK_DIR, "*" + Path.ChangeExtension(notes.file, ".fdf")));
+                    Assert.Empty(Directory.GetFiles(CommonConst.BOOK_DIR, "*" + Path.ChangeExtension(guide.file, ".fdf")));
 
                     // the rectangle drawn on its page and deleted through its menu: deleted on the server too
-                    viewer = OpenViewer(bookShelf, notes);
+                    viewer = OpenViewer(bookShelf, guide);
                     ShapeRectangle rectangle = Field<Panel>(viewer.PageViewerControl, "_mainPanel").Controls.OfType<ShapeRectangle>().Single();
                     typeof(ShapeBase).GetMethod("MenuDelete_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(rectangle, new object[] { null, EventArgs.Empty });
                     viewer.Close();
-                    Assert.DoesNotContain(ShelfMarks(standIn, authKey, shelfId)["list"], m => (string)m["path"] == notes.key + "/shape/r1");
+                    Assert.DoesNotContain(ShelfMarks(standIn, authKey, shelfId)["list"], m => (string)m["path"] == guide.key + "/shape/r1");
                 }
                 finally
                 {

@@ -122,15 +122,16 @@ namespace DocDrive.Tests.App.Viewer
         }
 
         /// <summary>
-        /// A left-button drag with the mouse on the page shown, between two points of the page (PDF units, origin
-        /// bottom left, as the test documents are written).
+        /// A left-button drag with the mouse on the page shown on the left, between two points of the page (PDF
+        /// units, origin bottom left, as the documents are written).
         /// </summary>
         public static void DragOnPage(PageViewerControl pages, float fromX, float fromY, float toX, float toY)
         {
             float zoom = Field<float>(pages, "m_fZoom");
             PictureBox page = Field<PictureBox>(pages, "_pbLeft");
-            var from = new MouseEventArgs(MouseButtons.Left, 1, (int)(fromX * zoom), (int)((792 - fromY) * zoom), 0);
-            var to = new MouseEventArgs(MouseButtons.Left, 1, (int)(toX * zoom), (int)((792 - toY) * zoom), 0);
+            float height = page.Height / zoom;
+            var from = new MouseEventArgs(MouseButtons.Left, 1, (int)(fromX * zoom), (int)((height - fromY) * zoom), 0);
+            var to = new MouseEventArgs(MouseButtons.Left, 1, (int)(toX * zoom), (int)((height - toY) * zoom), 0);
             Call(pages, "_pbLeft_MouseDown", page, from);
             Call(pages, "_pbLeft_MouseMove", page, to);
             Call(pages, "_pbLeft_MouseUp", page, to);

@@ -494,7 +494,7 @@ namespace DocDrive_Windows.Service
                         DBHelper.GetCurrentContext().DbAllMarkers
                         .ToList().Where(
                                         x =>
-                                        x.Mark_type != "fdf" 
+                                        x.Mark_type != "fdf" && (x.Mark_type != BookMarkType.marker.ToString() || x.Deleted == 1)
                                         && response.list.Select(s=>s.shelf_id).Contains(x.Shelf_id)).ToList();
 
                 listMarker.RemoveAll(n => n.Mark_type == BookMarkType.marker.ToString());
@@ -537,7 +537,7 @@ namespace DocDrive_Windows.Service
                 var markerDocDelete =
                         DBHelper.GetCurrentContext().DbAllMarkers.Local.Where(
                                                                               n => 
-                                                                              n.Mark_type == BookMarkType.marker.ToString());
+                                                                              n.Mark_type == BookMarkType.marker.ToString() && fdfList.Any(f => f.File_key == n.File_key));
                 DBHelper.GetCurrentContext().DbAllMarkers.RemoveRange(markerDocDelete);
 
                 DBHelper.GetCurrentContext().SaveChanges();
