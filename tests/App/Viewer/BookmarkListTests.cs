@@ -31,10 +31,10 @@ namespace DocDrive.Tests.App.Viewer
             try
             {
                 PageViewerControl pages = viewer.PageViewerControl;
-                foreach (int page in new[] { 1, 2 })
+                pages.JumpToPage(1);                                // pages 1-2: a mark on each
+                foreach (string side in new[] { "Left", "Right" })
                 {
-                    pages.JumpToPage(page);
-                    Call(pages, "_pbLeft_MouseMove", Field<PictureBox>(pages, "_pbLeft"), new MouseEventArgs(MouseButtons.None, 0, 20, 20, 0));
+                    Call(pages, "_pb" + side + "_MouseMove", Field<PictureBox>(pages, "_pb" + side), new MouseEventArgs(MouseButtons.None, 0, 20, 20, 0));
                     Call(pages, "mnuBookmark_Click", null, EventArgs.Empty);
                 }
                 list.SetViewer(viewer);

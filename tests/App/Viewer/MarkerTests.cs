@@ -184,6 +184,7 @@ namespace DocDrive.Tests.App.Viewer
                 Assert.Contains("Alpha two@1", headings);
                 Assert.Contains("Alpha three two@2", headings);
 
+                pages.JumpToPage(0);                                // back to the cover before the entry is opened
                 int row = Enumerable.Range(0, grid.RowCount).First(r => (string)grid[0, r].Value == "Alpha three two");
                 Call(list, "dictionaryList_CellClick", grid, new DataGridViewCellEventArgs(0, row));
                 frmDictionaryViewer entry = list.FormDictionaryViewer;
@@ -192,7 +193,7 @@ namespace DocDrive.Tests.App.Viewer
                 Pump();
 
                 Assert.Equal(document.key, viewer.CurrentDocument.key);
-                Assert.Equal(2, viewer.PageViewerControl.CurrentPageIndex);
+                Assert.Equal(1, viewer.PageViewerControl.CurrentPageIndex);     // pages 1-2
             }
             finally
             {

@@ -30,12 +30,10 @@ namespace DocDrive.Tests.App.Viewer
             return document;
         }
 
-        /// <summary>The viewer on this (landscape) screen: the page mode the screen gives, as when the screen changes.</summary>
+        /// <summary>The viewer on this (landscape) screen: two pages at a time.</summary>
         private frmViewer OpenByScreen(DocumentResponse document)
         {
             frmViewer viewer = _session.Open(document);
-            Call(viewer, "SystemEvents_UserPreferenceChanging", null, null);
-            Pump();
             Assert.Equal(PageMode.Double, viewer.PageViewerControl.GetMaxPageMode());
             return viewer;
         }
@@ -72,7 +70,8 @@ namespace DocDrive.Tests.App.Viewer
             try
             {
                 PageViewerControl pages = viewer.PageViewerControl;
-                Assert.Equal(0, pages.CurrentPageIndex);       // 0-1
+                Assert.Equal(0, pages.CurrentPageIndex);       // 0-1, both drawn on opening
+                Assert.True(Field<PictureBox>(pages, "_pbLeft").Visible && Field<PictureBox>(pages, "_pbRight").Visible);
                 pages.JumpToPage(1);
                 Assert.Equal(0, pages.CurrentPageIndex);
                 pages.NextPage(false);
@@ -118,27 +117,29 @@ namespace DocDrive.Tests.App.Viewer
         [Fact]
         public void TypedPage_Wheel_AndBack_ReturnToThePageBeforeAJump_ThenClose()
         {
-            frmViewer viewer = _session.Open(_session.Alpha);
+            DocumentResponse book = Document("viewer-typed", new[] { "One", "Two", "Three", "Four", "Five" }, true);
+            frmViewer viewer = _session.Open(book);
             try
             {
+                // spreads: the cover (-1), pages 1-2, pages 3-4
                 PageViewerControl pages = viewer.PageViewerControl;
-                Call(viewer, "btnTableContent_Click", null, System.EventArgs.Empty);     // the contents, shown from page 0
+                Call(viewer, "btnTableContent_Click", null, System.EventArgs.Empty);     // the contents, shown from the cover
                 Pump();
-                // page number 3 typed into a link to the document
-                viewer.AddTabToTablist(_session.Alpha, new URLRet("", "Alpha", null, "3", null, _session.Alpha.ShelfId, _session.Alpha.key));
+                // page number 5 typed into a link to the document
+                viewer.AddTabToTablist(book, new URLRet("", "Book", null, "5", null, book.ShelfId, book.key));
                 Pump();
-                Assert.Equal(2, pages.CurrentPageIndex);
+                Assert.Equal(3, pages.CurrentPageIndex);
 
                 Call(viewer, "OnMouseWheel", new MouseEventArgs(MouseButtons.None, 0, 10, 10, 120));
                 Assert.Equal(1, pages.CurrentPageIndex);
                 Call(viewer, "OnMouseWheel", new MouseEventArgs(MouseButtons.None, 0, 10, 10, -120));
-                Assert.Equal(2, pages.CurrentPageIndex);
+                Assert.Equal(3, pages.CurrentPageIndex);
 
-                pages.GetTreeView().SelectedNode = pages.GetTreeView().Nodes[0].Nodes[1];   // a jump from page 2
+                pages.GetTreeView().SelectedNode = pages.GetTreeView().Nodes[0].Nodes[1];   // page 1, a jump from 3-4
                 Pump();
                 Assert.Equal(1, pages.CurrentPageIndex);
                 Call(viewer, "btnBack_Click", null, System.EventArgs.Empty);
-                Assert.Equal(2, pages.CurrentPageIndex);
+                Assert.Equal(3, pages.CurrentPageIndex);
                 Assert.False(viewer.IsDisposed);
                 Call(viewer, "btnBack_Click", null, System.EventArgs.Empty);  // no history left
                 Pump();

@@ -8,7 +8,6 @@ using DocDrive.Tests.App.Web;
 using DocDrive.Tests.PdfLibrary;
 using DocDrive_Windows;
 using DocDrive_Windows.CustomControl;
-using DocDrive_Windows.DocConfig;
 using DocDrive_Windows.Factory;
 using DocDrive_Windows.Model.Constant;
 using DocDrive_Windows.Model.WebResponse;
@@ -73,7 +72,7 @@ namespace DocDrive.Tests.App.Viewer
             return document;
         }
 
-        /// <summary>A new viewer window with the documents open in tabs (single page mode).</summary>
+        /// <summary>A new viewer window with the documents open in tabs, as the program opens them.</summary>
         public frmViewer Open(params DocumentResponse[] documents)
         {
             // The guest session and its shelf (other tests sign in and load other shelves)
@@ -88,12 +87,6 @@ namespace DocDrive.Tests.App.Viewer
                 viewer.AddTabToTablist(document);
                 Pump();
             }
-            // One page at a time, as on a portrait screen; the page shown is drawn again as the viewer does
-            // when the screen changes.
-            viewer.PageViewerControl.SetMaxPageMode(PageMode.Single);
-            viewer.PageViewerControl.CurrentPageIndex = viewer.PageViewerControl.CurrentPageIndex;
-            viewer.PageViewerControl.JumpToPage(0);
-            Pump();
             return viewer;
         }
 

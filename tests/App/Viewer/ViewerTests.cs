@@ -55,18 +55,20 @@ namespace DocDrive.Tests.App.Viewer
         [Fact]
         public void Pages_TurnForwardAndBack_AndStopAtTheFirst()
         {
-            frmViewer viewer = _session.Open(_session.Alpha);
+            frmViewer viewer = _session.Open(Document("viewer-turn", new[] { "One", "Two", "Three" }, false));
             try
             {
+                // Two pages at a time on this landscape screen, the cover alone (index -1), then pages 1-2
                 PageViewerControl pages = viewer.PageViewerControl;
+                Assert.Equal(-1, pages.CurrentPageIndex);
                 pages.NextPage(false);
-                pages.MovePage(Keys.Right);
-                Assert.Equal(2, pages.CurrentPageIndex);
-                pages.PreviousPage(false);
                 Assert.Equal(1, pages.CurrentPageIndex);
-                pages.JumpToPage(0);
+                pages.MovePage(Keys.Right);
+                Assert.Equal(1, pages.CurrentPageIndex);
                 pages.PreviousPage(false);
-                Assert.Equal(0, pages.CurrentPageIndex);
+                Assert.Equal(-1, pages.CurrentPageIndex);
+                pages.PreviousPage(false);
+                Assert.Equal(-1, pages.CurrentPageIndex);
             }
             finally
             {
@@ -89,7 +91,7 @@ namespace DocDrive.Tests.App.Viewer
 
                 thumbnails.Items[2].Selected = true;
                 Pump();
-                Assert.Equal(2, pages.CurrentPageIndex);
+                Assert.Equal(1, pages.CurrentPageIndex);        // pages 1-2
             }
             finally
             {
@@ -173,8 +175,8 @@ namespace DocDrive.Tests.App.Viewer
             try
             {
                 PageViewerControl pages = viewer.PageViewerControl;
-                pages.JumpToPage(2);
-                Call(pages, "_pbLeft_MouseMove", Field<PictureBox>(pages, "_pbLeft"), new MouseEventArgs(MouseButtons.None, 0, 20, 20, 0));
+                pages.JumpToPage(2);                            // pages 1-2: the mark goes on the right one
+                Call(pages, "_pbRight_MouseMove", Field<PictureBox>(pages, "_pbRight"), new MouseEventArgs(MouseButtons.None, 0, 20, 20, 0));
                 Call(pages, "mnuBookmark_Click", null, System.EventArgs.Empty);
                 pages.JumpToPage(0);
 
@@ -208,7 +210,7 @@ namespace DocDrive.Tests.App.Viewer
                 Assert.NotNull(listed);
                 Assert.Equal(_session.Alpha.key, listed[2]);
                 Assert.Equal("2", listed[5]);
-                Assert.Equal(2, viewer.PageViewerControl.CurrentPageIndex);
+                Assert.Equal(1, viewer.PageViewerControl.CurrentPageIndex);
             }
             finally
             {

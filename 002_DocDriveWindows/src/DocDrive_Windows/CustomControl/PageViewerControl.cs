@@ -491,7 +491,7 @@ namespace DocDrive_Windows.CustomControl {
                     RenderAnnotation(false);
                     return;
                 }
-                if (CurrentPageIndex == index) {
+                if (CurrentPageIndex == index && oldPage != -2) {
                     return;
                 }
                 CurrentPageIndex = index;
