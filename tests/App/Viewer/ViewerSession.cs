@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Drawing;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
@@ -126,6 +127,15 @@ namespace DocDrive.Tests.App.Viewer
             Call(pages, "_pbLeft_MouseDown", page, from);
             Call(pages, "_pbLeft_MouseMove", page, to);
             Call(pages, "_pbLeft_MouseUp", page, to);
+        }
+
+        /// <summary>A real left click of the X server's mouse at a point of the control (xdotool), while messages are pumped.</summary>
+        public static void Click(Control control, Point point)
+        {
+            Point screen = control.PointToScreen(point);
+            var xdotool = Process.Start(new ProcessStartInfo("xdotool", $"mousemove {screen.X} {screen.Y} click 1") { UseShellExecute = false });
+            PumpUntil(() => xdotool.HasExited);
+            Pump(300);
         }
 
         public static T Field<T>(object owner, string name)

@@ -39,9 +39,8 @@ namespace DocDrive.Tests.App.Viewer
                 Assert.Equal(_session.Beta.key, viewer.CurrentDocument.key);
                 Assert.Equal(2, viewer.PageViewerControl.GetPageNumber());
 
-                Rectangle close = tabs.GetCloseButtonRectangle(0);
-                Call(tabs, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, close.X + 5, close.Y + 5, 0));
-                Pump();
+                Rectangle close = tabs.GetCloseButtonRectangle(0);     // the tab not selected
+                Click(tabs, new Point(close.X + 5, close.Y + 5));
 
                 Assert.Equal(1, tabs.TabPages.Count);
                 Assert.EndsWith("@" + _session.Beta.key, tabs.TabPages[0].Name);

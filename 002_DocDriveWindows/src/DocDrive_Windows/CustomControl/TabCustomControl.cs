@@ -30,6 +30,22 @@ namespace DocDrive_Windows.CustomControl
                 CLOSE_BUTTON_SIZE, CLOSE_BUTTON_SIZE);
         }
 
+        /// <summary>
+        /// A press on a close button does not select its tab: the owner closes the tab when the button is
+        /// released (Mono's TabControl goes on selecting a tab that the Selecting handler has removed).
+        /// </summary>
+        protected override void OnMouseDown(MouseEventArgs e)
+        {
+            for (int i = 0; i < TabPages.Count; i++)
+            {
+                if (GetCloseButtonRectangle(i).Contains(e.Location))
+                {
+                    return;
+                }
+            }
+            base.OnMouseDown(e);
+        }
+
         protected override void OnDrawItem(DrawItemEventArgs e)
         {
             if (e.Index < 0 || e.Index >= TabPages.Count)
