@@ -1,5 +1,6 @@
 /* Stand-in for the native PDF engine (FSDKDLL): FSCRT_ library, licence, memory, string, file,
- * progress, bitmap, renderer and matrix functions. The licence is never valid: every unlock is refused. */
+ * progress, bitmap, renderer and matrix functions, and the library's private data (the annotation icon
+ * provider is kept there). The licence is never valid: every unlock is refused. */
 #include "fsdk.h"
 #include <stdlib.h>
 #include <string.h>
@@ -157,9 +158,36 @@ ENGINE_API int FSCRT_Library_CreateDefaultMgr(void)
 	API_RETURN(ENG_OK);
 }
 
+/* Private data: one entry a key; its free callback runs when the entry is replaced and when the manager ends. */
+static struct { void *key, *data; void (*release)(void *data); } g_private[8];
+
+ENGINE_API int FSCRT_Library_SetPrivateData(void *key, void *data, void (*release)(void *data))
+{
+	int i, slot = -1;
+	API_BEGIN;
+	if (!engine_mgr)
+		return ENG_ERR_MODULE;
+	for (i = 7; i >= 0; i--)
+		if (g_private[i].key == key || (slot < 0 && !g_private[i].key))
+			slot = i;
+	if (slot < 0)
+		return ENG_ERR_OOM;
+	if (g_private[slot].key == key && g_private[slot].data != data && g_private[slot].release)
+		g_private[slot].release(g_private[slot].data);
+	g_private[slot].key = data ? key : NULL;
+	g_private[slot].data = data;
+	g_private[slot].release = release;
+	return ENG_OK;
+}
+
 ENGINE_API void FSCRT_Library_DestroyMgr(void)
 {
+	int i;
 	API_BEGIN;
+	for (i = 0; i < 8; i++)
+		if (g_private[i].key && g_private[i].release)
+			g_private[i].release(g_private[i].data);
+	memset(g_private, 0, sizeof g_private);
 	engine_pdf_module = 0;
 	engine_mgr = 0;
 }
@@ -215,10 +243,11 @@ ENGINE_API int FSCRT_Library_LoadSystemFonts(void)
 	API_RETURN(engine_mgr ? ENG_OK : ENG_ERR_MODULE);
 }
 
+/* Fonts are named by a default appearance (FSPDF_Annot_GetDefaultAppearance); MuPDF loads them itself. */
 ENGINE_API int FSCRT_Font_Release(struct fs_font *font)
 {
 	API_BEGIN;
-	(void)font;
+	free(font);
 	return ENG_OK;
 }
 
@@ -344,18 +373,67 @@ ENGINE_API int FSCRT_Progress_Release(_FSCRT_PROGRESS *p)
 }
 
 /* ---- bitmaps and renderers ---- */
-/* Wraps the caller's buffer (or allocates one when buffer is NULL); format 6 B,G,R,X and 7 B,G,R,A. */
+static int bits_per_pixel(int format)
+{
+	return format == 5 ? 24 : format == 8 ? 16 : format == 10 ? 1 : 32;
+}
+
+/* One pixel as B,G,R,A (straight alpha) from or into the bitmap's format: 5 B,G,R; 6 B,G,R,X; 7 B,G,R,A;
+ * 8 16 bits R5,G6,B5 (little-endian); 10 one bit, most significant first, 1 white (palette black, white). */
+static void px_get(struct fs_bitmap *b, int x, int y, unsigned char *px)
+{
+	unsigned char *p = b->buf + (size_t)y * b->stride;
+	unsigned v;
+	px[3] = 0xFF;
+	if (b->format == 5)
+		memcpy(px, p + 3 * x, 3);
+	else if (b->format == 8) {
+		v = p[2 * x] | p[2 * x + 1] << 8;
+		px[0] = (v & 31) * 255 / 31;
+		px[1] = (v >> 5 & 63) * 255 / 63;
+		px[2] = (v >> 11) * 255 / 31;
+	} else if (b->format == 10)
+		px[0] = px[1] = px[2] = (p[x >> 3] >> (7 - (x & 7)) & 1) ? 0xFF : 0;
+	else
+		memcpy(px, p + 4 * x, b->format == 7 ? 4 : 3);
+}
+
+static void px_put(struct fs_bitmap *b, int x, int y, const unsigned char *px)
+{
+	unsigned char *p = b->buf + (size_t)y * b->stride;
+	unsigned v;
+	if (b->format == 5)
+		memcpy(p + 3 * x, px, 3);
+	else if (b->format == 8) {
+		v = (px[2] >> 3) << 11 | (px[1] >> 2) << 5 | px[0] >> 3;
+		p[2 * x] = v & 0xFF;
+		p[2 * x + 1] = v >> 8;
+	} else if (b->format == 10) {
+		if (px[0] * 29 + px[1] * 150 + px[2] * 77 >= 128 * 256)
+			p[x >> 3] |= 0x80 >> (x & 7);
+		else
+			p[x >> 3] &= ~(0x80 >> (x & 7));
+	} else {
+		memcpy(p + 4 * x, px, 4);
+		if (b->format == 6)
+			p[4 * x + 3] = 0xFF;
+	}
+}
+
+/* Wraps the caller's buffer (or allocates one when buffer is NULL); formats as px_get, stride 0 = the
+ * width's bytes rounded up to 4. */
 ENGINE_API int FSCRT_Bitmap_Create(int width, int height, int format, void *buffer, int stride, _FSCRT_BITMAP **out)
 {
 	struct fs_bitmap *b;
+	int bpp = bits_per_pixel(format);
 	if (!out || width <= 0 || height <= 0)
 		return ENG_ERR_PARAM;
 	*out = NULL;
-	if (format != 6 && format != 7)
+	if (format < 5 || format > 10 || format == 9)
 		return ENG_ERR_UNSUPPORTED;
 	if (stride <= 0)
-		stride = width * 4;
-	if (stride < width * 4)
+		stride = (width * bpp + 31) / 32 * 4;
+	if (stride < (width * bpp + 7) / 8)
 		return ENG_ERR_PARAM;
 	API_BEGIN;
 	if (!engine_ready())
@@ -408,10 +486,10 @@ ENGINE_API int FSCRT_Bitmap_FillRect(_FSCRT_BITMAP *b, uint32_t color, const _FS
 	px[0] = color & 0xFF;
 	px[1] = (color >> 8) & 0xFF;
 	px[2] = (color >> 16) & 0xFF;
-	px[3] = b->format == 6 ? 0xFF : (color >> 24) & 0xFF;
+	px[3] = (color >> 24) & 0xFF;
 	for (y = y0; y < y1; y++)
 		for (x = x0; x < x1; x++)
-			memcpy(b->buf + (size_t)y * b->stride + x * 4, px, 4);
+			px_put(b, x, y, px);
 	return ENG_OK;
 }
 
@@ -471,14 +549,37 @@ ENGINE_API int FSCRT_Renderer_Release(_FSCRT_RENDERER *r)
 	return ENG_OK;
 }
 
-/* Bitmap and renderer internals for the page renderer. */
-void fs_renderer_target(_FSCRT_RENDERER *r, unsigned char **buf, int *w, int *h, int *stride, int *format)
+/* For the page renderer: the renderer's bitmap as B,G,R,A with premultiplied alpha, width * 4 bytes a line
+ * (a copy to draw on; NULL when out of memory), and that copy back into the bitmap (freeing it). */
+unsigned char *fs_renderer_pixels(_FSCRT_RENDERER *r, int *w, int *h)
 {
-	*buf = r->bitmap->buf;
-	*w = r->bitmap->width;
-	*h = r->bitmap->height;
-	*stride = r->bitmap->stride;
-	*format = r->bitmap->format;
+	struct fs_bitmap *b = r->bitmap;
+	unsigned char *buf = malloc((size_t)b->width * b->height * 4), *p;
+	int x, y;
+	*w = b->width;
+	*h = b->height;
+	for (y = 0, p = buf; buf && y < b->height; y++)
+		for (x = 0; x < b->width; x++, p += 4) {
+			px_get(b, x, y, p);
+			p[0] = fz_mul255(p[0], p[3]);
+			p[1] = fz_mul255(p[1], p[3]);
+			p[2] = fz_mul255(p[2], p[3]);
+		}
+	return buf;
+}
+
+void fs_renderer_store(_FSCRT_RENDERER *r, unsigned char *buf)
+{
+	struct fs_bitmap *b = r->bitmap;
+	unsigned char *p = buf;
+	int x, y, i;
+	for (y = 0; y < b->height; y++)
+		for (x = 0; x < b->width; x++, p += 4) {
+			for (i = 0; i < 3 && p[3] && p[3] != 0xFF; i++)
+				p[i] = (unsigned char)fz_mini(0xFF, p[i] * 0xFF / p[3]);
+			px_put(b, x, y, p);
+		}
+	free(buf);
 }
 
 /* ---- matrices ---- */

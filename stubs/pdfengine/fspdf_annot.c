@@ -2,18 +2,25 @@
  * the entries of the page's /Annots array (links included); a handle stays the same for the same
  * annotation. Coordinates are PDF user space; colours 0xAARRGGBB. */
 #include "fsdk.h"
+#include <stdio.h>
 #include <stdlib.h>
 #include <string.h>
+#include <time.h>
 
-int fs_action_from_uri(engine_doc *doc, const char *uri, _FSPDF_ACTIONDATA *ad);
+int fs_item_action(engine_doc *doc, pdf_obj *item, _FSPDF_ACTIONDATA *ad);
+struct fs_attachment *fs_attachment_from_spec(engine_doc *doc, pdf_obj *fs);
+ENGINE_API int FSPDF_Attachment_Release(engine_doc *doc, struct fs_attachment *a);
 
-struct fs_annot { engine_page *page; pdf_obj *obj; int removed; };
+/* att: the attachment handle FSPDF_Annot_GetAttachment gave out (freed with the annotation handle). */
+struct fs_annot { engine_page *page; pdf_obj *obj; int removed; struct fs_attachment *att; };
+struct fs_font { char name[64]; };
 
 void engine_page_free_annots(engine_page *p)
 {
 	int i;
 	for (i = 0; i < p->annot_count; i++) {
 		pdf_drop_obj(engine_ctx(), p->annots[i]->obj);
+		FSPDF_Attachment_Release(NULL, p->annots[i]->att);
 		free(p->annots[i]);
 	}
 	free(p->annots);
@@ -320,14 +327,17 @@ ENGINE_API int FSPDF_Annot_Remove(struct fs_annot *a)
 	API_RETURN(ENG_OK);
 }
 
-/* ---- text entries: Contents, NM, T, Subj, IT ---- */
+/* ---- text entries: Contents, NM, T, Subj, IT, Name (names read as their text) ---- */
 static int get_text(struct fs_annot *a, const char *key, _FSCRT_BSTR *out)
 {
 	int r;
 	if (!out)
 		return ENG_ERR_PARAM;
 	ANNOT_BEGIN(a);
-	MU_TRY(r = fs_bstr_set(out, pdf_to_text_string(c_, pdf_dict_gets(c_, a->obj, key)), -1));
+	MU_TRY({
+		pdf_obj *o = pdf_dict_gets(c_, a->obj, key);
+		r = fs_bstr_set(out, pdf_is_name(c_, o) ? pdf_to_name(c_, o) : pdf_to_text_string(c_, o), -1);
+	});
 	API_RETURN(r);
 }
 
@@ -357,6 +367,7 @@ ENGINE_API int FSPDF_Annot_SetTitle(struct fs_annot *a, const _FSCRT_BSTR *s) { 
 ENGINE_API int FSPDF_Annot_GetSubject(struct fs_annot *a, _FSCRT_BSTR *s) { return get_text(a, "Subj", s); }
 ENGINE_API int FSPDF_Annot_SetSubject(struct fs_annot *a, const _FSCRT_BSTR *s) { return set_text(a, "Subj", s); }
 ENGINE_API int FSPDF_Annot_GetIntent(struct fs_annot *a, _FSCRT_BSTR *s) { return get_text(a, "IT", s); }
+ENGINE_API int FSPDF_Annot_GetIconName(struct fs_annot *a, _FSCRT_BSTR *s) { return get_text(a, "Name", s); }
 
 /* ---- flags, rectangle, opacity, colour, border ---- */
 ENGINE_API int FSPDF_Annot_GetFlags(struct fs_annot *a, uint32_t *flags)
@@ -426,13 +437,9 @@ ENGINE_API int FSPDF_Annot_SetOpacity(struct fs_annot *a, float opacity)
 	API_RETURN(ENG_OK);
 }
 
-static uint32_t rgb_of(pdf_obj *arr)
+/* n colour components (gray, RGB or CMYK) as 0xRRGGBB. */
+static uint32_t rgb_from(float *v, int n)
 {
-	fz_context *ctx = engine_ctx();
-	int n = pdf_array_len(ctx, arr), i;
-	float v[4] = { 0, 0, 0, 0 };
-	for (i = 0; i < n && i < 4; i++)
-		v[i] = pdf_array_get_real(ctx, arr, i);
 	if (n == 1)
 		v[1] = v[2] = v[0];
 	else if (n == 4) { /* CMYK */
@@ -442,6 +449,16 @@ static uint32_t rgb_of(pdf_obj *arr)
 		v[2] = (1 - fz_min(1, v[2] + k));
 	}
 	return ((uint32_t)(v[0] * 255 + 0.5f) << 16) | ((uint32_t)(v[1] * 255 + 0.5f) << 8) | (uint32_t)(v[2] * 255 + 0.5f);
+}
+
+static uint32_t rgb_of(pdf_obj *arr)
+{
+	fz_context *ctx = engine_ctx();
+	int n = pdf_array_len(ctx, arr), i;
+	float v[4] = { 0, 0, 0, 0 };
+	for (i = 0; i < n && i < 4; i++)
+		v[i] = pdf_array_get_real(ctx, arr, i);
+	return rgb_from(v, n);
 }
 
 static void put_rgb(pdf_obj *obj, pdf_obj *key, uint32_t color)
@@ -613,18 +630,6 @@ ENGINE_API int FSPDF_Annot_ResetAppearance(struct fs_annot *a)
 }
 
 /* ---- actions (trigger 0 = MouseUp: /A, or /Dest) ---- */
-static char *annot_uri(struct fs_annot *a)
-{
-	fz_context *ctx = engine_ctx();
-	pdf_document *doc = a->page->doc->pdf;
-	pdf_obj *act = pdf_dict_get(ctx, a->obj, PDF_NAME(A));
-	if (act)
-		return pdf_parse_link_action(ctx, doc, act, a->page->index);
-	if (pdf_dict_get(ctx, a->obj, PDF_NAME(Dest)))
-		return pdf_parse_link_dest(ctx, doc, pdf_dict_get(ctx, a->obj, PDF_NAME(Dest)));
-	return NULL;
-}
-
 ENGINE_API int FSPDF_Annot_CountActions(struct fs_annot *a, int trigger, int *count)
 {
 	fz_context *ctx;
@@ -636,22 +641,312 @@ ENGINE_API int FSPDF_Annot_CountActions(struct fs_annot *a, int trigger, int *co
 	API_RETURN(ENG_OK);
 }
 
-/* Goto (1) for a destination in the document, URI (5) for a web address; 0 for other kinds. */
+/* As fs_item_action; a destination not in the document gives Unsupported (0). */
 ENGINE_API int FSPDF_Annot_GetAction(struct fs_annot *a, int trigger, int index, _FSPDF_ACTIONDATA *ad)
 {
-	char *uri = NULL;
-	int r;
+	int r = ENG_OK;
 	if (!ad || trigger != 0 || index != 0)
 		return ENG_ERR_PARAM;
 	ANNOT_BEGIN(a);
-	MU_TRY(uri = annot_uri(a));
-	if (!uri)
-		API_RETURN(ENG_ERR_PARAM);
-	r = fs_action_from_uri(a->page->doc, uri, ad);
-	if (r == ENG_ERR_NOTFOUND) {
-		memset(ad, 0, sizeof *ad);
-		r = ENG_OK;
+	MU_TRY(r = fs_item_action(a->page->doc, a->obj, ad));
+	API_RETURN(r == ENG_ERR_NOTFOUND ? ENG_OK : r);
+}
+
+/* ---- dates (/M, /CreationDate: "D:YYYYMMDDHHmmSSOHH'mm'", later parts optional) ---- */
+static int get_date(struct fs_annot *a, const char *key, _FSCRT_DATETIMEZONE *dt)
+{
+	unsigned v[6] = { 0, 1, 1, 0, 0, 0 };
+	int th = 0, tm = 0;
+	char sign = 'Z';
+	const char *s = "";
+	if (!dt)
+		return ENG_ERR_PARAM;
+	ANNOT_BEGIN(a);
+	MU_TRY(s = pdf_to_text_string(c_, pdf_dict_gets(c_, a->obj, key)));
+	s += strncmp(s, "D:", 2) ? 0 : 2;
+	if (sscanf(s, "%4u%2u%2u%2u%2u%2u%c%2d'%2d", &v[0], &v[1], &v[2], &v[3], &v[4], &v[5], &sign, &th, &tm) < 1)
+		API_RETURN(ENG_ERR_NOTFOUND);
+	memset(dt, 0, sizeof *dt);
+	dt->year = v[0];
+	dt->month = v[1];
+	dt->day = v[2];
+	dt->hour = v[3];
+	dt->minute = v[4];
+	dt->second = v[5];
+	dt->tzHour = (int16_t)(sign == '-' ? -th : th);
+	dt->tzMinute = (uint16_t)tm;
+	API_RETURN(ENG_OK);
+}
+
+ENGINE_API int FSPDF_Annot_GetModifiedDateTime(struct fs_annot *a, _FSCRT_DATETIMEZONE *dt) { return get_date(a, "M", dt); }
+ENGINE_API int FSPDF_Annot_GetCreationDateTime(struct fs_annot *a, _FSCRT_DATETIMEZONE *dt) { return get_date(a, "CreationDate", dt); }
+
+/* For VALLARO_SetAnnotProperties: printable, created and modified now. */
+int fs_annot_stamp(struct fs_annot *a)
+{
+	int64_t now = (int64_t)time(NULL);
+	ANNOT_BEGIN(a);
+	MU_TRY({
+		pdf_dict_put_int(c_, a->obj, PDF_NAME(F), 4);
+		pdf_dict_put_date(c_, a->obj, PDF_NAME(CreationDate), now);
+		pdf_dict_put_date(c_, a->obj, PDF_NAME(M), now);
+	});
+	API_RETURN(ENG_OK);
+}
+
+/* ---- related annotations: popup, replies and states (/IRT), groups (/IRT with /RT /Group) ---- */
+/* The index-th annotation of the page that is in reply to target, of kind 'R' reply, 'M' state of the
+ * Marked model, 'V' state of the Review model, 'G' group member; the count when index < 0. */
+static int irt_scan(engine_page *p, pdf_obj *target, int kind, int index, pdf_obj **found)
+{
+	fz_context *ctx = engine_ctx();
+	pdf_obj *arr = annots_array(p);
+	int i, k = 0, n = pdf_array_len(ctx, arr);
+	for (i = 0; i < n; i++) {
+		pdf_obj *o = pdf_array_get(ctx, arr, i), *model = pdf_dict_gets(ctx, o, "StateModel");
+		int kd = pdf_name_eq(ctx, pdf_dict_gets(ctx, o, "RT"), PDF_NAME(Group)) ? 'G'
+			: !model ? 'R' : strcmp(pdf_to_text_string(ctx, model), "Marked") ? 'V' : 'M';
+		if (pdf_resolve_indirect(ctx, pdf_dict_get(ctx, o, PDF_NAME(IRT))) != target || kd != kind)
+			continue;
+		if (k++ == index) {
+			*found = o;
+			return index;
+		}
 	}
-	fz_free(engine_ctx(), uri);
-	API_RETURN(r);
+	return k;
+}
+
+/* The head of a's group (a itself when others are grouped with it), or NULL. */
+static pdf_obj *group_head(struct fs_annot *a)
+{
+	fz_context *ctx = engine_ctx();
+	pdf_obj *o = NULL;
+	if (pdf_name_eq(ctx, pdf_dict_gets(ctx, a->obj, "RT"), PDF_NAME(Group)))
+		return pdf_resolve_indirect(ctx, pdf_dict_get(ctx, a->obj, PDF_NAME(IRT)));
+	return irt_scan(a->page, a->obj, 'G', -1, &o) > 0 ? a->obj : NULL;
+}
+
+/* count or (index >= 0) the handle of the related annotation of a kind; stateModel 0 Marked, 1 Review. */
+static int related(struct fs_annot *a, int kind, int index, int *count, struct fs_annot **out)
+{
+	pdf_obj *o = NULL;
+	int n = 0;
+	if (out)
+		*out = NULL;
+	if (!kind || (out ? index < 0 : !count))
+		return ENG_ERR_PARAM;
+	ANNOT_BEGIN(a);
+	MU_TRY(n = irt_scan(a->page, a->obj, kind, index, &o));
+	if (count)
+		*count = n;
+	if (out && !o)
+		API_RETURN(ENG_ERR_NOTFOUND);
+	if (out && !(*out = annot_handle(a->page, o)))
+		API_RETURN(ENG_ERR_OOM);
+	API_RETURN(ENG_OK);
+}
+
+#define STATE_KIND(model) ((model) == 0 ? 'M' : (model) == 1 ? 'V' : 0)
+ENGINE_API int FSPDF_Annot_CountReplies(struct fs_annot *a, int *count) { return related(a, 'R', -1, count, NULL); }
+ENGINE_API int FSPDF_Annot_GetReply(struct fs_annot *a, int index, struct fs_annot **r) { return related(a, 'R', index, NULL, r); }
+ENGINE_API int FSPDF_Annot_CountStateAnnots(struct fs_annot *a, int model, int *count) { return related(a, STATE_KIND(model), -1, count, NULL); }
+ENGINE_API int FSPDF_Annot_GetStateAnnot(struct fs_annot *a, int model, int index, struct fs_annot **r) { return related(a, STATE_KIND(model), index, NULL, r); }
+
+/* The popup (/Popup) or the head of the group (group_head) as a handle; -14 when there is none. */
+static int get_linked(struct fs_annot *a, int head, struct fs_annot **out)
+{
+	pdf_obj *o = NULL;
+	if (!out)
+		return ENG_ERR_PARAM;
+	*out = NULL;
+	ANNOT_BEGIN(a);
+	MU_TRY(o = head ? group_head(a) : pdf_dict_get(c_, a->obj, PDF_NAME(Popup)));
+	if (!o)
+		API_RETURN(ENG_ERR_NOTFOUND);
+	*out = annot_handle(a->page, o);
+	API_RETURN(*out ? ENG_OK : ENG_ERR_OOM);
+}
+
+ENGINE_API int FSPDF_Annot_GetPopup(struct fs_annot *a, struct fs_annot **popup) { return get_linked(a, 0, popup); }
+ENGINE_API int FSPDF_Annot_GetGroupHeader(struct fs_annot *a, struct fs_annot **header) { return get_linked(a, 1, header); }
+
+ENGINE_API int FSPDF_Annot_IsGrouped(struct fs_annot *a, int *grouped)
+{
+	if (!grouped)
+		return ENG_ERR_PARAM;
+	ANNOT_BEGIN(a);
+	MU_TRY(*grouped = group_head(a) != NULL);
+	API_RETURN(ENG_OK);
+}
+
+/* The head, then its members; elements NULL: *count receives the number, else up to *count are given. */
+ENGINE_API int FSPDF_Annot_GetGroupElements(struct fs_annot *a, struct fs_annot **elements, int *count)
+{
+	pdf_obj *head = NULL, *o;
+	int n = 0, i;
+	if (!count)
+		return ENG_ERR_PARAM;
+	ANNOT_BEGIN(a);
+	MU_TRY({
+		head = group_head(a);
+		n = head ? 1 + irt_scan(a->page, head, 'G', -1, &o) : 0;
+		for (i = 0; elements && i < n && i < *count; i++) {
+			o = head;
+			if (i > 0)
+				irt_scan(a->page, head, 'G', i - 1, &o);
+			if (!(elements[i] = annot_handle(a->page, o)))
+				fz_throw(c_, FZ_ERROR_GENERIC, "out of memory");
+		}
+	});
+	*count = elements ? fz_mini(n, *count) : n;
+	API_RETURN(ENG_OK);
+}
+
+/* ---- entries of some kinds: /Open, /State, /H, /Q, /DA, /LE, /CL, /Vertices, /FS ---- */
+/* A number or boolean entry (1 for true). */
+static int get_int(struct fs_annot *a, pdf_obj *key, int *out)
+{
+	if (!out)
+		return ENG_ERR_PARAM;
+	ANNOT_BEGIN(a);
+	MU_TRY(*out = pdf_dict_get_int(c_, a->obj, key) | pdf_dict_get_bool(c_, a->obj, key));
+	API_RETURN(ENG_OK);
+}
+
+ENGINE_API int FSPDF_Annot_GetOpenStatus(struct fs_annot *a, int *open) { return get_int(a, PDF_NAME(Open), open); }
+ENGINE_API int FSPDF_Annot_GetAlignment(struct fs_annot *a, int *alignment) { return get_int(a, PDF_NAME(Q), alignment); }
+
+/* model 0 Marked (Marked 0, Unmarked 1), 1 Review (Accepted 0, Rejected 1, Cancelled 2, Completed 3, None 4). */
+ENGINE_API int FSPDF_Annot_GetState(struct fs_annot *a, int *model, int *state)
+{
+	static const char *states[] = { "Marked", "Unmarked", "Accepted", "Rejected", "Cancelled", "Completed", "None" };
+	const char *m = "", *st = "";
+	int i;
+	if (!model || !state)
+		return ENG_ERR_PARAM;
+	ANNOT_BEGIN(a);
+	MU_TRY({
+		m = pdf_to_text_string(c_, pdf_dict_gets(c_, a->obj, "StateModel"));
+		st = pdf_to_text_string(c_, pdf_dict_gets(c_, a->obj, "State"));
+	});
+	*model = !strcmp(m, "Marked") ? 0 : !strcmp(m, "Review") ? 1 : -1;
+	for (i = *model * 2, *state = -1; *model >= 0 && i < (*model ? 7 : 2); i++)
+		if (!strcmp(st, states[i]))
+			*state = i - *model * 2;
+	API_RETURN(*state < 0 ? ENG_ERR_NOTFOUND : ENG_OK);
+}
+
+/* /H: N 0, I 1 (the default), O 2, P 3, T 4. */
+ENGINE_API int FSPDF_Annot_GetHighlightingMode(struct fs_annot *a, int *mode)
+{
+	const char *h = NULL;
+	if (!mode)
+		return ENG_ERR_PARAM;
+	ANNOT_BEGIN(a);
+	MU_TRY(h = pdf_to_name(c_, pdf_dict_get(c_, a->obj, PDF_NAME(H))));
+	*mode = *h && strchr("NIOPT", *h) ? (int)(strchr("NIOPT", *h) - "NIOPT") : 1;
+	API_RETURN(ENG_OK);
+}
+
+/* /DA: flags 1 font and size, 2 text colour; the font handle names the font (FSCRT_Font_Release frees it). */
+ENGINE_API int FSPDF_Annot_GetDefaultAppearance(struct fs_annot *a, _FSPDF_DEFAULTAPPEARANCE *da)
+{
+	const char *font = "";
+	float color[4] = { 0, 0, 0, 0 }, size = 0;
+	int n = 0;
+	if (!da)
+		return ENG_ERR_PARAM;
+	ANNOT_BEGIN(a);
+	MU_TRY(pdf_parse_default_appearance(c_, pdf_dict_get_text_string(c_, a->obj, PDF_NAME(DA)), &font, &size, &n, color));
+	memset(da, 0, sizeof *da);
+	da->font = calloc(1, sizeof *da->font);
+	if (!da->font)
+		API_RETURN(ENG_ERR_OOM);
+	snprintf(da->font->name, sizeof da->font->name, "%s", font);
+	da->flags = 1 | 2;
+	da->fontSize = size;
+	da->textColor = 0xFF000000u | rgb_from(color, n);
+	da->textMatrix.a = da->textMatrix.d = 1;
+	API_RETURN(ENG_OK);
+}
+
+/* /LE: two names (lines), or one for the start (free text callouts); "None" where there is none. */
+ENGINE_API int FSPDF_Annot_GetLineEndingStyles(struct fs_annot *a, _FSCRT_BSTR *start, _FSCRT_BSTR *end)
+{
+	const char *s = "", *e = "";
+	if (!start || !end)
+		return ENG_ERR_PARAM;
+	ANNOT_BEGIN(a);
+	MU_TRY({
+		pdf_obj *le = pdf_dict_get(c_, a->obj, PDF_NAME(LE));
+		s = pdf_to_name(c_, pdf_is_array(c_, le) ? pdf_array_get(c_, le, 0) : le);
+		e = pdf_to_name(c_, pdf_array_get(c_, le, 1));
+	});
+	fs_bstr_set(start, *s ? s : "None", -1);
+	API_RETURN(fs_bstr_set(end, *e ? e : "None", -1));
+}
+
+/* /CL: start, knee and end point (four numbers: no knee, it is the end point). */
+ENGINE_API int FSPDF_Annot_GetCalloutLinePoints(struct fs_annot *a, float *x1, float *y1, float *x2, float *y2, float *x3, float *y3)
+{
+	float v[6];
+	int i, n = 0;
+	if (!x1 || !y1 || !x2 || !y2 || !x3 || !y3)
+		return ENG_ERR_PARAM;
+	ANNOT_BEGIN(a);
+	MU_TRY({
+		pdf_obj *cl = pdf_dict_gets(c_, a->obj, "CL");
+		n = pdf_array_len(c_, cl);
+		for (i = 0; i < 6; i++)
+			v[i] = pdf_array_get_real(c_, cl, n == 4 && i >= 4 ? i - 2 : i);
+	});
+	if (n != 4 && n != 6)
+		API_RETURN(ENG_ERR_NOTFOUND);
+	*x1 = v[0], *y1 = v[1], *x2 = v[2], *y2 = v[3], *x3 = v[4], *y3 = v[5];
+	API_RETURN(ENG_OK);
+}
+
+/* coords NULL: *count receives the number of points; else up to *count points (x, y) are written. */
+ENGINE_API int FSPDF_Annot_GetVertices(struct fs_annot *a, float *coords, int *count)
+{
+	int n = 0, i;
+	if (!count)
+		return ENG_ERR_PARAM;
+	ANNOT_BEGIN(a);
+	MU_TRY({
+		pdf_obj *v = pdf_dict_get(c_, a->obj, PDF_NAME(Vertices));
+		n = pdf_array_len(c_, v) / 2;
+		n = coords ? fz_mini(n, *count) : n;
+		for (i = 0; coords && i < n * 2; i++)
+			coords[i] = pdf_array_get_real(c_, v, i);
+	});
+	*count = n;
+	API_RETURN(ENG_OK);
+}
+
+/* The file attachment's file (/FS), a handle kept with the annotation's. */
+ENGINE_API int FSPDF_Annot_GetAttachment(struct fs_annot *a, struct fs_attachment **attachment)
+{
+	pdf_obj *fs = NULL;
+	if (!attachment)
+		return ENG_ERR_PARAM;
+	*attachment = NULL;
+	ANNOT_BEGIN(a);
+	MU_TRY(if ((fs = pdf_dict_get(c_, a->obj, PDF_NAME(FS))) && !a->att) a->att = fs_attachment_from_spec(a->page->doc, fs));
+	if (!fs)
+		API_RETURN(ENG_ERR_NOTFOUND);
+	*attachment = a->att;
+	API_RETURN(a->att ? ENG_OK : ENG_ERR_OOM);
+}
+
+/* ---- the icon provider: kept for the library (MuPDF draws the standard icons itself) ---- */
+static const _FSPDF_ICONPROVIDER *g_icon_provider;
+
+ENGINE_API int FSPDF_Annot_SetIconProvider(const _FSPDF_ICONPROVIDER *provider)
+{
+	API_BEGIN;
+	if (!engine_ready())
+		return ENG_ERR_MODULE;
+	g_icon_provider = provider;
+	return ENG_OK;
 }

@@ -181,6 +181,24 @@ ENGINE_API int FSPDF_Attachments_InsertAttachment(_FSPDF_ATTACHMENTS *attachment
 	API_RETURN(r);
 }
 
+/* An attachment over a file specification (a file attachment annotation's /FS): its file name, and its
+ * bytes when they are embedded. */
+struct fs_attachment *fs_attachment_from_spec(engine_doc *doc, pdf_obj *fs)
+{
+	fz_context *ctx = engine_ctx();
+	struct fs_attachment *a = calloc(1, sizeof *a);
+	if (!a)
+		return NULL;
+	a->doc = doc;
+	a->name = strdup(pdf_to_text_string(ctx, pdf_is_dict(ctx, fs) ? pdf_dict_geta(ctx, fs, PDF_NAME(UF), PDF_NAME(F)) : fs));
+	a->embedded = pdf_is_embedded_file(ctx, fs);
+	fz_try(ctx)
+		a->data = a->embedded ? pdf_load_embedded_file_contents(ctx, fs) : NULL;
+	fz_catch(ctx)
+		a->embedded = 0;
+	return a;
+}
+
 ENGINE_API int FSPDF_Attachment_Release(engine_doc *doc, struct fs_attachment *a)
 {
 	(void)doc;

@@ -5,7 +5,8 @@
 #include <string.h>
 
 _FSCRT_PROGRESS *fs_progress_new(void);
-void fs_renderer_target(_FSCRT_RENDERER *r, unsigned char **buf, int *w, int *h, int *stride, int *format);
+unsigned char *fs_renderer_pixels(_FSCRT_RENDERER *r, int *w, int *h);
+void fs_renderer_store(_FSCRT_RENDERER *r, unsigned char *buf);
 
 struct fs_rendercontext { fz_matrix m; uint32_t flags; };
 
@@ -268,8 +269,8 @@ ENGINE_API int FSPDF_RenderContext_SetFlags(struct fs_rendercontext *rc, uint32_
 	return ENG_OK;
 }
 
-/* Draws the page through the context's matrix onto the renderer's bitmap (over what it holds);
- * annotation appearances too when the context's or these flags hold 64. */
+/* Draws the page through the context's matrix onto the renderer's bitmap (over what it holds, in the
+ * bitmap's own format); annotation appearances too when the context's or these flags hold 64. */
 ENGINE_API int FSPDF_RenderContext_StartPage(struct fs_rendercontext *rc, _FSCRT_RENDERER *renderer, engine_page *page,
 	int flags, _FSCRT_PROGRESS **progress)
 {
@@ -277,7 +278,7 @@ ENGINE_API int FSPDF_RenderContext_StartPage(struct fs_rendercontext *rc, _FSCRT
 	fz_pixmap *pix = NULL;
 	fz_device *dev = NULL;
 	unsigned char *buf;
-	int w, h, stride, format, x, y, r = ENG_OK;
+	int w, h, r = ENG_OK;
 	if (!rc || !renderer || !page || !progress)
 		return ENG_ERR_PARAM;
 	*progress = NULL;
@@ -285,24 +286,14 @@ ENGINE_API int FSPDF_RenderContext_StartPage(struct fs_rendercontext *rc, _FSCRT
 	if (!engine_ready())
 		API_RETURN(ENG_ERR_MODULE);
 	ctx = engine_ctx();
-	fs_renderer_target(renderer, &buf, &w, &h, &stride, &format);
-	if (format == 6)
-		for (y = 0; y < h; y++)
-			for (x = 0; x < w; x++)
-				buf[(size_t)y * stride + x * 4 + 3] = 0xFF;
-	else /* B,G,R,A straight alpha -> premultiplied for drawing */
-		for (y = 0; y < h; y++)
-			for (x = 0; x < w; x++) {
-				unsigned char *p = buf + (size_t)y * stride + x * 4;
-				p[0] = fz_mul255(p[0], p[3]);
-				p[1] = fz_mul255(p[1], p[3]);
-				p[2] = fz_mul255(p[2], p[3]);
-			}
+	buf = fs_renderer_pixels(renderer, &w, &h);
+	if (!buf)
+		API_RETURN(ENG_ERR_OOM);
 	fz_var(pix);
 	fz_var(dev);
 	fz_try(ctx) {
 		fz_matrix ctm = fz_concat(fs_page_to_pdf(page), rc->m);
-		pix = fz_new_pixmap_with_data(ctx, fz_device_bgr(ctx), w, h, NULL, 1, stride, buf);
+		pix = fz_new_pixmap_with_data(ctx, fz_device_bgr(ctx), w, h, NULL, 1, w * 4, buf);
 		dev = fz_new_draw_device(ctx, fz_identity, pix);
 		if ((rc->flags | (uint32_t)flags) & RENDER_ANNOTS)
 			fz_run_page(ctx, page->page, dev, ctm, NULL);
@@ -316,25 +307,18 @@ ENGINE_API int FSPDF_RenderContext_StartPage(struct fs_rendercontext *rc, _FSCRT
 	}
 	fz_catch(ctx)
 		r = ENG_ERR_FORMAT;
-	if (format == 7)
-		for (y = 0; y < h; y++)
-			for (x = 0; x < w; x++) {
-				unsigned char *p = buf + (size_t)y * stride + x * 4;
-				if (p[3] && p[3] != 255) {
-					p[0] = (unsigned char)fz_mini(255, p[0] * 255 / p[3]);
-					p[1] = (unsigned char)fz_mini(255, p[1] * 255 / p[3]);
-					p[2] = (unsigned char)fz_mini(255, p[2] * 255 / p[3]);
-				}
-			}
+	fs_renderer_store(renderer, buf);
 	if (r == ENG_OK)
 		*progress = fs_progress_new();
 	API_RETURN(r);
 }
 
-/* ---- bookmarks: a tree of handles over MuPDF's outline, built once per document ---- */
+/* ---- bookmarks: a tree of handles over MuPDF's outline, built once per document; each handle keeps the
+ * outline item's dictionary too (MuPDF's outline follows /First and /Next in the same order) ---- */
 struct fs_bookmark {
 	engine_doc *doc;
 	fz_outline *node; /* NULL for the root */
+	pdf_obj *item;    /* the outline item */
 	struct fs_bookmark *child, *next;
 };
 
@@ -346,14 +330,16 @@ static int outline_count(fz_outline *o)
 	return n;
 }
 
-static struct fs_bookmark *outline_build(engine_doc *doc, fz_outline *o, struct fs_bookmark *pool, int *used)
+static struct fs_bookmark *outline_build(engine_doc *doc, fz_outline *o, pdf_obj *item, struct fs_bookmark *pool, int *used)
 {
+	fz_context *ctx = engine_ctx();
 	struct fs_bookmark *first = NULL, *prev = NULL;
-	for (; o; o = o->next) {
+	for (; o; o = o->next, item = pdf_dict_get(ctx, item, PDF_NAME(Next))) {
 		struct fs_bookmark *b = &pool[(*used)++];
 		b->doc = doc;
 		b->node = o;
-		b->child = outline_build(doc, o->down, pool, used);
+		b->item = item;
+		b->child = outline_build(doc, o->down, pdf_dict_get(ctx, item, PDF_NAME(First)), pool, used);
 		if (prev)
 			prev->next = b;
 		else
@@ -392,7 +378,13 @@ ENGINE_API int FSPDF_BookmarkEX_GetRoot(engine_doc *doc, struct fs_bookmark **ro
 		if (!pool)
 			API_RETURN(ENG_ERR_OOM);
 		pool[0].doc = doc;
-		pool[0].child = outline_build(doc, doc->outline, pool, &used);
+		fz_try(ctx)
+			pool[0].child = outline_build(doc, doc->outline,
+				doc->pdf ? pdf_dict_getp(ctx, pdf_trailer(ctx, doc->pdf), "Root/Outlines/First") : NULL, pool, &used);
+		fz_catch(ctx) {
+			free(pool);
+			API_RETURN(ENG_ERR_FORMAT);
+		}
 		doc->bookmarks = pool;
 	}
 	*root = doc->bookmarks;
@@ -441,75 +433,84 @@ ENGINE_API int FSPDF_BookmarkData_Clear(_FSPDF_BOOKMARKDATA_ *data)
 	return ENG_OK;
 }
 
-/* Resolves an internal link (uri) of doc into a destination: page index, XYZ at the link's point. */
-int fs_resolve_dest(engine_doc *doc, const char *uri, _FSPDF_DESTDATA *dest)
+/* The destination of an outline item or link annotation: its /Dest, else the /D of its GoTo action. */
+static pdf_obj *item_dest(pdf_obj *item)
 {
 	fz_context *ctx = engine_ctx();
-	fz_location loc;
-	float x = 0, y = 0;
-	int idx = -1;
-	if (!uri || fz_is_external_link(ctx, uri))
+	pdf_obj *a = pdf_dict_get(ctx, item, PDF_NAME(A)), *d = pdf_dict_get(ctx, item, PDF_NAME(Dest));
+	if (!d && pdf_name_eq(ctx, pdf_dict_get(ctx, a, PDF_NAME(S)), PDF_NAME(GoTo)))
+		d = pdf_dict_get(ctx, a, PDF_NAME(D));
+	return d;
+}
+
+/* A destination (an explicit one, or the name of one) as its page index, its view as zoomMode 1..8 (XYZ,
+ * Fit, FitH, FitV, FitR, FitB, FitBH, FitBV) and the view's own numbers (PDF user space; null reads 0). */
+static int dest_data(engine_doc *doc, pdf_obj *dest, _FSPDF_DESTDATA *out)
+{
+	static const char *views[] = { "XYZ", "Fit", "FitH", "FitV", "FitR", "FitB", "FitBH", "FitBV" };
+	fz_context *ctx = engine_ctx();
+	const char *view;
+	pdf_obj *page;
+	int i;
+	if (pdf_is_name(ctx, dest) || pdf_is_string(ctx, dest))
+		dest = pdf_lookup_dest(ctx, doc->pdf, dest);
+	if (pdf_is_dict(ctx, dest))
+		dest = pdf_dict_get(ctx, dest, PDF_NAME(D));
+	if (!pdf_is_array(ctx, dest))
 		return ENG_ERR_NOTFOUND;
-	fz_try(ctx) {
-		loc = fz_resolve_link(ctx, doc->doc, uri, &x, &y);
-		idx = fz_page_number_from_location(ctx, doc->doc, loc);
-	}
-	fz_catch(ctx)
-		idx = -1;
-	if (idx < 0 || idx >= doc->page_count)
+	page = pdf_array_get(ctx, dest, 0);
+	memset(out, 0, sizeof *out);
+	out->pageIndex = pdf_is_int(ctx, page) ? pdf_to_int(ctx, page) : pdf_lookup_page_number(ctx, doc->pdf, page);
+	if (out->pageIndex < 0 || out->pageIndex >= doc->page_count)
 		return ENG_ERR_NOTFOUND;
-	memset(dest, 0, sizeof *dest);
-	dest->pageIndex = idx;
-	dest->zoomMode = 1;
-	{
-		engine_page *p = engine_doc_page(doc, idx);
-		fz_point pt = fz_make_point(x, y);
-		if (p)
-			pt = fz_transform_point(pt, fs_page_to_pdf(p));
-		dest->zoomParams[0] = pt.x;
-		dest->zoomParams[1] = pt.y;
-		dest->zoomParams[2] = 0;
-	}
+	view = pdf_to_name(ctx, pdf_array_get(ctx, dest, 1));
+	for (i = 0; i < 8 && !out->zoomMode; i++)
+		if (!strcmp(view, views[i]))
+			out->zoomMode = i + 1;
+	out->zoomMode = out->zoomMode ? out->zoomMode : 1;
+	for (i = 0; i < 4 && i + 2 < pdf_array_len(ctx, dest); i++)
+		out->zoomParams[i] = pdf_array_get_real(ctx, dest, i + 2);
 	return ENG_OK;
 }
 
-/* Fills an action from a link target: Goto (internal) or URI (external). */
-int fs_action_from_uri(engine_doc *doc, const char *uri, _FSPDF_ACTIONDATA *ad)
+/* The action of an outline item or link annotation: a destination as Goto (1), /URI as URI (5), /Named as
+ * Named (7); another action is Unsupported (0, no data). */
+int fs_item_action(engine_doc *doc, pdf_obj *item, _FSPDF_ACTIONDATA *ad)
 {
 	fz_context *ctx = engine_ctx();
+	pdf_obj *a = pdf_dict_get(ctx, item, PDF_NAME(A)), *s = pdf_dict_get(ctx, a, PDF_NAME(S)), *dest = item_dest(item);
+	int r = ENG_OK;
 	memset(ad, 0, sizeof *ad);
-	if (!uri)
-		return ENG_ERR_NOTFOUND;
-	if (fz_is_external_link(ctx, uri)) {
-		_FSPDF_ACTIONDATA_URI *u = calloc(1, sizeof *u);
-		if (!u)
-			return ENG_ERR_OOM;
-		fs_bstr_set(&u->uri, uri, -1);
-		ad->actionType = 5;
-		ad->actionData = u;
-	} else {
-		_FSPDF_ACTIONDATA_GOTO *g = calloc(1, sizeof *g);
-		int r;
-		if (!g)
-			return ENG_ERR_OOM;
-		r = fs_resolve_dest(doc, uri, &g->destData);
-		if (r != ENG_OK) {
-			free(g);
-			return r;
-		}
-		ad->actionType = 1;
-		ad->actionData = g;
+	ad->actionType = dest ? 1 : pdf_name_eq(ctx, s, PDF_NAME(URI)) ? 5 : pdf_name_eq(ctx, s, PDF_NAME(Named)) ? 7 : 0;
+	if (!ad->actionType)
+		return ENG_OK;
+	ad->actionData = calloc(1, dest ? sizeof(_FSPDF_ACTIONDATA_GOTO) : sizeof(_FSPDF_ACTIONDATA_URI));
+	if (!ad->actionData)
+		r = ENG_ERR_OOM;
+	else if (dest)
+		r = dest_data(doc, dest, ad->actionData);
+	else
+		r = fs_bstr_set(ad->actionData, ad->actionType == 5 ? pdf_dict_get_text_string(ctx, a, PDF_NAME(URI))
+			: pdf_to_name(ctx, pdf_dict_get(ctx, a, PDF_NAME(N))), -1);
+	if (r != ENG_OK) {
+		free(ad->actionData);
+		memset(ad, 0, sizeof *ad);
 	}
-	return ENG_OK;
+	return r;
 }
 
 ENGINE_API int FSPDF_BookmarkEX_GetDest(struct fs_bookmark *bm, _FSPDF_DESTDATA *dest)
 {
-	int r;
+	fz_context *ctx;
+	int r = ENG_ERR_NOTFOUND;
 	if (!bm || !dest)
 		return ENG_ERR_PARAM;
 	API_BEGIN;
-	r = bm->node ? fs_resolve_dest(bm->doc, bm->node->uri, dest) : ENG_ERR_NOTFOUND;
+	ctx = engine_ctx();
+	fz_try(ctx)
+		r = bm->item ? dest_data(bm->doc, item_dest(bm->item), dest) : ENG_ERR_NOTFOUND;
+	fz_catch(ctx)
+		r = ENG_ERR_FORMAT;
 	API_RETURN(r);
 }
 
@@ -518,17 +519,22 @@ ENGINE_API int FSPDF_BookmarkEX_CountActions(struct fs_bookmark *bm, int *count)
 	API_BEGIN;
 	if (!bm || !count)
 		return ENG_ERR_PARAM;
-	*count = bm->node && bm->node->uri ? 1 : 0;
+	*count = pdf_dict_get(engine_ctx(), bm->item, PDF_NAME(A)) || pdf_dict_get(engine_ctx(), bm->item, PDF_NAME(Dest)) ? 1 : 0;
 	return ENG_OK;
 }
 
 ENGINE_API int FSPDF_BookmarkEX_GetAction(struct fs_bookmark *bm, int index, _FSPDF_ACTIONDATA *ad)
 {
-	int r;
-	if (!bm || !ad || index != 0 || !bm->node || !bm->node->uri)
+	fz_context *ctx;
+	int r = ENG_OK;
+	if (!bm || !ad || index != 0 || !bm->item)
 		return ENG_ERR_PARAM;
 	API_BEGIN;
-	r = fs_action_from_uri(bm->doc, bm->node->uri, ad);
+	ctx = engine_ctx();
+	fz_try(ctx)
+		r = fs_item_action(bm->doc, bm->item, ad);
+	fz_catch(ctx)
+		r = ENG_ERR_FORMAT;
 	API_RETURN(r);
 }
 
@@ -546,8 +552,8 @@ ENGINE_API int FSPDF_ActionData_Clear(_FSPDF_ACTIONDATA *ad)
 	API_BEGIN;
 	if (!ad)
 		return ENG_OK;
-	if (ad->actionType == 5 && ad->actionData)
-		free(((_FSPDF_ACTIONDATA_URI *)ad->actionData)->uri.str);
+	if ((ad->actionType == 5 || ad->actionType == 7) && ad->actionData) /* URI and Named data begin with the string */
+		free(((_FSCRT_BSTR *)ad->actionData)->str);
 	free(ad->actionData);
 	memset(ad, 0, sizeof *ad);
 	return ENG_OK;

@@ -1,11 +1,13 @@
 /* Stand-in for the native engine's VALLARO functions (FSDKDLL.dll), the second C API that
- * PDFReader_Demo_CSharp calls: manager and licence, files and streams, documents, pages, page
- * labels, saving and FDF export/import. The real work is handed on to MuPDF through engine.h.
- * The licence check stays in force: every unlock is refused and no licence type is reported. */
-#include "engine.h"
+ * PDFReader_Demo_CSharp calls: manager and licence, files and streams, documents, pages (matrices,
+ * boxes, text search, annotations), page labels, saving, FDF export/import, JavaScript, the form
+ * filler and bitmaps. The real work is handed on to MuPDF through engine.h and the FSCRT_/FSPDF_
+ * functions. The licence check stays in force: every unlock is refused and no licence type is reported. */
+#include "fsdk.h"
 #include <stdio.h>
 #include <stdlib.h>
 #include <string.h>
+#include <strings.h>
 
 #define VL_ERR_MODULE (-3) /* module not initialised */
 
@@ -495,6 +497,201 @@ ENGINE_API const char *VALLARO_PageIndexToPageLabel(engine_doc *document, int pa
 	return label;
 }
 
+/* The first page whose label is the given one (compared without case when ignoreCase). */
+ENGINE_API int VALLARO_PageLabelToPageIndex(engine_doc *document, int ignoreCase, const char *label, int *pageIndex)
+{
+	int i, rc = ENG_ERR_NOTFOUND;
+	if (!document || !document->pdf || !label || !pageIndex)
+		return ENG_ERR_PARAM;
+	ENGINE_LOCK();
+	for (i = 0; i < document->page_count && rc != ENG_OK; i++) {
+		const char *s = VALLARO_PageIndexToPageLabel(document, i);
+		if (s && !(ignoreCase ? strcasecmp(s, label) : strcmp(s, label))) {
+			*pageIndex = i;
+			rc = ENG_OK;
+		}
+	}
+	ENGINE_UNLOCK();
+	return rc;
+}
+
+/* ---------- pages: matrices, boxes, text search and annotations, over the FSPDF_ functions ---------- */
+int FSPDF_Page_GetMatrix(engine_page *page, int x, int y, int w, int h, int rotate, _FSCRT_MATRIX *out);
+int FSPDF_Page_LoadAnnots(engine_page *page);
+int FSPDF_Page_UnloadAnnots(engine_page *page);
+int FSPDF_TextPage_LoadWithOption(engine_page *page, int option, _FSPDF_TEXTPAGE **out);
+int FSPDF_TextPage_Release(_FSPDF_TEXTPAGE *tp);
+int FSPDF_TextPage_StartSearch(_FSPDF_TEXTPAGE *tp, const _FSCRT_BSTR *pattern, uint32_t flags, int start, _FSPDF_TEXTSEARCH **out);
+int FSPDF_TextSearch_FindNext(_FSPDF_TEXTSEARCH *s, int *found);
+int FSPDF_TextSearch_FindPrev(_FSPDF_TEXTSEARCH *s, int *found);
+int FSPDF_TextSearch_Release(_FSPDF_TEXTSEARCH *s);
+int FSPDF_Annot_Add(engine_page *page, const _FSCRT_RECTF *rect, const _FSCRT_BSTR *type, const _FSCRT_BSTR *filter,
+	int index, _FSCRT_ANNOT **annot);
+int FSPDF_Annot_GetBorder(_FSCRT_ANNOT *a, _FSPDF_ANNOTBORDER *b);
+int FSPDF_Annot_SetBorder(_FSCRT_ANNOT *a, const _FSPDF_ANNOTBORDER *b);
+int FSPDF_Annot_SetQuadPoints(_FSCRT_ANNOT *a, const _FSCRT_QUADPOINTSF *quads, int count);
+int FSPDF_Annot_ResetAppearance(_FSCRT_ANNOT *a);
+int fs_annot_stamp(_FSCRT_ANNOT *a);
+
+/* MuPDF parses a page as it loads it (VALLARO_GetPage). */
+ENGINE_API int VALLARO_ParsePage(engine_page *page, int flag)
+{
+	API_BEGIN;
+	(void)flag;
+	return page && page->page ? ENG_OK : ENG_ERR_PARAM;
+}
+
+ENGINE_API int VALLARO_PageLoadAnnots(engine_page *page) { API_BEGIN; return FSPDF_Page_LoadAnnots(page); }
+ENGINE_API int VALLARO_PageUnLoadAnnots(engine_page *page) { API_BEGIN; return FSPDF_Page_UnloadAnnots(page); }
+
+/* The matrix from page space to the device rectangle (x, y, w, h) turned by rotation quarter turns. */
+ENGINE_API int VALLARO_GetPageMatrix(engine_page *page, int x, int y, int w, int h, int rotation,
+	float *a, float *b, float *c, float *d, float *e, float *f)
+{
+	_FSCRT_MATRIX m;
+	int rc;
+	API_BEGIN;
+	if (!a || !b || !c || !d || !e || !f)
+		return ENG_ERR_PARAM;
+	if ((rc = FSPDF_Page_GetMatrix(page, x, y, w, h, rotation, &m)) == ENG_OK)
+		*a = m.a, *b = m.b, *c = m.c, *d = m.d, *e = m.e, *f = m.f;
+	return rc;
+}
+
+/* A rectangle (left, top, right, bottom) from page space onto that device rectangle, or back (toPage), as
+ * the bounds of its corners: top above bottom in page space, below it on the device. */
+static int transform_rect(engine_page *page, int x, int y, int w, int h, int rotation, int toPage,
+	float *l, float *t, float *r, float *b)
+{
+	_FSCRT_MATRIX m;
+	fz_matrix fm;
+	fz_rect q;
+	int rc;
+	if (!l || !t || !r || !b)
+		return ENG_ERR_PARAM;
+	if ((rc = FSPDF_Page_GetMatrix(page, x, y, w, h, rotation, &m)) != ENG_OK)
+		return rc;
+	fm = fz_make_matrix(m.a, m.b, m.c, m.d, m.e, m.f);
+	q = fz_transform_rect(fz_make_rect(fz_min(*l, *r), fz_min(*t, *b), fz_max(*l, *r), fz_max(*t, *b)),
+		toPage ? fz_invert_matrix(fm) : fm);
+	*l = q.x0, *r = q.x1, *t = toPage ? q.y1 : q.y0, *b = toPage ? q.y0 : q.y1;
+	return ENG_OK;
+}
+
+ENGINE_API int VALLARO_TransformPageMatrixToRectF(engine_page *page, int x, int y, int w, int h, int rotation,
+	float *l, float *t, float *r, float *b)
+{
+	API_BEGIN;
+	return transform_rect(page, x, y, w, h, rotation, 0, l, t, r, b);
+}
+
+ENGINE_API int VALLARO_TransformWindowsToDocRectF(engine_page *page, int x, int y, int w, int h, int rotation,
+	float *l, float *t, float *r, float *b)
+{
+	API_BEGIN;
+	return transform_rect(page, x, y, w, h, rotation, 1, l, t, r, b);
+}
+
+ENGINE_API int VALLARO_TransformPageMatrixToPointF(engine_page *page, int x, int y, int w, int h, int rotation,
+	float *px, float *py)
+{
+	float r, b;
+	API_BEGIN;
+	if (!px || !py)
+		return ENG_ERR_PARAM;
+	r = *px, b = *py;
+	return transform_rect(page, x, y, w, h, rotation, 0, px, py, &r, &b);
+}
+
+/* A page box in page space: 0 MediaBox, 1 CropBox (else the media box), 2 TrimBox, 3 ArtBox, 4 BleedBox
+ * (each else the crop box). */
+ENGINE_API int VALLARO_GetPageBox(engine_page *page, int type, float *l, float *t, float *r, float *b)
+{
+	pdf_obj *names[] = { PDF_NAME(MediaBox), PDF_NAME(CropBox), PDF_NAME(TrimBox), PDF_NAME(ArtBox), PDF_NAME(BleedBox) };
+	fz_context *ctx;
+	fz_rect box = fz_empty_rect;
+	pdf_page *pp;
+	int i;
+	if (!page || !l || !t || !r || !b || type < 0 || type > 4)
+		return ENG_ERR_PARAM;
+	API_BEGIN;
+	ctx = engine_ctx();
+	if (!(pp = pdf_page_from_fz_page(ctx, page->page)))
+		return ENG_ERR_UNSUPPORTED;
+	fz_try(ctx)
+		for (i = 0; i <= type; i++) {
+			pdf_obj *o = pdf_dict_get_inheritable(ctx, pp->obj, names[i]);
+			if ((i < 2 || i == type) && pdf_is_array(ctx, o))
+				box = pdf_to_rect(ctx, o);
+		}
+	fz_catch(ctx)
+		return ENG_ERR_FORMAT;
+	*l = box.x0, *b = box.y0, *r = box.x1, *t = box.y1;
+	return ENG_OK;
+}
+
+ENGINE_API int VALLARO_LoadTextPage(engine_page *page, _FSPDF_TEXTPAGE **textPage) { API_BEGIN; return FSPDF_TextPage_LoadWithOption(page, 0, textPage); }
+ENGINE_API int VALLARO_ReleaseTextPage(_FSPDF_TEXTPAGE *textPage) { API_BEGIN; return FSPDF_TextPage_Release(textPage); }
+
+/* pattern: UTF-16; flags 1 match case, 2 whole word (4, consecutive, is how every search here runs). */
+ENGINE_API int VALLARO_StartSearch(_FSPDF_TEXTPAGE *textPage, const unsigned short *pattern, int flags, int startIndex,
+	_FSPDF_TEXTSEARCH **textSearch)
+{
+	_FSCRT_BSTR b = { NULL, 0 };
+	int rc;
+	API_BEGIN;
+	if (!pattern)
+		return ENG_ERR_PARAM;
+	if (!(b.str = utf16_to_utf8(pattern)))
+		return ENG_ERR_OOM;
+	b.len = (uint32_t)strlen(b.str);
+	rc = FSPDF_TextPage_StartSearch(textPage, &b, (uint32_t)flags & 3, startIndex, textSearch);
+	free(b.str);
+	return rc;
+}
+
+ENGINE_API int VALLARO_SearchFindNext(_FSPDF_TEXTSEARCH *s, int *isMatch) { API_BEGIN; return FSPDF_TextSearch_FindNext(s, isMatch); }
+ENGINE_API int VALLARO_SearchFindPrev(_FSPDF_TEXTSEARCH *s, int *isMatch) { API_BEGIN; return FSPDF_TextSearch_FindPrev(s, isMatch); }
+ENGINE_API int VALLARO_ReleaseTextSearch(_FSPDF_TEXTSEARCH *s) { API_BEGIN; return FSPDF_TextSearch_Release(s); }
+
+/* Adds an annotation of a type (its /Subtype name) over the rectangle (page space). */
+ENGINE_API int VALLARO_PageAddAnnot(engine_page *page, float left, float top, float right, float bottom,
+	const char *annotType, const char *filter, int index, _FSCRT_ANNOT **annot)
+{
+	_FSCRT_RECTF rect = { left, bottom, right, top };
+	_FSCRT_BSTR type = { (char *)annotType, annotType ? (uint32_t)strlen(annotType) : 0 };
+	_FSCRT_BSTR kinds = { (char *)filter, filter ? (uint32_t)strlen(filter) : 0 };
+	API_BEGIN;
+	return FSPDF_Annot_Add(page, &rect, &type, &kinds, index, annot);
+}
+
+/* A new annotation's entries: printable, created and modified now. */
+ENGINE_API int VALLARO_SetAnnotProperties(_FSCRT_ANNOT *annot) { API_BEGIN; return fs_annot_stamp(annot); }
+
+/* A solid border one point wide; the colour and opacity stay. */
+ENGINE_API int VALLARO_SetAnnotBorder(_FSCRT_ANNOT *annot)
+{
+	_FSPDF_ANNOTBORDER b;
+	int rc;
+	API_BEGIN;
+	if ((rc = FSPDF_Annot_GetBorder(annot, &b)) != ENG_OK)
+		return rc;
+	b.width = 1;
+	b.style = 0;
+	b.dashCount = 0;
+	return FSPDF_Annot_SetBorder(annot, &b);
+}
+
+/* The highlighted area: one quadrilateral over the rectangle (page space). */
+ENGINE_API int VALLARO_SetHighlightAnnotProperties(_FSCRT_ANNOT *annot, float left, float top, float right, float bottom)
+{
+	_FSCRT_QUADPOINTSF q = { left, top, right, top, left, bottom, right, bottom };
+	API_BEGIN;
+	return FSPDF_Annot_SetQuadPoints(annot, &q, 1);
+}
+
+ENGINE_API int VALLARO_AnnotResetAP(_FSCRT_ANNOT *annot) { API_BEGIN; return FSPDF_Annot_ResetAppearance(annot); }
+
 /* ---------- saving ---------- */
 
 ENGINE_API int VALLARO_SavePDFDocument(engine_doc *document, engine_file *file, int flag, vl_progress **progress)
@@ -772,6 +969,138 @@ ENGINE_API int VALLARO_FDFDoc_ExportAnnotsToPDFDoc(vl_fdf *fdf, engine_doc *docu
 	}
 	ENGINE_UNLOCK();
 	return rc;
+}
+
+/* ---------- JavaScript and the form filler ---------- */
+
+/* Starts MuPDF's JavaScript engine for the document (which runs its document-level scripts). */
+ENGINE_API int VALLARO_InitiateJavaScript(engine_doc *document)
+{
+	fz_context *ctx;
+	if (!document || !document->pdf)
+		return ENG_ERR_PARAM;
+	API_BEGIN;
+	ctx = engine_ctx();
+	fz_try(ctx)
+		pdf_enable_js(ctx, document->pdf);
+	fz_catch(ctx)
+		return ENG_ERR_UNKNOWN;
+	return ENG_OK;
+}
+
+/* Runs the document's additional action of a trigger (/AA): 0 will close, 1 will save, 2 did save,
+ * 3 will print, 4 did print (none without the JavaScript engine). */
+ENGINE_API int VALLARO_DoJavaScriptAction(engine_doc *document, int trigger)
+{
+	void (*events[])(fz_context *, pdf_document *) = { pdf_document_event_will_close, pdf_document_event_will_save,
+		pdf_document_event_did_save, pdf_document_event_will_print, pdf_document_event_did_print };
+	fz_context *ctx;
+	if (!document || !document->pdf || trigger < 0 || trigger > 4)
+		return ENG_ERR_PARAM;
+	API_BEGIN;
+	ctx = engine_ctx();
+	fz_try(ctx)
+		events[trigger](ctx, document->pdf);
+	fz_catch(ctx)
+		return ENG_ERR_UNKNOWN;
+	return ENG_OK;
+}
+
+/* The form filler of a form (VALLARO_LoadForm): the highlight colours of the field types 1..6 and whether
+ * they show. VALLARO renders no pages, so nothing draws them here. */
+typedef struct vl_filler {
+	engine_doc *doc;
+	void *clientData;
+	int colors[7];
+	int show;
+} vl_filler;
+
+ENGINE_API int VALLARO_BeginFormFiller(engine_doc *form, vl_filler **filler, void *clientData)
+{
+	API_BEGIN;
+	if (!form || !filler)
+		return ENG_ERR_PARAM;
+	if (!(*filler = calloc(1, sizeof **filler)))
+		return ENG_ERR_OOM;
+	(*filler)->doc = form;
+	(*filler)->clientData = clientData;
+	return ENG_OK;
+}
+
+ENGINE_API int VALLARO_SetFormFillerHighlightColor(vl_filler *filler, int fieldType, int color)
+{
+	API_BEGIN;
+	if (!filler || fieldType < 1 || fieldType > 6)
+		return ENG_ERR_PARAM;
+	filler->colors[fieldType] = color;
+	return ENG_OK;
+}
+
+ENGINE_API int VALLARO_ShowFormFillerHL(vl_filler *filler, int show)
+{
+	API_BEGIN;
+	if (!filler)
+		return ENG_ERR_PARAM;
+	filler->show = show != 0;
+	return ENG_OK;
+}
+
+ENGINE_API int VALLARO_EndFormFiller(vl_filler *filler)
+{
+	API_BEGIN;
+	free(filler);
+	return ENG_OK;
+}
+
+/* ---------- bitmaps (formats and 0xAARRGGBB colours as FSCRT_Bitmap_Create and _FillRect) ---------- */
+int FSCRT_Bitmap_Create(int width, int height, int format, void *buffer, int stride, _FSCRT_BITMAP **out);
+int FSCRT_Bitmap_FillRect(_FSCRT_BITMAP *b, uint32_t color, const _FSCRT_RECT *rect);
+int FSCRT_Bitmap_GetSize(_FSCRT_BITMAP *b, int *w, int *h);
+int FSCRT_Bitmap_GetLineStride(_FSCRT_BITMAP *b, int *stride);
+int FSCRT_Bitmap_GetLineBuffer(_FSCRT_BITMAP *b, int line, void **buf);
+
+ENGINE_API int VALLARO_CreateBitmap(int width, int height, int format, void *buffer, int stride, _FSCRT_BITMAP **bitmap)
+{
+	API_BEGIN;
+	return FSCRT_Bitmap_Create(width, height, format, buffer, stride, bitmap);
+}
+
+ENGINE_API int VALLARO_FillBitmapRect(_FSCRT_BITMAP *bitmap, uint32_t color, int left, int top, int right, int bottom)
+{
+	_FSCRT_RECT rect = { left, top, right, bottom };
+	API_BEGIN;
+	return FSCRT_Bitmap_FillRect(bitmap, color, &rect);
+}
+
+/* The bytes of the bitmap (stride * height); 0 without one. */
+ENGINE_API int VALLARO_GetBitmapSize(_FSCRT_BITMAP *bitmap)
+{
+	int w, h, stride;
+	API_BEGIN;
+	return FSCRT_Bitmap_GetSize(bitmap, &w, &h) == ENG_OK && FSCRT_Bitmap_GetLineStride(bitmap, &stride) == ENG_OK ? stride * h : 0;
+}
+
+/* A copy of the bitmap's bytes, handed back through VALLARO_ReleaseBitmap. */
+ENGINE_API int VALLARO_GetBitmapBuffer(_FSCRT_BITMAP *bitmap, void **buffer)
+{
+	void *first;
+	int size;
+	API_BEGIN;
+	if (!buffer || FSCRT_Bitmap_GetLineBuffer(bitmap, 0, &first) != ENG_OK)
+		return ENG_ERR_PARAM;
+	size = VALLARO_GetBitmapSize(bitmap);
+	if (!(*buffer = malloc(size)))
+		return ENG_ERR_OOM;
+	memcpy(*buffer, first, size);
+	return ENG_OK;
+}
+
+ENGINE_API int VALLARO_ReleaseBitmap(_FSCRT_BITMAP *bitmap, void *buffer)
+{
+	API_BEGIN;
+	(void)bitmap;
+	free(buffer);
+	return ENG_OK;
 }
 
 ENGINE_API int VALLARO_CloseFDFDocument(vl_fdf *fdf)

@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Text;
+using System.Text.RegularExpressions;
 using Xunit;
 
 namespace DocDrive.Tests.PdfLibrary
@@ -29,15 +31,20 @@ namespace DocDrive.Tests.PdfLibrary
     {
     }
 
-    /// <summary>Writes the small PDFs the tests read: pages of Helvetica text, optional outline and links.</summary>
+    /// <summary>
+    /// Writes the small PDFs the tests read: pages of Helvetica text, optional outline and links, optional
+    /// annotations of the first page (objects of their own; "@k" in one stands for a reference to the k-th).
+    /// </summary>
     public static class TestPdf
     {
-        public static string Write(string path, string[] pageTexts, bool withOutlineAndLinks = false)
+        public static string Write(string path, string[] pageTexts, bool withOutlineAndLinks = false, string[] annotations = null)
         {
             var objects = new List<string>();
             int pageCount = pageTexts.Length;
             int firstPage = 4;                                  // 1 catalog, 2 pages, 3 font, then page/content pairs
             int outlines = firstPage + 2 * pageCount;
+            int firstAnnot = outlines + (withOutlineAndLinks ? 4 : 0);
+            annotations = annotations ?? new string[0];
             var kids = new StringBuilder();
             for (int i = 0; i < pageCount; i++)
             {
@@ -52,7 +59,7 @@ namespace DocDrive.Tests.PdfLibrary
                 string annots = (withOutlineAndLinks && 0 == i)
                     ? $" /Annots [<< /Type /Annot /Subtype /Link /Rect [72 600 172 620] /Border [0 0 0] /Dest [{firstPage + 2} 0 R /Fit] >> "
                       + "<< /Type /Annot /Subtype /Link /Rect [300 600 400 620] /Border [0 0 0] /A << /S /URI /URI (https://example.org/) >> >>]"
-                    : "";
+                    : (0 == i && annotations.Length > 0) ? $" /Annots [{string.Join(" ", annotations.Select((a, k) => $"{firstAnnot + k} 0 R"))}]" : "";
                 objects.Add($"<< /Type /Page /Parent 2 0 R /MediaBox [0 0 612 792] /Resources << /Font << /F1 3 0 R >> >> /Contents {firstPage + 2 * i + 1} 0 R{annots} >>");
                 string content = $"0 0 0 rg 100 100 200 200 re f BT /F1 24 Tf 72 700 Td ({pageTexts[i]}) Tj ET";
                 objects.Add($"<< /Length {content.Length} >>\nstream\n{content}\nendstream");
@@ -62,10 +69,12 @@ namespace DocDrive.Tests.PdfLibrary
             {
                 int one = outlines + 1, section = outlines + 2, two = outlines + 3;
                 objects.Add($"<< /Type /Outlines /First {one} 0 R /Last {two} 0 R /Count 2 >>");
-                objects.Add($"<< /Title (Chapter One) /Parent {outlines} 0 R /Next {two} 0 R /First {section} 0 R /Last {section} 0 R /Count 1 /Dest [{firstPage} 0 R /Fit] >>");
-                objects.Add($"<< /Title (Section) /Parent {one} 0 R /A << /S /GoTo /D [{firstPage + 2} 0 R /Fit] >> >>");
-                objects.Add($"<< /Title (Chapter Two) /Parent {outlines} 0 R /Prev {one} 0 R /Dest [{firstPage + 2} 0 R /Fit] >>");
+                objects.Add($"<< /Title (Chapter One) /Parent {outlines} 0 R /Next {two} 0 R /First {section} 0 R /Last {section} 0 R /Count 1 /Dest [{firstPage} 0 R /XYZ 72 700 1.5] >>");
+                objects.Add($"<< /Title (Section) /Parent {one} 0 R /A << /S /GoTo /D [{firstPage + 2} 0 R /FitH 700] >> >>");
+                objects.Add($"<< /Title (Chapter Two) /Parent {outlines} 0 R /Prev {one} 0 R /Dest [{firstPage + 2} 0 R /FitR 10 20 100 200] >>");
             }
+
+            objects.AddRange(annotations.Select(a => Regex.Replace(a, "@(\\d+)", m => $"{firstAnnot + int.Parse(m.Groups[1].Value)} 0 R")));
 
             var pdf = new StringBuilder("%PDF-1.4\n");
             var offsets = new List<int>();

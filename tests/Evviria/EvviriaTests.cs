@@ -89,14 +89,27 @@ namespace DocDrive.Tests.PdfLibrary
             PointF back = m.GetReverse().TransformPointF(device);
             Assert.Equal(200f, back.X, 2);
 
-            var px = new PixelSource { Width = w, Height = h, Format = PixelFormat.Format32bppRgb };
-            Assert.True(page.RenderPage(px, m, 64u, null));
-            Assert.Equal(w * h * 4, px.PixelBuffer.Length);
-            int inside = (148 * w + 50) * 4, outside = (190 * w + 5) * 4;
-            Assert.True(px.PixelBuffer[inside] < 40 && px.PixelBuffer[inside + 2] < 40, "black square drawn");
-            Assert.True(px.PixelBuffer[outside] > 220 && px.PixelBuffer[outside + 2] > 220, "white paper");
+            // Into every format Evviria's own check lets through, each read in its own layout.
+            foreach (PixelFormat format in new[] { PixelFormat.Format32bppRgb, PixelFormat.Format32bppArgb, PixelFormat.Format24bppRgb,
+                PixelFormat.Format16bppRgb565, PixelFormat.Format1bppIndexed })
+            {
+                var px = new PixelSource { Width = w, Height = h, Format = format };
+                Assert.True(page.RenderPage(px, m, 64u, null), format + ": " + Library.GetLastError());
+                int bits = System.Drawing.Image.GetPixelFormatSize(format), stride = (w * bits + 31) / 32 * 4;
+                Assert.Equal(stride * h, px.PixelBuffer.Length);
+                Assert.True(Blue(px.PixelBuffer, stride, bits, 50, 148) < 40, format + ": black square drawn");
+                Assert.True(Blue(px.PixelBuffer, stride, bits, 5, 190) > 220, format + ": white paper");
+            }
+
             page.Close();
             doc.Close();
+        }
+
+        // A pixel's blue (for one bit a pixel: white or black).
+        private static int Blue(byte[] buffer, int stride, int bits, int x, int y)
+        {
+            int at = y * stride + x * bits / 8;
+            return 1 == bits ? (buffer[at] >> (7 - x % 8) & 1) * 255 : 16 == bits ? (buffer[at] & 31) * 255 / 31 : buffer[at];
         }
 
         [Fact]
@@ -143,20 +156,20 @@ namespace DocDrive.Tests.PdfLibrary
         }
 
         [Fact]
-        public void Outline_AndLinks_GiveTitlesAndTargets()
+        public void Outline_AndLinks_GiveTitlesAndTargets_EachWithItsOwnView()
         {
             var doc = Open(TestPdf.Write(TestPdf.TempPath("outline.pdf"), new[] { "First", "Second" }, true));
             Bookmark one = doc.GetBookmarkRoot().GetFirstChild();
             Assert.Equal("Chapter One", one.Title);
-            Assert.Equal(0, one.GetDestination().PageIndex);
+            AssertDestination(one.GetDestination(), 0, ZoomMode.Custom, 72, 700, 1.5f);
             Bookmark section = one.GetFirstChild();
             Assert.Equal("Section", section.Title);
             Assert.Null(section.GetNextSibling());
             Assert.Equal(1, section.CountActions());
-            Assert.Equal(1, ((GotoAction)section.GetAction(0).actionData).destination.PageIndex);
+            AssertDestination(((GotoAction)section.GetAction(0).actionData).destination, 1, ZoomMode.FitWidth, 700);
             Bookmark two = one.GetNextSibling();
             Assert.Equal("Chapter Two", two.Title);
-            Assert.Equal(1, two.GetDestination().PageIndex);
+            AssertDestination(two.GetDestination(), 1, ZoomMode.FitRect, 10, 20, 100, 200);
             Assert.Null(two.GetNextSibling());
 
             Page page = doc.LoadPage(0, 0, null);
@@ -164,7 +177,7 @@ namespace DocDrive.Tests.PdfLibrary
             Assert.Equal(2, page.CountAnnots(links));
             var jump = (Link)page.GetAnnotAtPos(links, new PointF(120, 610), 10f);
             Assert.Equal(1, jump.CountActions(ActionTrigger.MouseUp));
-            Assert.Equal(1, ((GotoAction)jump.GetAction(ActionTrigger.MouseUp, 0).actionData).destination.PageIndex);
+            AssertDestination(((GotoAction)jump.GetAction(ActionTrigger.MouseUp, 0).actionData).destination, 1, ZoomMode.FitPage);
             var web = (Link)page.GetAnnotAtPos(links, new PointF(350, 610), 10f);
             PdfAction uri = web.GetAction(ActionTrigger.MouseUp, 0);
             Assert.Equal(ActionType.URI, uri.Type);
@@ -172,6 +185,13 @@ namespace DocDrive.Tests.PdfLibrary
             Assert.Null(page.GetAnnotAtPos(links, new PointF(500, 100), 10f));
             page.Close();
             doc.Close();
+        }
+
+        private static void AssertDestination(Destination destination, int pageIndex, ZoomMode mode, params float[] values)
+        {
+            Assert.Equal(pageIndex, destination.PageIndex);
+            Assert.Equal(mode, destination.ZoomMode);
+            Assert.Equal(values, destination.Params);
         }
 
         [Fact]
@@ -208,6 +228,69 @@ namespace DocDrive.Tests.PdfLibrary
             Assert.Null(page.GetAnnot(highlights, 0));
             page.Close();
             doc.Close();
+        }
+
+        [Fact]
+        public void AnnotationReaders_GiveDatesRelatedAnnotationsAndTheEntriesOfEachKind()
+        {
+            var doc = Open(TestPdf.Write(TestPdf.TempPath("readers.pdf"), new[] { "Readers" }, false, new[]
+            {
+                "<< /Type /Annot /Subtype /Text /Rect [50 700 70 720] /Name /Comment /Open true /Popup @1 /M (D:20240102030405+01'30') /CreationDate (D:20231231) >>",
+                "<< /Type /Annot /Subtype /Popup /Rect [80 600 200 700] /Parent @0 /Open true >>",
+                "<< /Type /Annot /Subtype /Text /Rect [50 700 70 720] /IRT @0 /Contents (Reply) >>",
+                "<< /Type /Annot /Subtype /Text /Rect [50 700 70 720] /IRT @0 /StateModel (Review) /State (Accepted) >>",
+                "<< /Type /Annot /Subtype /Square /Rect [10 10 40 40] /IRT @0 /RT /Group >>",
+                "<< /Type /Annot /Subtype /FreeText /Rect [100 100 300 150] /DA (/Helv 12 Tf 0 0 1 rg) /Q 1 /CL [100 100 150 125 200 125] /LE /OpenArrow >>",
+                "<< /Type /Annot /Subtype /Polygon /Rect [300 300 400 400] /Vertices [300 300 400 300 350 400] >>",
+                "<< /Type /Annot /Subtype /FileAttachment /Rect [20 20 40 40] /Name /Paperclip /FS << /Type /Filespec /F (notes.txt) >> >>",
+                "<< /Type /Annot /Subtype /Link /Rect [400 700 500 720] /H /O /Dest [4 0 R /Fit] >>",
+            }));
+            Page page = doc.LoadPage(0, 0, null);
+            var note = (Note)page.GetAnnot(new List<AnnotType> { AnnotType.Text }, 0);
+            Evviria.DateTime modified = note.GetModifiedTime();
+            Assert.Equal(new int[] { 2024, 1, 2, 3, 4, 5, 1, 30 },
+                new int[] { modified.Year, modified.Month, modified.Day, modified.Hour, modified.Minute, modified.Second, modified.TzHour, modified.TzMinute });
+            Assert.Equal(2023, note.GetCreationTime().Year);
+            Assert.True(note.GetOpenStatus() && note.GetPopup().GetOpenStatus());
+            Assert.Equal("Comment", note.GetIconName());
+            Assert.Equal(1, note.CountReplies());
+            Assert.Equal("Reply", note.GetReply(0).GetContents());
+            Assert.Equal(1, note.CountStates(2));
+            Assert.Equal(State.Accepted, note.GetState(2, 0).GetStateValue());
+            Assert.True(note.IsGrouped());
+            Assert.Equal(note.pointer, note.GetGroupHeader().pointer);
+            Assert.Equal(2, note.GetGroupElements().Count);
+
+            var text = (FreeText)page.GetAnnot(new List<AnnotType> { AnnotType.FreeText }, 0);
+            Assert.Equal(1, text.GetAlignment());
+            Assert.Equal(12f, text.GetDefaultAppearance().FontSize);
+            Assert.Equal(0xFF0000FFu, text.GetDefaultAppearance().TextColor);
+            Assert.Equal(new[] { "OpenArrow", "None" }, text.GetLineEndingStyles());
+            Assert.Equal(150f, text.GetCalloutLinePoints()[1].X);
+            Assert.Equal(3, ((Polygon)page.GetAnnot(new List<AnnotType> { AnnotType.Polygon }, 0)).GetVertices().Count);
+            var file = (FileAttachment)page.GetAnnot(new List<AnnotType> { AnnotType.FileAttachment }, 0);
+            Assert.Equal("Paperclip", file.GetIconName());
+            Assert.NotNull(file.GetAttachment());
+            Assert.Equal(HighlightingMode.Outline, ((Link)page.GetAnnot(new List<AnnotType> { AnnotType.Link }, 0)).GetHighlightingMode());
+
+            // The icon provider is kept: a new one releases the one before.
+            var released = new List<object>();
+            Library.SetAnnotIconProvider(IconProvider("first", released));
+            Library.SetAnnotIconProvider(IconProvider("second", released));
+            Assert.Equal(ErrorCode.Success, Library.GetLastError());
+            Assert.Equal(new object[] { "first" }, released);
+            page.Close();
+            doc.Close();
+        }
+
+        private static AnnotIconProvider IconProvider(string name, List<object> released)
+        {
+            return new AnnotIconProvider
+            {
+                ClientData = name, ReleaseFunc = released.Add, GetInfoFunc = c => null, HasIconFunc = (c, t, n) => false,
+                CanChangeColorFunc = (c, t, n) => false, GetIconFunc = (c, t, n, color) => null,
+                SetShadingColorFunc = (c, t, n, color, i) => null, GetDisplaySizeFunc = (c, t, n) => null
+            };
         }
 
         [Fact]
