@@ -133,7 +133,7 @@ namespace DocDrive.Tests.App.Viewer
         }
 
         /// <summary>A dictionary index beside the document, as the server gives it: table dic, a row a page.</summary>
-        private static DocumentResponse Index(DocumentResponse document, string[] pages)
+        internal static DocumentResponse Index(DocumentResponse document, string[] pages)
         {
             string indexKey = document.key + "-idx";
             string file = document.key + "_index.sqlite";

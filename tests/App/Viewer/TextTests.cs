@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using DocDrive_Windows.CustomControl;
@@ -30,7 +31,8 @@ namespace DocDrive.Tests.App.Viewer
             try
             {
                 PageViewerControl pages = viewer.PageViewerControl;
-                // "Alpha one" is written at (72, 700) in 24 pt Helvetica: the drag goes over "Alpha"
+                pages.JumpToPage(1);
+                // "Alpha two", on the left of pages 1-2, is written at (72, 700) in 24 pt Helvetica: the drag goes over "Alpha"
                 DragOnPage(pages, 73, 708, 130, 706);
                 Clipboard.Clear();
                 Call(pages, "mnuCopyMenuItem_Click", null, EventArgs.Empty);
@@ -69,9 +71,7 @@ namespace DocDrive.Tests.App.Viewer
             try
             {
                 PageViewerControl pages = viewer.PageViewerControl;
-                // The viewer takes the page mode of this (landscape) screen again, as when the screen changes:
-                // two pages at a time after the cover (0 | 1-2 | 3-4).
-                Call(viewer, "SystemEvents_UserPreferenceChanging", null, null);
+                // two pages at a time after the cover (0 | 1-2 | 3-4) on this landscape screen
                 viewer.SearchValue = "hit";
                 Call(viewer, "btnSearchText_Click", null, EventArgs.Empty);
                 frmSearchListBookViewer found = pages.FormSearch;
@@ -99,6 +99,48 @@ namespace DocDrive.Tests.App.Viewer
             finally
             {
                 viewer.Close();
+            }
+        }
+
+        [Fact]
+        public void Search_OfADocumentWithADictionaryIndex_ListsEachHitUnderItsHeading_WithItsText()
+        {
+            string[] texts = { "Cherry one", "Plum", "Cherry two" };
+            var document = Document("viewer-dicsearch", texts, false);
+            DocumentResponse index = MarkerTests.Index(document, texts);
+            document.setSQLFile(index);                          // as the bookshelf pairs them
+            _session.BookShelf.docs.Add(document);
+            _session.BookShelf.docs.Add(index);
+            frmViewer viewer = _session.Open(document);
+            try
+            {
+                viewer.SearchValue = "cherry";
+                Call(viewer, "btnSearchText_Click", null, EventArgs.Empty);
+                frmSearchListBookViewer found = viewer.PageViewerControl.FormSearch;
+                Assert.True(PumpUntil(() => found.listView.Items.Count == 4));
+                ListViewItem[] hits = found.listView.Items.Cast<ListViewItem>().ToArray();
+                // in page order: the heading word and the commentary of pages 1 and 3
+                Assert.Equal(new[] { "見出し語", "解説文中", "見出し語", "解説文中" }, hits.Select(h => h.Group.Header).ToArray());
+
+                // each row shows its text, the word searched for in red (read back from the screen)
+                Pump(300);
+                using (var shown = new Bitmap(found.listView.Width, found.listView.Height))
+                {
+                    using (Graphics screen = Graphics.FromImage(shown))
+                        screen.CopyFromScreen(found.listView.PointToScreen(Point.Empty), Point.Empty, shown.Size);
+                    foreach (ListViewItem hit in hits)
+                    {
+                        Rectangle text = Rectangle.Intersect(hit.SubItems[1].Bounds, new Rectangle(Point.Empty, shown.Size));
+                        Assert.Contains(Enumerable.Range(text.Left, text.Width).SelectMany(x => Enumerable.Range(text.Top, text.Height).Select(y => shown.GetPixel(x, y))),
+                            pixel => pixel.R > 200 && pixel.G < 80 && pixel.B < 80);
+                    }
+                }
+            }
+            finally
+            {
+                viewer.Close();
+                _session.BookShelf.docs.Remove(document);
+                _session.BookShelf.docs.Remove(index);
             }
         }
     }

@@ -1,3 +1,4 @@
+using System.Drawing;
 using System.Windows.Forms;
 
 namespace DocDrive_Windows.Utils
@@ -25,6 +26,20 @@ namespace DocDrive_Windows.Utils
             }
             parent.ResumeLayout(true);
             parent.Refresh();
+        }
+
+        /// <summary>
+        /// A buffer for the bounds of the target that is drawn on in the target's coordinates, as on Windows
+        /// (Mono's buffer graphics start at the buffer's own corner).
+        /// </summary>
+        public static BufferedGraphics AllocateBuffer(Graphics target, Rectangle bounds)
+        {
+            BufferedGraphics buffer = BufferedGraphicsManager.Current.Allocate(target, bounds);
+            if (buffer.Graphics.Transform.IsIdentity)
+            {
+                buffer.Graphics.TranslateTransform(-bounds.X, -bounds.Y);
+            }
+            return buffer;
         }
     }
 }

@@ -422,7 +422,7 @@ namespace DocDrive_Windows.UI.Main.Bookshelf
                 int start = indexOffset > 0 ? search.Substring(indexOffset).ToUpper().IndexOf(target.ToUpper()) + indexOffset : search.ToUpper().IndexOf(target.ToUpper());
                 if (start != -1)
                 {
-                    buffer = BufferedGraphicsManager.Current.Allocate(e.Graphics, e.Bounds);
+                    buffer = DocDrive_Windows.Utils.DrawingControl.AllocateBuffer(e.Graphics, e.Bounds);
                     if (e.Item.Selected && this.listView.ContainsFocus)
                     {
                         buffer.Graphics.FillRectangle(new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(51, 153, 255)), e.SubItem.Bounds);

@@ -386,7 +386,7 @@ namespace DocDrive_Windows.UI.Main.Viewer
                 var index = text.Substring(startIndex).ToUpper().IndexOf(searchText.ToUpper()) + startIndex;
                 if (index != -1)
                 {
-                    BufferedGraphics grafx = BufferedGraphicsManager.Current.Allocate(e.Graphics, e.SubItem.Bounds);
+                    BufferedGraphics grafx = DrawingControl.AllocateBuffer(e.Graphics, e.SubItem.Bounds);
                     // Draw the background.
                     grafx.Graphics.FillRectangle(new SolidBrush(e.SubItem.BackColor), e.SubItem.Bounds);
                     string[] arrtext = new string[3];
