@@ -31,12 +31,15 @@ namespace DocDrive.Tests.App.Viewer
             try
             {
                 PageViewerControl pages = viewer.PageViewerControl;
-                foreach (int page in new[] { 0, 1, 2 })
+                void Mark(string side)
                 {
-                    pages.JumpToPage(page);
-                    Call(pages, "_pbLeft_MouseMove", Field<PictureBox>(pages, "_pbLeft"), new MouseEventArgs(MouseButtons.None, 0, 20, 20, 0));
+                    Call(pages, "_pb" + side + "_MouseMove", Field<PictureBox>(pages, "_pb" + side), new MouseEventArgs(MouseButtons.None, 0, 20, 20, 0));
                     Call(pages, "mnuBookmark_Click", null, EventArgs.Empty);
                 }
+                Mark("Right");                                      // the cover alone on the right: page 0
+                pages.JumpToPage(1);                                // pages 1-2: a mark on each
+                Mark("Left");
+                Mark("Right");
                 list.SetViewer(viewer);
                 list.SetBookKey(document.key);
                 list.SetBookShelf(_session.BookShelf, ShelfId.ToString(), true);

@@ -157,7 +157,7 @@ namespace DocDrive.Tests.App.Viewer
         }
 
         /// <summary>A dictionary index beside the document, as the server gives it: table dic, a row a page.</summary>
-        private static DocumentResponse Index(DocumentResponse document, string[] pages)
+        internal static DocumentResponse Index(DocumentResponse document, string[] pages)
         {
             string indexKey = document.key + "-idx";
             string file = document.key + "_index.sqlite";
@@ -208,6 +208,7 @@ namespace DocDrive.Tests.App.Viewer
                 Assert.Contains("Alpha two@1", headings);
                 Assert.Contains("Alpha three two@2", headings);
 
+                pages.JumpToPage(0);                                // back to the cover before the entry is opened
                 int row = Enumerable.Range(0, grid.RowCount).First(r => (string)grid[0, r].Value == "Alpha three two");
                 Call(list, "dictionaryList_CellClick", grid, new DataGridViewCellEventArgs(0, row));
                 frmDictionaryViewer entry = list.FormDictionaryViewer;
@@ -216,7 +217,7 @@ namespace DocDrive.Tests.App.Viewer
                 Pump();
 
                 Assert.Equal(document.key, viewer.CurrentDocument.key);
-                Assert.Equal(2, viewer.PageViewerControl.CurrentPageIndex);
+                Assert.Equal(1, viewer.PageViewerControl.CurrentPageIndex);     // pages 1-2
             }
             finally
             {

@@ -62,15 +62,13 @@ namespace DocDrive.Tests.App.Viewer
             return document;
         }
 
-        /// <summary>The document open in the viewer from its shelf, at page 0.</summary>
+        /// <summary>The document open in the viewer from its shelf, as the program opens it.</summary>
         internal static frmViewer OpenViewer(BookShelfResponse bookShelf, DocumentResponse document)
         {
             var viewer = (frmViewer)FormFactory.GetBookViewerForm();
             viewer.BookShelfRes = bookShelf;
             viewer.Show();
             viewer.AddTabToTablist(document);
-            Pump();
-            Call(viewer, "SystemEvents_UserPreferenceChanging", null, null);   // the page drawn as when the screen changes
             Pump();
             return viewer;
         }
@@ -94,7 +92,7 @@ namespace DocDrive.Tests.App.Viewer
                     // a page mark with a memo added here; the viewer closed syncs the shelf
                     frmViewer viewer = OpenViewer(bookShelf, guide);
                     PageViewerControl pages = viewer.PageViewerControl;
-                    Call(pages, "_pbLeft_MouseMove", Field<PictureBox>(pages, "_pbLeft"), new MouseEventArgs(MouseButtons.None, 0, 20, 20, 0));
+                    Call(pages, "_pbRight_MouseMove", Field<PictureBox>(pages, "_pbRight"), new MouseEventArgs(MouseButtons.None, 0, 20, 20, 0));   // the cover alone on the right
                     Call(pages, "mnuBookmark_Click", null, EventArgs.Empty);
                     Answer<frmMemo>(form =>
                     {

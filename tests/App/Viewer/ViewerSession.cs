@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -9,7 +10,6 @@ using DocDrive.Tests.App.Web;
 using DocDrive.Tests.PdfLibrary;
 using DocDrive_Windows;
 using DocDrive_Windows.CustomControl;
-using DocDrive_Windows.DocConfig;
 using DocDrive_Windows.Factory;
 using DocDrive_Windows.Model.Constant;
 using DocDrive_Windows.Model.WebResponse;
@@ -74,7 +74,7 @@ namespace DocDrive.Tests.App.Viewer
             return document;
         }
 
-        /// <summary>A new viewer window with the documents open in tabs (single page mode).</summary>
+        /// <summary>A new viewer window with the documents open in tabs, as the program opens them.</summary>
         public frmViewer Open(params DocumentResponse[] documents)
         {
             // The guest session and its shelf (other tests sign in and load other shelves)
@@ -89,12 +89,6 @@ namespace DocDrive.Tests.App.Viewer
                 viewer.AddTabToTablist(document);
                 Pump();
             }
-            // One page at a time, as on a portrait screen; the page shown is drawn again as the viewer does
-            // when the screen changes.
-            viewer.PageViewerControl.SetMaxPageMode(PageMode.Single);
-            viewer.PageViewerControl.CurrentPageIndex = viewer.PageViewerControl.CurrentPageIndex;
-            viewer.PageViewerControl.JumpToPage(0);
-            Pump();
             return viewer;
         }
 
@@ -157,6 +151,15 @@ namespace DocDrive.Tests.App.Viewer
             }) { IsBackground = true };
             writer.Start();
             open();
+        }
+
+        /// <summary>A real left click of the X server's mouse at a point of the control (xdotool), while messages are pumped.</summary>
+        public static void Click(Control control, Point point)
+        {
+            Point screen = control.PointToScreen(point);
+            var xdotool = Process.Start(new ProcessStartInfo("xdotool", $"mousemove {screen.X} {screen.Y} click 1") { UseShellExecute = false });
+            PumpUntil(() => xdotool.HasExited);
+            Pump(300);
         }
 
         public static T Field<T>(object owner, string name)
