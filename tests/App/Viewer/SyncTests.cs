@@ -92,7 +92,8 @@ namespace DocDrive.Tests.App.Viewer
                     // a page mark with a memo added here; the viewer closed syncs the shelf
                     frmViewer viewer = OpenViewer(bookShelf, guide);
                     PageViewerControl pages = viewer.PageViewerControl;
-                    Call(pages, "_pbRight_MouseMove", Field<PictureBox>(pages, "_pbRight"), new MouseEventArgs(MouseButtons.None, 0, 20, 20, 0));   // the cover alone on the right
+                    pages.JumpToPage(0);                            // Guide opens at its last page: back to the cover, alone on the right
+                    Call(pages, "_pbRight_MouseMove", Field<PictureBox>(pages, "_pbRight"), new MouseEventArgs(MouseButtons.None, 0, 20, 20, 0));
                     Call(pages, "mnuBookmark_Click", null, EventArgs.Empty);
                     Answer<frmMemo>(form =>
                     {
