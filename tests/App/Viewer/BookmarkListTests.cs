@@ -31,18 +31,23 @@ namespace DocDrive.Tests.App.Viewer
             try
             {
                 PageViewerControl pages = viewer.PageViewerControl;
-                foreach (int page in new[] { 1, 2 })
+                void Mark(string side)
                 {
-                    pages.JumpToPage(page);
-                    Call(pages, "_pbLeft_MouseMove", Field<PictureBox>(pages, "_pbLeft"), new MouseEventArgs(MouseButtons.None, 0, 20, 20, 0));
+                    Call(pages, "_pb" + side + "_MouseMove", Field<PictureBox>(pages, "_pb" + side), new MouseEventArgs(MouseButtons.None, 0, 20, 20, 0));
                     Call(pages, "mnuBookmark_Click", null, EventArgs.Empty);
                 }
+                Mark("Right");                                      // the cover alone on the right: page 0
+                pages.JumpToPage(1);                                // pages 1-2: a mark on each
+                Mark("Left");
+                Mark("Right");
                 list.SetViewer(viewer);
                 list.SetBookKey(document.key);
                 list.SetBookShelf(_session.BookShelf, ShelfId.ToString(), true);
                 list.Show();
                 ListView marks = list.Controls.OfType<ListView>().First();
-                Assert.True(PumpUntil(() => marks.Items.Count == 2));
+                Assert.True(PumpUntil(() => marks.Items.Count == 3));
+                // the entries lie below the title area and its search box
+                Assert.True(marks.Top >= Field<Control>(list, "txtSearch").Bottom);
 
                 Field<Control>(list, "txtSearch").Text = "no such mark";
                 Call(list, "btnSearch_Click", null, EventArgs.Empty);
@@ -50,12 +55,12 @@ namespace DocDrive.Tests.App.Viewer
                 Assert.Empty(marks.Items);
                 Field<Control>(list, "txtSearch").Text = "";
                 Call(list, "btnSearch_Click", null, EventArgs.Empty);
-                Assert.True(PumpUntil(() => marks.Items.Count == 2));
+                Assert.True(PumpUntil(() => marks.Items.Count == 3));
 
                 marks.Items[0].Selected = true;
                 Call(list, "listView_MouseClick", marks, new MouseEventArgs(MouseButtons.None, 1, 5, 5, 0));
                 Call(list, "deleteToolStripMenuItem_Click", null, EventArgs.Empty);
-                Assert.Single(marks.Items);
+                Assert.Equal(2, marks.Items.Count);
                 Call(list, "deleteAllToolStripMenuItem_Click", null, EventArgs.Empty);
                 Assert.Empty(marks.Items);
                 Call(list, "btnSearch_Click", null, EventArgs.Empty);   // read again: deleted in the database too

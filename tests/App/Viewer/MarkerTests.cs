@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data.SQLite;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -12,6 +13,7 @@ using DocDrive_Windows.DocConfig;
 using DocDrive_Windows.Model.Constant;
 using DocDrive_Windows.Model.WebResponse;
 using DocDrive_Windows.Service;
+using DocDrive_Windows.Utils.Download;
 using DocDrive_Windows.UI.Main.Viewer;
 using DocDriveServer;
 using Evviria.PDF.Annotations;
@@ -41,23 +43,12 @@ namespace DocDrive.Tests.App.Viewer
         private static string Memo(string text, Action open)
         {
             string shown = null;
-            var writer = new System.Threading.Thread(() =>
+            Answer<frmMemo>(memo =>
             {
-                var watch = System.Diagnostics.Stopwatch.StartNew();
-                while (shown == null && watch.ElapsedMilliseconds < 10000)
-                {
-                    System.Threading.Thread.Sleep(50);
-                    frmMemo memo = Application.OpenForms.OfType<frmMemo>().FirstOrDefault(f => f.IsHandleCreated && f.Visible);
-                    memo?.Invoke((MethodInvoker)(() =>
-                    {
-                        shown = memo.getTextMemo;
-                        Field<TextBox>(memo, "txtMemo").Text = text;
-                        Call(memo, "btnSave_Click", null, EventArgs.Empty);
-                    }));
-                }
-            }) { IsBackground = true };
-            writer.Start();
-            open();
+                shown = memo.getTextMemo;
+                Field<TextBox>(memo, "txtMemo").Text = text;
+                Call(memo, "btnSave_Click", null, EventArgs.Empty);
+            }, open);
             return shown;
         }
 
@@ -132,8 +123,41 @@ namespace DocDrive.Tests.App.Viewer
             }
         }
 
+        [Fact]
+        public void Marker_InADocumentOfAnotherEngine_IsDrawnInItsColour_AndKeptThroughTheSync()
+        {
+            using (var standIn = new DocDrive.Tests.App.Web.StandIn())
+            {
+                try
+                {
+                    // Notes.pdf: the server names another PDF engine for it; a page mark of it set on another device
+                    DocumentResponse notes = SyncTests.SignIn("Notes.pdf", out BookShelfResponse bookShelf, out string authKey);
+                    standIn.Server.Store.Sync(authKey, new Newtonsoft.Json.Linq.JObject { ["shelf_id"] = notes.ShelfId, ["list"] = Newtonsoft.Json.Linq.JArray.Parse("[{\"key\":\"" + notes.key + "\",\"path\":\"" + notes.key + "/pagemark/1\",\"value\":\"{}\"}]") });
+                    frmViewer viewer = SyncTests.OpenViewer(bookShelf, notes);
+                    PageViewerControl pages = viewer.PageViewerControl;
+                    DragOnPage(pages, 23, 162, 60, 166);                // "Meeting" in the first line, at x 24, baseline 160
+                    var menu = Field<ContextMenuStrip>(pages, "mnuMenuRightClick");
+                    Call(pages, "mnuMenuRightClick_Opening", menu, new CancelEventArgs());
+                    Memo("", () => menu.Items.OfType<ToolStripMenuItem>().Single(i => i.Name == "Red").PerformClick());
+
+                    DbAllMarker marker = Stored(notes.key, BookMarkType.marker.ToString());
+                    var drawn = Field<PictureBox>(pages, "_pbLeft").Controls.OfType<PictureBox>().Where(p => p.Name.StartsWith(marker.Key_path)).ToList();
+                    Assert.NotEmpty(drawn);
+                    Assert.All(drawn, p => Assert.Equal(Color.FromArgb(77, 255, 51, 51), p.BackColor));
+
+                    viewer.Close();                                      // the viewer syncs the shelf on closing
+                    Assert.NotNull(Stored(notes.key, BookMarkType.marker.ToString()));
+                }
+                finally
+                {
+                    MasterServices.SessionManager.CurrentSession.IsQuest = true;
+                    DownloadAll.Instance.bookShelf = _session.BookShelf;
+                }
+            }
+        }
+
         /// <summary>A dictionary index beside the document, as the server gives it: table dic, a row a page.</summary>
-        private static DocumentResponse Index(DocumentResponse document, string[] pages)
+        internal static DocumentResponse Index(DocumentResponse document, string[] pages)
         {
             string indexKey = document.key + "-idx";
             string file = document.key + "_index.sqlite";
@@ -184,6 +208,7 @@ namespace DocDrive.Tests.App.Viewer
                 Assert.Contains("Alpha two@1", headings);
                 Assert.Contains("Alpha three two@2", headings);
 
+                pages.JumpToPage(0);                                // back to the cover before the entry is opened
                 int row = Enumerable.Range(0, grid.RowCount).First(r => (string)grid[0, r].Value == "Alpha three two");
                 Call(list, "dictionaryList_CellClick", grid, new DataGridViewCellEventArgs(0, row));
                 frmDictionaryViewer entry = list.FormDictionaryViewer;
@@ -192,7 +217,7 @@ namespace DocDrive.Tests.App.Viewer
                 Pump();
 
                 Assert.Equal(document.key, viewer.CurrentDocument.key);
-                Assert.Equal(2, viewer.PageViewerControl.CurrentPageIndex);
+                Assert.Equal(1, viewer.PageViewerControl.CurrentPageIndex);     // pages 1-2
             }
             finally
             {

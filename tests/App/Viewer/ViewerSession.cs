@@ -1,14 +1,15 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using DocDrive.Tests.App.Web;
 using DocDrive.Tests.PdfLibrary;
 using DocDrive_Windows;
 using DocDrive_Windows.CustomControl;
-using DocDrive_Windows.DocConfig;
 using DocDrive_Windows.Factory;
 using DocDrive_Windows.Model.Constant;
 using DocDrive_Windows.Model.WebResponse;
@@ -73,7 +74,7 @@ namespace DocDrive.Tests.App.Viewer
             return document;
         }
 
-        /// <summary>A new viewer window with the documents open in tabs (single page mode).</summary>
+        /// <summary>A new viewer window with the documents open in tabs, as the program opens them.</summary>
         public frmViewer Open(params DocumentResponse[] documents)
         {
             // The guest session and its shelf (other tests sign in and load other shelves)
@@ -88,12 +89,6 @@ namespace DocDrive.Tests.App.Viewer
                 viewer.AddTabToTablist(document);
                 Pump();
             }
-            // One page at a time, as on a portrait screen; the page shown is drawn again as the viewer does
-            // when the screen changes.
-            viewer.PageViewerControl.SetMaxPageMode(PageMode.Single);
-            viewer.PageViewerControl.CurrentPageIndex = viewer.PageViewerControl.CurrentPageIndex;
-            viewer.PageViewerControl.JumpToPage(0);
-            Pump();
             return viewer;
         }
 
@@ -121,18 +116,50 @@ namespace DocDrive.Tests.App.Viewer
         }
 
         /// <summary>
-        /// A left-button drag with the mouse on the page shown, between two points of the page (PDF units, origin
-        /// bottom left, as the test documents are written).
+        /// A left-button drag with the mouse on the page shown on the left, between two points of the page (PDF
+        /// units, origin bottom left, as the documents are written).
         /// </summary>
         public static void DragOnPage(PageViewerControl pages, float fromX, float fromY, float toX, float toY)
         {
             float zoom = Field<float>(pages, "m_fZoom");
             PictureBox page = Field<PictureBox>(pages, "_pbLeft");
-            var from = new MouseEventArgs(MouseButtons.Left, 1, (int)(fromX * zoom), (int)((792 - fromY) * zoom), 0);
-            var to = new MouseEventArgs(MouseButtons.Left, 1, (int)(toX * zoom), (int)((792 - toY) * zoom), 0);
+            float height = page.Height / zoom;
+            var from = new MouseEventArgs(MouseButtons.Left, 1, (int)(fromX * zoom), (int)((height - fromY) * zoom), 0);
+            var to = new MouseEventArgs(MouseButtons.Left, 1, (int)(toX * zoom), (int)((height - toY) * zoom), 0);
             Call(pages, "_pbLeft_MouseDown", page, from);
             Call(pages, "_pbLeft_MouseMove", page, to);
             Call(pages, "_pbLeft_MouseUp", page, to);
+        }
+
+        /// <summary>Runs open, which shows a modal form of type T; answer is given that form on its own thread.</summary>
+        public static void Answer<T>(Action<T> answer, Action open) where T : Form
+        {
+            bool answered = false;
+            var writer = new System.Threading.Thread(() =>
+            {
+                var watch = Stopwatch.StartNew();
+                while (!answered && watch.ElapsedMilliseconds < 10000)
+                {
+                    System.Threading.Thread.Sleep(50);
+                    T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.IsHandleCreated && f.Visible);
+                    form?.Invoke((MethodInvoker)(() =>
+                    {
+                        answer(form);
+                        answered = true;
+                    }));
+                }
+            }) { IsBackground = true };
+            writer.Start();
+            open();
+        }
+
+        /// <summary>A real left click of the X server's mouse at a point of the control (xdotool), while messages are pumped.</summary>
+        public static void Click(Control control, Point point)
+        {
+            Point screen = control.PointToScreen(point);
+            var xdotool = Process.Start(new ProcessStartInfo("xdotool", $"mousemove {screen.X} {screen.Y} click 1") { UseShellExecute = false });
+            PumpUntil(() => xdotool.HasExited);
+            Pump(300);
         }
 
         public static T Field<T>(object owner, string name)

@@ -412,6 +412,8 @@ namespace DocDrive_Windows.Service
                                     continue;
                                 }
                                 newMarker.Page_lable = valPageMark.pagelabel;
+                                newMarker.Text = valPageMark.text;
+                                newMarker.text_base64 = valPageMark.text_base64;
                                 newMarker.Synced = 1;
                             }
 
@@ -492,7 +494,7 @@ namespace DocDrive_Windows.Service
                         DBHelper.GetCurrentContext().DbAllMarkers
                         .ToList().Where(
                                         x =>
-                                        x.Mark_type != "fdf" 
+                                        x.Mark_type != "fdf" && (x.Mark_type != BookMarkType.marker.ToString() || x.Deleted == 1)
                                         && response.list.Select(s=>s.shelf_id).Contains(x.Shelf_id)).ToList();
 
                 listMarker.RemoveAll(n => n.Mark_type == BookMarkType.marker.ToString());
@@ -535,7 +537,7 @@ namespace DocDrive_Windows.Service
                 var markerDocDelete =
                         DBHelper.GetCurrentContext().DbAllMarkers.Local.Where(
                                                                               n => 
-                                                                              n.Mark_type == BookMarkType.marker.ToString());
+                                                                              n.Mark_type == BookMarkType.marker.ToString() && fdfList.Any(f => f.File_key == n.File_key));
                 DBHelper.GetCurrentContext().DbAllMarkers.RemoveRange(markerDocDelete);
 
                 DBHelper.GetCurrentContext().SaveChanges();
@@ -776,6 +778,8 @@ namespace DocDrive_Windows.Service
                                                documentResponse.file;
 
             mDoc.SaveToFile(strDirtyFile, 4u, null);
+            mDoc.Close();
+            FileStreamManager.CloseFileStream((CustomFileStream)stream);
             
             //remove from DB
             FdfUtils.RemoveMarkerFromDB(documentResponse, bookMark.shelf_id);
@@ -950,6 +954,8 @@ namespace DocDrive_Windows.Service
                     fileFdfServerStream.Close();
 
                     mDoc1.SaveToFile(strDirtyFile, 4u, null);
+                    mDoc1.Close();
+                    FileStreamManager.CloseFileStream(stream);
                     if (dbDoc != null)
                     {
                         int lastPageOpened = dbDoc.Last_page_opened;
