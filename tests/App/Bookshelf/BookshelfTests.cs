@@ -88,8 +88,12 @@ namespace DocDrive.Tests.App.Bookshelf
                 }
                 using (var window = new BookshelfWindow())
                 {
-                    Rectangle tab = window.Tabs.GetTabRect(window.Tabs.TabPages.IndexOfKey(ShelfB));
-                    ClickOnScreen(window.Tabs.PointToScreen(new Point(tab.X + tab.Width / 2, tab.Y + tab.Height / 2)));
+                    window.Click("btnCover");
+                    foreach (string shelf in new[] { ShelfA, ShelfB })
+                    {
+                        Rectangle tab = window.Tabs.GetTabRect(window.Tabs.TabPages.IndexOfKey(shelf));
+                        ClickOnScreen(window.Tabs.PointToScreen(new Point(tab.X + tab.Width / 2, tab.Y + tab.Height / 2)));
+                    }
                     var covers = window.Field<Control>("mainPanel");
                     Point middle = covers.PointToScreen(new Point(covers.Width / 2, covers.Height / 2));
                     Xdotool("mousemove " + middle.X + " " + middle.Y + " click --repeat 6 --delay 300 5");

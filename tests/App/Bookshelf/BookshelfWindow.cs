@@ -168,6 +168,8 @@ namespace DocDrive.Tests.App.Bookshelf
             Form.Dispose();
             ViewerSession.Pump();
             DeleteSeedFiles();
+            // Signed out again: the kept key would sign a later login form in at once.
+            MasterServices.SessionManager.Logout();
             // Other collections keep their session and shelf across tests.
             SessionField.SetValue(MasterServices.SessionManager, _session);
             DownloadAll.Instance.bookShelf = _bookShelf;

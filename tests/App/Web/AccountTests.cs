@@ -68,6 +68,8 @@ namespace DocDrive.Tests.App.Web
         [Fact]
         public void ACommaTypedInTheIdBoxStays()
         {
+            // Signed out: with a kept key the login form signs in at once and hides.
+            MasterServices.SessionManager.Logout();
             var filter = new PrintScreenMessageFilter();
             Application.AddMessageFilter(filter);
             try
