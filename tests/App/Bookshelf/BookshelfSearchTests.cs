@@ -47,7 +47,7 @@ namespace DocDrive.Tests.App.Bookshelf
                 ViewerSession.Call(results, "listView_Click", results.listView, EventArgs.Empty);
                 var viewer = (frmViewer)FormFactory.GetBookViewerForm();
                 Assert.True(ViewerSession.PumpUntil(() => viewer.PageViewerControl.ShowDocument?.key == Notes));
-                Assert.Equal(1, viewer.PageViewerControl.CurrentPageIndex);
+                Assert.Equal(0, viewer.PageViewerControl.CurrentPageIndex);   // Notes has no top cover: page 1 is the right one of the spread from 0
                 results.Close();
                 viewer.Close();
                 FormFactory.ReleaseBookViewForm();

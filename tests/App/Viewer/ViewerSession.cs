@@ -79,9 +79,9 @@ namespace DocDrive.Tests.App.Viewer
         {
             // The guest session and its shelf (other tests sign in and load other shelves)
             MasterServices.SessionManager.CurrentSession.IsQuest = true;
-            DownloadAll.Instance.bookShelf = BookShelf;
             FormFactory.ReleaseBookViewForm();
             var viewer = (frmViewer)FormFactory.GetBookViewerForm();
+            DownloadAll.Instance.bookShelf = BookShelf;     // after: a new bookshelf form under the viewer takes the session's cached shelf
             viewer.BookShelfRes = DownloadAll.Instance.bookShelf;
             viewer.Show();
             foreach (var document in documents)
