@@ -156,9 +156,7 @@ namespace DocDrive.Tests.App.Viewer
         /// <summary>A real left click of the X server's mouse at a point of the control (xdotool), while messages are pumped.</summary>
         public static void Click(Control control, Point point)
         {
-            Point screen = control.PointToScreen(point);
-            var xdotool = Process.Start(new ProcessStartInfo("xdotool", $"mousemove {screen.X} {screen.Y} click 1") { UseShellExecute = false });
-            PumpUntil(() => xdotool.HasExited);
+            DocDrive.Tests.App.Bookshelf.BookshelfWindow.ClickOnScreen(control.PointToScreen(point));
             Pump(300);
         }
 
