@@ -1590,13 +1590,10 @@ namespace DocDrive_Windows.Utils
                 return "";
             }
             var fis = FileStreamManager.GetFileStream(CommonConst.BOOK_DIR + doc.file, FileMode.Open, doc.key);
-            bool opened = sdk.openPDFFile(fis);
+            string label = sdk.openPDFFile(fis) ? sdk.getDocument().indexTolabel(page) : "";
+            sdk.CloseDocumentAndFile();
             FileStreamManager.CloseFileStream(fis);
-            if (opened)
-            {
-                return sdk.getDocument().indexTolabel(page);
-            }
-            return "";
+            return label;
         }
         private static Dictionary<string, string> SearchReplace = new Dictionary<string, string>() { { " ", "%%AND%%" }, { "|", "%%OR%%" }, { " |", "%%OR%%" }, { " -", "%%NOT%%" } };
 
