@@ -1,6 +1,6 @@
 // Stand-in for MetroFramework.Forms.MetroForm (the outside MetroFramework library is not served by NuGet):
-// a plain Form that keeps the Metro settings and shows its style colour as a band at the top and, with
-// DisplayHeader, its title in the header space the form's padding leaves.
+// a plain borderless Form (the library's forms draw their own frame) that keeps the Metro settings and shows its
+// style colour as a band at the top and, with DisplayHeader, its title in the header space the form's padding leaves.
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -21,6 +21,7 @@ namespace MetroFramework.Forms
         public MetroForm()
         {
             ResizeRedraw = true;
+            FormBorderStyle = FormBorderStyle.None;
         }
 
         /// <summary>The header space the forms' designers lay their docked controls under (at 20, 60).</summary>

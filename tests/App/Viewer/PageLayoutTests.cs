@@ -152,24 +152,50 @@ namespace DocDrive.Tests.App.Viewer
             }
         }
 
+        /// <summary>
+        /// Keys typed on the X server (xdotool) while messages are pumped; each key is offered to the control's
+        /// pre-processing (its command keys) before it is dispatched, as the program's message loop does.
+        /// </summary>
+        private static void Type(string keys)
+        {
+            var loop = new CommandKeys();
+            Application.AddMessageFilter(loop);
+            DocDrive.Tests.App.Bookshelf.BookshelfWindow.Xdotool(keys);
+            Pump(1500);
+            Application.RemoveMessageFilter(loop);
+        }
+
+        private sealed class CommandKeys : IMessageFilter
+        {
+            public bool PreFilterMessage(ref Message m)
+            {
+                Control control = Control.FromHandle(m.HWnd);
+                return m.Msg == 0x100 && control != null && control.PreProcessMessage(ref m);    // WM_KEYDOWN
+            }
+        }
+
         [Fact]
-        public void FullScreen_F11HidesTheToolbar_AndEscapeRestoresItAndTheSize()
+        public void FullScreen_F11HidesTheToolbar_AndEscapeRestoresItAndTheSize_ThePageViewFillingEach()
         {
             frmViewer viewer = _session.Open(_session.Beta);
             try
             {
                 Size size = viewer.Size;
-                Key(viewer, Keys.F11);
+                Panel view = Field<Panel>(viewer.PageViewerControl, "_mainPanel");
+                Point middle = view.PointToScreen(new Point(view.Width / 2, view.Height / 2));
+                Type("mousemove " + middle.X + " " + middle.Y + " key F11 sleep 0.2 key Escape sleep 0.2 key F11");
                 Assert.True(viewer.IsFullScreen);
                 Assert.False(viewer.btnBack.Visible);
                 Assert.False(Field<TabCustomControl>(viewer, "tabBookList").Visible);
                 Assert.Equal(Screen.PrimaryScreen.Bounds.Size, viewer.Size);
+                Assert.Equal(viewer.ClientSize.Width - viewer.Padding.Horizontal, view.Width);
 
-                Key(viewer, Keys.Escape);
+                Type("key Escape");
                 Assert.False(viewer.IsFullScreen);
                 Assert.True(viewer.btnBack.Visible);
                 Assert.True(Field<TabCustomControl>(viewer, "tabBookList").Visible);
                 Assert.Equal(size, viewer.Size);
+                Assert.Equal(viewer.ClientSize.Width - viewer.Padding.Horizontal, view.Width);
             }
             finally
             {

@@ -1457,6 +1457,8 @@ namespace DocDrive_Windows.UI.Main.Viewer
             if (IsFullScreen)
             {
                 this.SuspendLayout();
+                // The table is laid out once for the whole change: under Mono (X11) a control resized several times in a row can keep an earlier size
+                tableContent.SuspendLayout();
                 oldWindownSize = this.Size;
                 this.ControlBox = false;
 
@@ -1475,10 +1477,12 @@ namespace DocDrive_Windows.UI.Main.Viewer
                 tabBookList.Hide();
                 pnlFullScreenTip.Show();
                 this.ResumeLayout();
+                tableContent.ResumeLayout();
             }
             else
             {
                 this.SuspendLayout();
+                tableContent.SuspendLayout();
                 this.ControlBox = true;
                 this.Size = oldWindownSize;
                 btnBack.Show();
@@ -1495,6 +1499,7 @@ namespace DocDrive_Windows.UI.Main.Viewer
                 tabBookList.Show();
                 pnlFullScreenTip.Hide();
                 this.ResumeLayout();
+                tableContent.ResumeLayout();
             }
         }
 
