@@ -108,5 +108,16 @@ char *fs_bstr_dup(const _FSCRT_BSTR *b);
 fz_matrix fs_page_to_pdf(engine_page *p);   /* fz space -> PDF user space */
 fz_matrix fs_pdf_to_page(engine_page *p);   /* PDF user space -> fz space */
 
+/* fscrt.c: a progress handle; the renderer's bitmap as premultiplied B,G,R,A to draw on, and stored back. */
+_FSCRT_PROGRESS *fs_progress_new(void);
+unsigned char *fs_renderer_pixels(_FSCRT_RENDERER *r, int *w, int *h);
+void fs_renderer_store(_FSCRT_RENDERER *r, unsigned char *buf);
+/* fspdf_doc.c: the action of an outline item or link annotation. */
+int fs_item_action(engine_doc *doc, pdf_obj *item, _FSPDF_ACTIONDATA *ad);
+/* fspdf_attach.c: an attachment over a file specification. */
+struct fs_attachment *fs_attachment_from_spec(engine_doc *doc, pdf_obj *fs);
+/* fspdf_annot.c: a new annotation's entries (printable, created and modified now). */
+int fs_annot_stamp(_FSCRT_ANNOT *a);
+
 
 #endif

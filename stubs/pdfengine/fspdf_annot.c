@@ -7,8 +7,6 @@
 #include <string.h>
 #include <time.h>
 
-int fs_item_action(engine_doc *doc, pdf_obj *item, _FSPDF_ACTIONDATA *ad);
-struct fs_attachment *fs_attachment_from_spec(engine_doc *doc, pdf_obj *fs);
 ENGINE_API int FSPDF_Attachment_Release(engine_doc *doc, struct fs_attachment *a);
 
 /* att: the attachment handle FSPDF_Annot_GetAttachment gave out (freed with the annotation handle). */

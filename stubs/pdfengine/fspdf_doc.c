@@ -4,10 +4,6 @@
 #include <stdlib.h>
 #include <string.h>
 
-_FSCRT_PROGRESS *fs_progress_new(void);
-unsigned char *fs_renderer_pixels(_FSCRT_RENDERER *r, int *w, int *h);
-void fs_renderer_store(_FSCRT_RENDERER *r, unsigned char *buf);
-
 struct fs_rendercontext { fz_matrix m; uint32_t flags; };
 
 #define RENDER_ANNOTS 64u

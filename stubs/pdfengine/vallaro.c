@@ -531,7 +531,6 @@ int FSPDF_Annot_GetBorder(_FSCRT_ANNOT *a, _FSPDF_ANNOTBORDER *b);
 int FSPDF_Annot_SetBorder(_FSCRT_ANNOT *a, const _FSPDF_ANNOTBORDER *b);
 int FSPDF_Annot_SetQuadPoints(_FSCRT_ANNOT *a, const _FSCRT_QUADPOINTSF *quads, int count);
 int FSPDF_Annot_ResetAppearance(_FSCRT_ANNOT *a);
-int fs_annot_stamp(_FSCRT_ANNOT *a);
 
 /* MuPDF parses a page as it loads it (VALLARO_GetPage). */
 ENGINE_API int VALLARO_ParsePage(engine_page *page, int flag)
