@@ -59,6 +59,50 @@ namespace DocDrive.Tests.App.Core
         }
 
         /// <summary>
+        /// Log out from the bookshelf's settings popup, signed in through the login form and as a guest:
+        /// the process ends and a new one shows the login form.
+        /// </summary>
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void LogOutFromTheSettingsRestartsTheProgram(bool guest)
+        {
+            using (var program = new ProgramProcess(withServer: true))
+            {
+                string[] before = Xdotool("search --name .").Split('\n');
+                var process = program.Start();
+                Assert.True(ProgramProcess.WaitFor(() => Shown("^Guest.access$", before) != null));
+                if (guest)
+                    Click(Shown("^Guest.access$", before));
+                else
+                {
+                    // the text boxes lie right of their labels
+                    Xdotool("mousemove --window " + Shown("^Login.ID$", before) + " 200 10 click 1 sleep 0.5 type --delay 50 demo");
+                    Xdotool("mousemove --window " + Shown("^Login.key$", before) + " 200 10 click 1 sleep 0.5 type --delay 50 DEMO1234ABCD");
+                    Click(Shown("^Log.in$", before));
+                }
+                Assert.True(ProgramProcess.WaitFor(() => Shown("^Guide$", before) != null && Shown("^Loading", before) == null));
+                // the settings button, at the right end of the bookshelf's tool bar
+                Xdotool("mousemove --window " + Shown("^Bookshelf$", before) + " 1063 34 click 1");
+                Assert.True(ProgramProcess.WaitFor(() => Shown("^Log.out$", before) != null));
+                Click(Shown("^Log.out$", before));
+                Assert.True(ProgramProcess.WaitFor(() => Shown("^OK$", before) != null));
+                Click(Shown("^OK$", before));
+                try
+                {
+                    Assert.True(process.WaitForExit(60000));
+                    Assert.Equal("", program.Session("AuthKey"));
+                    Assert.True(ProgramProcess.WaitFor(() => Restarted(program.Folder).Any() && Shown("^Log.in$", before) != null));
+                }
+                finally
+                {
+                    foreach (int pid in Restarted(program.Folder))
+                        Process.GetProcessById(pid).Kill();
+                }
+            }
+        }
+
+        /// <summary>
         /// A guest closes the bookshelf (as a window manager closes it); the sync of user shelves on the
         /// way out is refused for a guest, the user confirms, and the program ends with the guest's books
         /// deleted, the guest package kept.

@@ -255,8 +255,21 @@ namespace DocDrive_Windows.Operation
                     }
                 }
             }
-            // Mono closes no form while a modal one is open (the settings popup, a progress dialog).
-            System.Windows.Forms.Application.Exit();
+            // Mono closes no form while a modal one is open (the settings popup, a progress dialog), and a
+            // dialog's loop takes the quit that Application.Exit posts: a timer on the UI thread ends the
+            // dialogs, and exits once none is left, in the main loop.
+            var exit = new System.Windows.Forms.Timer { Interval = 1 };
+            exit.Tick += (s, e) =>
+            {
+                List<Form> dialogs = Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList();
+                dialogs.ForEach(f => f.DialogResult = DialogResult.Cancel);
+                if (dialogs.Count == 0)
+                {
+                    exit.Stop();
+                    Application.Exit();
+                }
+            };
+            form.FirstOrDefault(f => !f.IsDisposed)?.BeginInvoke(new Action(exit.Start));
         }
 
         public void Logout()
