@@ -70,6 +70,27 @@ namespace DocDrive.Tests.App.Bookshelf
         }
 
         /// <summary>
+        /// A guest's downloaded cover shows its first page once the guest access (which empties the data
+        /// folder) has opened the bookshelf: the page is drawn and kept, enciphered, in the thumbnail folder.
+        /// </summary>
+        [Fact]
+        public void AGuestsDownloadedCoverShowsItsFirstPage()
+        {
+            // Behind the licence check: the engine's manager and PDF module.
+            Module1.FSCRT_Library_CreateDefaultMgr();
+            Module1.FSCRT_PDFModule_Initialize();
+            ThumbnailUtils.RemoveThumbnail("Guide.pdf");  // drawn by an earlier test
+            using (new StandIn())
+            using (new DialogCloser())
+            using (var window = new BookshelfWindow(guest: true))
+            {
+                var guide = (GroupCovers)window.Items.Single(i => i.getDocumentResponseID == Guide);
+
+                Assert.Equal(ImageUtil.Decrypt(CommonConst.BOOK_DIR_THUMB + "guide", Guide).Size, guide.ImageCusor.Size);
+            }
+        }
+
+        /// <summary>
         /// A shelf of 33 documents chosen by a click on its tab pages on as the wheel turns over its
         /// covers: the next pages are added until its last document is in view.
         /// </summary>

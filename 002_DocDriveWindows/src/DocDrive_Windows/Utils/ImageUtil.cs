@@ -20,6 +20,8 @@ namespace DocDrive_Windows.Utils
 
         public static void Ecrypt(byte[] data, string path, string key)
         {
+            // the thumbnail folder, which a first sign-in never makes and the guest access deletes
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
             File.WriteAllBytes(path, new Blowfish(key).Encipher(data));
         }
 
