@@ -652,6 +652,8 @@ namespace DocDrive_Windows.Service
                                 if (valPageMark != null)
                                 {
                                     newMarker.Page_lable = valPageMark.pagelabel;
+                                    newMarker.Text = valPageMark.text;
+                                    newMarker.text_base64 = valPageMark.text_base64;
                                     newMarker.Synced = 1;
                                 }
 
@@ -742,7 +744,7 @@ namespace DocDrive_Windows.Service
                     List<DocDrive_Windows.Database.DbAllMarker> markerDeleteList = new List<DocDrive_Windows.Database.DbAllMarker>();
                     if (currentListMaker.Any())
                     {
-                        markerDeleteList.AddRange(currentListMaker.Where(x => response.list.Select(s => s.shelf_id).Contains(x.Shelf_id)));
+                        markerDeleteList.AddRange(currentListMaker.Where(x => x.File_key == doc.key && response.list.Select(s => s.shelf_id).Contains(x.Shelf_id)));
                     }
                     DBHelper.GetCurrentContext().DbAllMarkers.RemoveRange(markerDeleteList);
                     DBHelper.GetCurrentContext().DbAllMarkers.AddRange(listMarker);
