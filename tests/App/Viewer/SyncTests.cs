@@ -151,11 +151,11 @@ namespace DocDrive.Tests.App.Viewer
 
         /// <summary>
         /// A second device signed in as demo (job 23), changing nothing first: the marks another device left on the
-        /// server come with a download and with the bookshelf's next load, and Guide's annotations (FDF) go back with
-        /// the other device's highlight in them.
+        /// server come with a download and with the bookshelf's next load; a memo edited on a synced page mark is
+        /// sent on closing, and Guide's annotations (FDF) go back with the other device's highlight in them.
         /// </summary>
         [Fact]
-        public void ASecondDevice_GetsTheOtherDevicesMarks_AtADownloadAndAtTheBookshelfsLoad()
+        public void ASecondDevice_GetsTheOtherDevicesMarks_AtADownloadAndAtTheBookshelfsLoad_AndSendsItsMemo()
         {
             using (var standIn = new StandIn())
             {
@@ -192,10 +192,20 @@ namespace DocDrive.Tests.App.Viewer
                     PageViewerControl pages = viewer.PageViewerControl;
                     pages.JumpToPage(0);
                     Assert.Single(Rectangles(viewer));
+
+                    // the page mark's memo edited here
+                    pages.JumpToPage(1);
+                    Call(pages, "_pbLeft_MouseMove", Field<PictureBox>(pages, "_pbLeft"), new MouseEventArgs(MouseButtons.None, 0, 20, 20, 0));
+                    Answer<frmMemo>(form =>
+                    {
+                        Field<TextBox>(form, "txtMemo").Text = "read again";
+                        Call(form, "btnSave_Click", null, EventArgs.Empty);
+                    }, () => Call(pages, "mnuEditBookmark_Click", null, EventArgs.Empty));
                     viewer.Close();
 
-                    // Guide's annotations on the server keep the other device's highlight (not an empty file from here)
+                    // sent on closing; Guide's annotations on the server keep the other device's highlight (not an empty file from here)
                     var list = ShelfMarks(standIn, other, ShelfA)["list"];
+                    Assert.Contains(Base64("read again"), (string)list.Single(m => (string)m["path"] == Guide + "/pagemark/1")["value"]);
                     Assert.Contains("/Highlight", Encoding.UTF8.GetString(Convert.FromBase64String((string)list.Single(m => (string)m["path"] == fdfPath)["value"])));
                 }
             }
