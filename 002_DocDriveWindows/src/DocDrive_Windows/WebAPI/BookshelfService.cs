@@ -52,10 +52,6 @@ namespace DocDrive_Windows.WebAPI
                     "application/x-www-form-urlencoded",
                     online
                 );
-            if (online && result != null)
-            {
-                MasterServices.DataSyncService.StartSyncThread(result);
-            }
             return result;
         }
 
