@@ -339,7 +339,9 @@ namespace DocDrive_Windows.Service
                 if (form is ProgressForm)
                     _blIsLoading = true;
             }
-            if (_blIsLoading)
+            // Under Mono (X11) the sync saves without its loading box: a modal box from the sync's background thread
+            // takes the program's windows from their UI thread.
+            if (_blIsLoading || Environment.OSVersion.Platform != PlatformID.Win32NT)
                 SaveBookmark(result, eDocs);
             else
             {
