@@ -53,6 +53,7 @@ namespace DocDrive.Tests.App.Viewer
             authKey = WebSession.SignIn("demo", "DEMO-1234-ABCD");
             bookShelf = BookshelfService.LoadBookAndBookShelf(null, r => { }, (u, e) => { }, true).Result;
             DownloadAll.Instance.bookShelf = bookShelf;
+            MasterServices.DataSyncService.WaitSyncComplete();     // the sync the load started
             DocumentResponse document = bookShelf.docs.First(d => d.name == name);
             document.ShelfId = bookShelf.shelves[0].id.ToString();
             var client = new WebClient();
