@@ -164,8 +164,6 @@ namespace DocDrive.Tests.App.Bookshelf
 
         public void Dispose()
         {
-            // The sync the bookshelf's load started ends before signing out (it would end with the key refused).
-            MasterServices.DataSyncService.WaitSyncComplete();
             Form.Close();
             Form.Dispose();
             ViewerSession.Pump();

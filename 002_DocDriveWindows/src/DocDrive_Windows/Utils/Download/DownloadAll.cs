@@ -260,7 +260,6 @@ namespace DocDrive_Windows.Utils.Download
                     doc.State = DownloaderState.Error;
                     return;
                 }
-                MasterServices.DataSyncService.StartSyncDoc(bookShelf.shelves, doc, bookShelf.srvat);
             }
             if (!FileUtils.CheckExists(doc))
             {
