@@ -39,22 +39,10 @@ namespace DocDrive.Tests.App.Core
                 }
 
                 var second = program.Start();
-                try
-                {
-                    Assert.True(ProgramProcess.WaitFor(() => Shown("^Not.authorised.$", before) != null));
-                    Click(Shown("^OK$", before));
+                Assert.True(ProgramProcess.WaitFor(() => Shown("^Not.authorised.$", before) != null));
+                Click(Shown("^OK$", before));
 
-                    Assert.True(second.WaitForExit(60000));
-                    Assert.Equal("", program.Session("AuthKey"));
-                    Assert.False(Directory.Exists(Path.Combine(program.DataFolder, "data", "thumb")));
-                    // A new process of the program shows the login form.
-                    Assert.True(ProgramProcess.WaitFor(() => Restarted(program.Folder).Any() && Shown("^Log.in$", before) != null));
-                }
-                finally
-                {
-                    foreach (int pid in Restarted(program.Folder))
-                        Process.GetProcessById(pid).Kill();
-                }
+                AssertRestartedAtTheLogin(program, second, before);
             }
         }
 
@@ -88,17 +76,8 @@ namespace DocDrive.Tests.App.Core
                 Click(Shown("^Log.out$", before));
                 Assert.True(ProgramProcess.WaitFor(() => Shown("^OK$", before) != null));
                 Click(Shown("^OK$", before));
-                try
-                {
-                    Assert.True(process.WaitForExit(60000));
-                    Assert.Equal("", program.Session("AuthKey"));
-                    Assert.True(ProgramProcess.WaitFor(() => Restarted(program.Folder).Any() && Shown("^Log.in$", before) != null));
-                }
-                finally
-                {
-                    foreach (int pid in Restarted(program.Folder))
-                        Process.GetProcessById(pid).Kill();
-                }
+
+                AssertRestartedAtTheLogin(program, process, before);
             }
         }
 
@@ -128,6 +107,26 @@ namespace DocDrive.Tests.App.Core
                     return process.HasExited;
                 }));
                 Assert.Equal(new[] { "001.zip" }, Directory.GetFileSystemEntries(data).Select(Path.GetFileName));
+            }
+        }
+
+        /// <summary>
+        /// The logged-out process ends with the session's key and books gone, and a new process of the program
+        /// shows the login form (it is ended here).
+        /// </summary>
+        private static void AssertRestartedAtTheLogin(ProgramProcess program, Process process, string[] before)
+        {
+            try
+            {
+                Assert.True(process.WaitForExit(60000));
+                Assert.Equal("", program.Session("AuthKey"));
+                Assert.False(Directory.Exists(Path.Combine(program.DataFolder, "data", "thumb")));
+                Assert.True(ProgramProcess.WaitFor(() => Restarted(program.Folder).Any() && Shown("^Log.in$", before) != null));
+            }
+            finally
+            {
+                foreach (int pid in Restarted(program.Folder))
+                    Process.GetProcessById(pid).Kill();
             }
         }
 
