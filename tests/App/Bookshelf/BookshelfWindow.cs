@@ -164,6 +164,8 @@ namespace DocDrive.Tests.App.Bookshelf
 
         public void Dispose()
         {
+            // The sync the bookshelf's load started ends before signing out (it would end with the key refused).
+            MasterServices.DataSyncService.WaitSyncComplete();
             Form.Close();
             Form.Dispose();
             ViewerSession.Pump();

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Globalization;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -165,6 +166,44 @@ namespace DocDrive.Tests.App.Viewer
             Assert.Equal(new Rectangle(90, 90, 140, 140), shape.Bounds);
         }
     
+        /// <summary>
+        /// A rectangle from the shape palette, deselected by one click on the page (job 23): stored at once, it stays
+        /// through the contents button and a page change and back.
+        /// </summary>
+        [Fact]
+        public void Rectangle_DeselectedByOneClickOnThePage_IsStored_AndStaysThroughTheContentsAndAPageChange()
+        {
+            var document = Document("viewer-shape", new[] { "Shape one", "Shape two", "Shape three" }, false);
+            _session.BookShelf.docs.Add(document);
+            frmViewer viewer = _session.Open(document);
+            try
+            {
+                PageViewerControl pages = viewer.PageViewerControl;
+                List<ShapeRectangle> Rectangles() => Field<Panel>(pages, "_mainPanel").Controls.OfType<ShapeRectangle>().ToList();
+                Answer<frmAnnotationPopup>(palette => Call(palette, "ShapeButton_Click", palette.Controls.Find("btnRect", true)[0], EventArgs.Empty),
+                    () => Call(viewer, "btnEdit_Click", null, EventArgs.Empty));
+                Pump();
+                var click = new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0);
+                Call(pages, "_pbRight_MouseDown", Field<PictureBox>(pages, "_pbRight"), click);
+                Call(pages, "_pbRight_MouseUp", Field<PictureBox>(pages, "_pbRight"), click);
+
+                Call(viewer, "btnTableContent_Click", null, EventArgs.Empty);
+                Pump();
+                Assert.Single(Rectangles());
+                pages.JumpToPage(1);
+                Pump();
+                pages.JumpToPage(0);
+                Pump();
+                Assert.Single(Rectangles());
+                Assert.Single(ShapeUtils.GetListShapeInDB(ShelfId.ToString(), document.key, 0));
+            }
+            finally
+            {
+                viewer.Close();
+                _session.BookShelf.docs.Remove(document);
+            }
+        }
+
         [Fact]
         public void Arrow_OnThePage_GoingToAnotherPageThroughTheContents_KeepsTheViewerRunning()
         {

@@ -1,10 +1,12 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
 using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
+using DocDrive.Tests.App.Bookshelf;
 using DocDrive.Tests.App.Web;
 using DocDrive_Windows.CustomControl;
 using DocDrive_Windows.CustomControl.Shape;
@@ -19,6 +21,7 @@ using DocDrive_Windows.Utils.Download;
 using DocDrive_Windows.WebAPI;
 using Newtonsoft.Json.Linq;
 using Xunit;
+using static DocDrive.Tests.App.Bookshelf.BookshelfWindow;
 using static DocDrive.Tests.App.Viewer.ViewerSession;
 
 namespace DocDrive.Tests.App.Viewer
@@ -46,14 +49,11 @@ namespace DocDrive.Tests.App.Viewer
         internal static DocumentResponse SignIn(string name, out BookShelfResponse bookShelf, out string authKey)
         {
             MasterServices.SessionManager.CurrentSession.IsQuest = false;
-            MasterServices.DataContextService.SafeCall(() =>
-            {
-                DBHelper.GetCurrentContext().DbAllMarkers.RemoveRange(DBHelper.GetCurrentContext().DbAllMarkers.ToList());
-                DBHelper.GetCurrentContext().SaveChanges();
-            });
+            ClearMarks();
             authKey = WebSession.SignIn("demo", "DEMO-1234-ABCD");
             bookShelf = BookshelfService.LoadBookAndBookShelf(null, r => { }, (u, e) => { }, true).Result;
             DownloadAll.Instance.bookShelf = bookShelf;
+            MasterServices.DataSyncService.WaitSyncComplete();     // the sync the load started
             DocumentResponse document = bookShelf.docs.First(d => d.name == name);
             document.ShelfId = bookShelf.shelves[0].id.ToString();
             var client = new WebClient();
@@ -61,6 +61,13 @@ namespace DocDrive.Tests.App.Viewer
             client.DownloadFile(APIManager.GetServerURL() + BookshelfService.DOWNLOAD_BOOK_PATH + "?file=" + document.file, CommonConst.BOOK_DIR + document.file);
             return document;
         }
+
+        /// <summary>The marks kept on this device dropped, as in a fresh data folder.</summary>
+        private static void ClearMarks() => MasterServices.DataContextService.SafeCall(() =>
+        {
+            DBHelper.GetCurrentContext().DbAllMarkers.RemoveRange(DBHelper.GetCurrentContext().DbAllMarkers.ToList());
+            DBHelper.GetCurrentContext().SaveChanges();
+        });
 
         /// <summary>The document open in the viewer from its shelf, as the program opens it.</summary>
         internal static frmViewer OpenViewer(BookShelfResponse bookShelf, DocumentResponse document)
@@ -122,6 +129,85 @@ namespace DocDrive.Tests.App.Viewer
                 {
                     MasterServices.SessionManager.CurrentSession.IsQuest = true;
                     DownloadAll.Instance.bookShelf = _session.BookShelf;
+                }
+            }
+        }
+    
+        private static List<DbAllMarker> Marks(string fileKey) => MasterServices.DataContextService.SafeCall(() =>
+            DBHelper.GetCurrentContext().DbAllMarkers.ToList().Where(m => m.File_key == fileKey && m.Deleted == 0).ToList());
+
+        private static string Base64(string text) => Convert.ToBase64String(Encoding.UTF8.GetBytes(text));
+
+        private static List<ShapeRectangle> Rectangles(frmViewer viewer) =>
+            Field<Panel>(viewer.PageViewerControl, "_mainPanel").Controls.OfType<ShapeRectangle>().ToList();
+
+        /// <summary>The document's cover clicked on the bookshelf (downloaded first when it is not yet); the viewer showing it.</summary>
+        private static frmViewer OpenFromCover(BookshelfWindow window, string key)
+        {
+            window.Items.Single(i => i.getDocumentResponseID == key).Start_Viewer(null);
+            var viewer = (frmViewer)FormFactory.GetBookViewerForm();
+            Assert.True(PumpUntil(() => viewer.PageViewerControl?.ShowDocument?.key == key, 20000));
+            return viewer;
+        }
+
+        /// <summary>
+        /// A second device signed in as demo (job 23), changing nothing first: the marks another device left on the
+        /// server come with a download and with the bookshelf's next load; a memo edited on a synced page mark is
+        /// sent on closing, and Guide's annotations (FDF) go back with the other device's highlight in them.
+        /// </summary>
+        [Fact]
+        public void ASecondDevice_GetsTheOtherDevicesMarks_AtADownloadAndAtTheBookshelfsLoad_AndSendsItsMemo()
+        {
+            using (var standIn = new StandIn())
+            {
+                ClearMarks();
+                string other = standIn.Server.Store.Login("demo", "DEMO-1234-ABCD", null, false, "other-device", "", "Other");
+                string fdfPath = Guide + "/fdf/Guide.fdf";
+                JObject Mark(string path, string value) => new JObject { ["key"] = path.Split('/')[0], ["path"] = path, ["value"] = value };
+                string Rect(string key) => "{\"key\":\"" + key + "\",\"page\":0,\"pageLabel\":null,\"rect\":\"80,0,200,100\",\"pattern\":0,\"color\":1}";
+                string fdf = "%FDF-1.2\n1 0 obj\n<</FDF<</Annots[<</Type/Annot/Subtype/Highlight/Page 0/Rect[72 690 200 720]" +
+                    "/QuadPoints[72 720 200 720 72 690 200 690]/C[1 0 0]/Contents(Guide:Red:0,7:1)>>]>>>>\nendobj\ntrailer\n<</Root 1 0 R>>\n%%EOF\n";
+                ShelfMarks(standIn, other, ShelfA,
+                    Mark(Guide + "/pagemark/1", "{\"text\":\"" + Base64("buy grapes") + "\",\"pagelabel\":\"2\",\"text_base64\":1}"),
+                    Mark(fdfPath, Base64(fdf)),
+                    Mark(Notes + "/shape/notes-r", Rect("notes-r")));
+                using (var window = new BookshelfWindow())
+                {
+                    MasterServices.DataSyncService.WaitSyncComplete();     // the sync the bookshelf's load started (nothing downloaded yet)
+                    window.Select(ShelfA);
+
+                    // Guide, then Notes, downloaded from their covers: each opens with its marks; Notes' leave Guide's
+                    frmViewer viewer = OpenFromCover(window, Guide);
+                    Assert.Equal(Base64("buy grapes"), Marks(Guide).Single(m => m.Mark_type == "pagemark").Text);
+                    viewer.Close();
+                    viewer = OpenFromCover(window, Notes);
+                    Assert.Single(Rectangles(viewer));
+                    viewer.Close();
+                    Assert.Single(Marks(Guide), m => m.Mark_type == "pagemark");
+
+                    // a rectangle the other device puts on Guide's cover comes with the bookshelf's next load
+                    ShelfMarks(standIn, other, ShelfA, Mark(Guide + "/shape/guide-r", Rect("guide-r")));
+                    window.Click("btnRefresh");
+                    Assert.True(PumpUntil(() => Marks(Guide).Any(m => m.Key_path == "guide-r")));
+                    viewer = OpenFromCover(window, Guide);
+                    PageViewerControl pages = viewer.PageViewerControl;
+                    pages.JumpToPage(0);
+                    Assert.Single(Rectangles(viewer));
+
+                    // the page mark's memo edited here
+                    pages.JumpToPage(1);
+                    Call(pages, "_pbLeft_MouseMove", Field<PictureBox>(pages, "_pbLeft"), new MouseEventArgs(MouseButtons.None, 0, 20, 20, 0));
+                    Answer<frmMemo>(form =>
+                    {
+                        Field<TextBox>(form, "txtMemo").Text = "read again";
+                        Call(form, "btnSave_Click", null, EventArgs.Empty);
+                    }, () => Call(pages, "mnuEditBookmark_Click", null, EventArgs.Empty));
+                    viewer.Close();
+
+                    // sent on closing; Guide's annotations on the server keep the other device's highlight (not an empty file from here)
+                    var list = ShelfMarks(standIn, other, ShelfA)["list"];
+                    Assert.Contains(Base64("read again"), (string)list.Single(m => (string)m["path"] == Guide + "/pagemark/1")["value"]);
+                    Assert.Contains("/Highlight", Encoding.UTF8.GetString(Convert.FromBase64String((string)list.Single(m => (string)m["path"] == fdfPath)["value"])));
                 }
             }
         }

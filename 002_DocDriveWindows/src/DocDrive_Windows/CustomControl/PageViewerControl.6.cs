@@ -464,6 +464,7 @@ namespace DocDrive_Windows.CustomControl
             {
                 result.Text = memoText;
                 result.text_base64 = 1;
+                result.Synced = 0;
                 DBHelper.DBTables.SaveChanges();
                 _frmViewer.SyncContent();
             }

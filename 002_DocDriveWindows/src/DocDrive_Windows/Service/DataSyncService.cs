@@ -339,7 +339,9 @@ namespace DocDrive_Windows.Service
                 if (form is ProgressForm)
                     _blIsLoading = true;
             }
-            if (_blIsLoading)
+            // Under Mono (X11) the sync saves without its loading box: a modal box from the sync's background thread
+            // takes the program's windows from their UI thread.
+            if (_blIsLoading || Environment.OSVersion.Platform != PlatformID.Win32NT)
                 SaveBookmark(result, eDocs);
             else
             {
@@ -652,6 +654,8 @@ namespace DocDrive_Windows.Service
                                 if (valPageMark != null)
                                 {
                                     newMarker.Page_lable = valPageMark.pagelabel;
+                                    newMarker.Text = valPageMark.text;
+                                    newMarker.text_base64 = valPageMark.text_base64;
                                     newMarker.Synced = 1;
                                 }
 
@@ -742,7 +746,7 @@ namespace DocDrive_Windows.Service
                     List<DocDrive_Windows.Database.DbAllMarker> markerDeleteList = new List<DocDrive_Windows.Database.DbAllMarker>();
                     if (currentListMaker.Any())
                     {
-                        markerDeleteList.AddRange(currentListMaker.Where(x => response.list.Select(s => s.shelf_id).Contains(x.Shelf_id)));
+                        markerDeleteList.AddRange(currentListMaker.Where(x => x.File_key == doc.key && response.list.Select(s => s.shelf_id).Contains(x.Shelf_id)));
                     }
                     DBHelper.GetCurrentContext().DbAllMarkers.RemoveRange(markerDeleteList);
                     DBHelper.GetCurrentContext().DbAllMarkers.AddRange(listMarker);

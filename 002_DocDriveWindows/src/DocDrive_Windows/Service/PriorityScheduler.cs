@@ -1,6 +1,6 @@
 using System;
-using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 
@@ -8,17 +8,16 @@ namespace DocDrive_Windows.Service
 {
     /// <summary>
     /// Task scheduler whose tasks run on background threads of one priority (sync work runs at
-    /// Lowest, database writes at AboveNormal).
+    /// Lowest, database writes at AboveNormal). Each task gets a thread of its own: a sync task waits
+    /// for the shelf tasks it queued here, and on a fixed few threads a few such waits left no thread
+    /// to run what they wait for.
     /// </summary>
     public class PriorityScheduler : TaskScheduler
     {
         public static readonly PriorityScheduler AboveNormal = new PriorityScheduler(ThreadPriority.AboveNormal);
         public static readonly PriorityScheduler Lowest = new PriorityScheduler(ThreadPriority.Lowest);
 
-        private readonly BlockingCollection<Task> _tasks = new BlockingCollection<Task>();
         private readonly ThreadPriority _priority;
-        private readonly int _maximumConcurrencyLevel = Math.Max(2, Environment.ProcessorCount);
-        private Thread[] _threads;
 
         [ThreadStatic]
         private static PriorityScheduler _currentThreadScheduler;
@@ -28,50 +27,29 @@ namespace DocDrive_Windows.Service
             _priority = priority;
         }
 
-        public override int MaximumConcurrencyLevel
-        {
-            get { return _maximumConcurrencyLevel; }
-        }
-
         protected override IEnumerable<Task> GetScheduledTasks()
         {
-            return _tasks;
+            return Enumerable.Empty<Task>();
         }
 
         protected override void QueueTask(Task task)
         {
-            _tasks.Add(task);
-            lock (_tasks)
+            new Thread(() =>
             {
-                if (_threads != null)
-                {
-                    return;
-                }
-                _threads = new Thread[_maximumConcurrencyLevel];
-                for (int i = 0; i < _threads.Length; i++)
-                {
-                    _threads[i] = new Thread(() =>
-                    {
-                        _currentThreadScheduler = this;
-                        foreach (Task t in _tasks.GetConsumingEnumerable())
-                        {
-                            TryExecuteTask(t);
-                        }
-                    })
-                    {
-                        Name = "PriorityScheduler: " + _priority,
-                        Priority = _priority,
-                        IsBackground = true
-                    };
-                    _threads[i].Start();
-                }
-            }
+                _currentThreadScheduler = this;
+                TryExecuteTask(task);
+            })
+            {
+                Name = "PriorityScheduler: " + _priority,
+                Priority = _priority,
+                IsBackground = true
+            }.Start();
         }
 
         protected override bool TryExecuteTaskInline(Task task, bool taskWasPreviouslyQueued)
         {
             // Only on this scheduler's own threads, so a task that waits for another one it queued here
-            // runs it itself instead of waiting for a free thread.
+            // runs it itself instead of waiting for a thread.
             return _currentThreadScheduler == this && TryExecuteTask(task);
         }
     }

@@ -490,6 +490,7 @@ namespace DocDrive_Windows.WebAPI
                 if (ResponseValue is Model.WebResponse.BookShelfResponse)
                 {
                     SessionManager.UpdateBookShelf(source);
+                    DataSyncService.StartSyncThread(ResponseValue as Model.WebResponse.BookShelfResponse);
                 }
 
                 callback(ResponseValue);

@@ -260,6 +260,7 @@ namespace DocDrive_Windows.Utils.Download
                     doc.State = DownloaderState.Error;
                     return;
                 }
+                MasterServices.DataSyncService.StartSyncDoc(bookShelf.shelves, doc, bookShelf.srvat);
             }
             if (!FileUtils.CheckExists(doc))
             {

@@ -573,6 +573,8 @@ namespace DocDrive_Windows.Utils.Shape
                         }
                     }
 
+                    // A new shape gets its key
+                    valShape.key = valShape.key ?? Guid.NewGuid().ToString();
                     var oldValShape = GetShapeByKey(valShape.key);
                     if (c is ShapeFreehand && valShape.key != null && valShape.points == null)
                     {
@@ -580,14 +582,9 @@ namespace DocDrive_Windows.Utils.Shape
                         parentOfShape?.Controls.Remove(c);
                         ((frmViewer)FormFactory.GetBookViewerForm()).SyncContent();
                     }
-                    // A new shape gets its key
-                    else if (valShape.key == null)
-                    {
-                        valShape.key = Guid.NewGuid().ToString();
-                    }
                     else if (ComparationUtils.Comparate2Object(valShape, oldValShape) == false)
                     {
-                        // Update Db if the shape has changed
+                        // Update Db if the shape is new or has changed
                         UpdateShapeToDb(bookResponse, shelfId, valShape);
                         ((frmViewer)FormFactory.GetBookViewerForm()).SyncContent();
                     }
