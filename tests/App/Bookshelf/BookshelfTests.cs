@@ -6,10 +6,12 @@ using System.Windows.Forms;
 using DocDrive.Tests.App.Viewer;
 using DocDrive.Tests.App.Web;
 using DocDrive_Windows;
+using DocDrive_Windows.Database;
 using DocDrive_Windows.DocConfig;
 using DocDrive_Windows.Factory;
 using DocDrive_Windows.Model.Constant;
 using DocDrive_Windows.Model.WebResponse;
+using DocDrive_Windows.Service;
 using DocDrive_Windows.UI.Main.Bookshelf;
 using DocDrive_Windows.UI.Main.Setting;
 using DocDrive_Windows.UI.Main.Viewer;
@@ -193,6 +195,12 @@ namespace DocDrive.Tests.App.Bookshelf
                 Assert.True(FileUtils.CheckExists(notes));
                 Assert.Contains("file=Notes.pdf", requests.ToString());
                 Assert.DoesNotContain("file=Old.pdf", requests.ToString());
+                // a page mark kept for the downloaded document goes with its download
+                MasterServices.DataContextService.SafeCall(() =>
+                {
+                    DBHelper.GetCurrentContext().DbAllMarkers.Add(new DbAllMarker { File_key = notes.key, Shelf_id = ShelfB, Mark_type = "pagemark", Page_number = 0, Deleted = 0, Synced = 1 });
+                    DBHelper.GetCurrentContext().SaveChanges();
+                });
 
                 window.Form.CreateMenu(notes);
                 window.Form._bookShelfMenu.Items[0].PerformClick();
@@ -201,6 +209,7 @@ namespace DocDrive.Tests.App.Bookshelf
 
                 Assert.False(File.Exists(CommonConst.BOOK_DIR + notes.file));
                 Assert.Equal(DownloaderState.Prepared, notes.State);
+                Assert.DoesNotContain(MasterServices.DataContextService.SafeCall(() => DBHelper.GetCurrentContext().DbAllMarkers.ToList()), m => m.File_key == notes.key);
             }
         }
 

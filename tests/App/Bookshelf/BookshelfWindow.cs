@@ -156,8 +156,10 @@ namespace DocDrive.Tests.App.Bookshelf
             timer.Start();
         }
 
+        /// <summary>The documents' downloads gone, with their marks, as the program's Delete leaves them.</summary>
         private static void DeleteSeedFiles()
         {
+            SyncTests.ClearMarks();
             if (!Directory.Exists(CommonConst.BOOK_DIR))
                 return;
             foreach (string file in Directory.GetFiles(CommonConst.BOOK_DIR).Where(f => SeedFiles.Any(n => Path.GetFileName(f).StartsWith(n))))

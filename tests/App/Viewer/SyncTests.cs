@@ -63,7 +63,7 @@ namespace DocDrive.Tests.App.Viewer
         }
 
         /// <summary>The marks kept on this device dropped, as in a fresh data folder.</summary>
-        private static void ClearMarks() => MasterServices.DataContextService.SafeCall(() =>
+        internal static void ClearMarks() => MasterServices.DataContextService.SafeCall(() =>
         {
             DBHelper.GetCurrentContext().DbAllMarkers.RemoveRange(DBHelper.GetCurrentContext().DbAllMarkers.ToList());
             DBHelper.GetCurrentContext().SaveChanges();

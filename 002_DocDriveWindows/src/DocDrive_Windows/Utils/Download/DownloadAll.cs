@@ -150,6 +150,7 @@ namespace DocDrive_Windows.Utils.Download
                     FileUtils.deleteFileSafety(CommonConst.BOOK_DIR + doc.file.Replace("@AE", "") + Connection.PARTIAL_EXTENSION);
                     FileUtils.deleteFileSafety(CommonConst.BOOK_DIR_THUMB + file.ToLower().Replace(".pdf", ""));
                     ThumbnailUtils.RemoveThumbnail(doc.file);
+                    DataSyncService.removeBookmarkDoc(doc);
                 }
                 doc.State = DownloaderState.Deleted;
             }
