@@ -160,7 +160,6 @@ namespace DocDrive.Tests.App.Viewer
         {
             using (var standIn = new StandIn())
             {
-                ClearMarks();
                 string other = standIn.Server.Store.Login("demo", "DEMO-1234-ABCD", null, false, "other-device", "", "Other");
                 string fdfPath = Guide + "/fdf/Guide.fdf";
                 JObject Mark(string path, string value) => new JObject { ["key"] = path.Split('/')[0], ["path"] = path, ["value"] = value };

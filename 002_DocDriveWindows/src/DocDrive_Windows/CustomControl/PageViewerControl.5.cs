@@ -657,8 +657,7 @@ namespace DocDrive_Windows.CustomControl
             Page cPage = GetPage(isLeft);
             uint pdfcolor = this.GetPDFColor(color);
             String keyMarker = keyCode.Split('@')[0];
-            DbAllMarker dbAllMarker = DBHelper.GetCurrentContext().DbAllMarkers.FirstOrDefault(m => m.Key_path == keyMarker);
-            MasterServices.DataContextService.SafeCall<DbAllMarker>(() =>
+            DbAllMarker dbAllMarker = MasterServices.DataContextService.SafeCall<DbAllMarker>(() =>
             {
                 return DBHelper.GetCurrentContext().DbAllMarkers.FirstOrDefault(m => m.Key_path == keyMarker);
             });
@@ -698,8 +697,7 @@ namespace DocDrive_Windows.CustomControl
             Page cPage = pageManager.GetPage(pageIndex);
             uint pdfcolor = this.GetPDFColor(color);
             String keyMarker = keyCode.Split('@')[0];
-            DbAllMarker dbAllMarker = DBHelper.GetCurrentContext().DbAllMarkers.FirstOrDefault(m => m.Key_path == keyMarker);
-            MasterServices.DataContextService.SafeCall<DbAllMarker>(() =>
+            DbAllMarker dbAllMarker = MasterServices.DataContextService.SafeCall<DbAllMarker>(() =>
             {
                 return DBHelper.GetCurrentContext().DbAllMarkers.FirstOrDefault(m => m.Key_path == keyMarker);
             });

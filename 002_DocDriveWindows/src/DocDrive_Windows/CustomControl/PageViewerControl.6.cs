@@ -443,10 +443,10 @@ namespace DocDrive_Windows.CustomControl
                 }
             }
             indexPage = indexPage == -1 ? 0 : indexPage;
-            var result = DBHelper.DBTables.DbAllMarkers.ToList().Where(m =>
+            var result = DataContextService.SafeCall(() => DBHelper.DBTables.DbAllMarkers.ToList().Where(m =>
                     m.Shelf_id == sourceShelfId && m.File_key == _documentResponse.key &&
                     m.Mark_type == BookMarkType.pagemark.ToString() && m.Page_number == indexPage)
-                .FirstOrDefault();
+                .FirstOrDefault());
             if (result == null)
             {
                 return;
@@ -465,7 +465,7 @@ namespace DocDrive_Windows.CustomControl
                 result.Text = memoText;
                 result.text_base64 = 1;
                 result.Synced = 0;
-                DBHelper.DBTables.SaveChanges();
+                DataContextService.SafeCall(() => DBHelper.DBTables.SaveChanges());
                 _frmViewer.SyncContent();
             }
         }

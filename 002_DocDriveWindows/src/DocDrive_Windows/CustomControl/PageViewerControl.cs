@@ -558,7 +558,7 @@ namespace DocDrive_Windows.CustomControl {
                 });
 
                 this.oldPage = CurrentPageIndex;
-                DbDoc resumeDoc = DBHelper.GetCurrentContext().DbDocs.ToList().FirstOrDefault(a => a.Key.Equals(_documentResponse.key));
+                DbDoc resumeDoc = MasterServices.DataContextService.SafeCall(() => DBHelper.GetCurrentContext().DbDocs.ToList().FirstOrDefault(a => a.Key.Equals(_documentResponse.key)));
                 if (resumeDoc != null) {
                     resumeDoc.Last_page_opened = _currPageIndex;
                 }

@@ -66,8 +66,7 @@ namespace DocDrive_Windows.CustomControl
             var pic = GetPictureBox((bool)picMarker.Tag);
             var lisMarkerRect = GetMarkerRectList((bool)picMarker.Tag);
             var keyMarker = picMarker.Name.Split('@')[0];
-            DbAllMarker dbAllMarker = DBHelper.GetCurrentContext().DbAllMarkers.FirstOrDefault(m => m.Key_path == keyMarker);
-            DataContextService.SafeCall(() =>
+            DbAllMarker dbAllMarker = DataContextService.SafeCall(() =>
             {
                 return DBHelper.GetCurrentContext().DbAllMarkers.FirstOrDefault(m => m.Key_path == keyMarker);
             });
