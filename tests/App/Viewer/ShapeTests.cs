@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Globalization;
-using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -179,7 +178,6 @@ namespace DocDrive.Tests.App.Viewer
             try
             {
                 PageViewerControl pages = viewer.PageViewerControl;
-                List<ShapeRectangle> Rectangles() => Field<Panel>(pages, "_mainPanel").Controls.OfType<ShapeRectangle>().ToList();
                 Answer<frmAnnotationPopup>(palette => Call(palette, "ShapeButton_Click", palette.Controls.Find("btnRect", true)[0], EventArgs.Empty),
                     () => Call(viewer, "btnEdit_Click", null, EventArgs.Empty));
                 Pump();
@@ -189,12 +187,12 @@ namespace DocDrive.Tests.App.Viewer
 
                 Call(viewer, "btnTableContent_Click", null, EventArgs.Empty);
                 Pump();
-                Assert.Single(Rectangles());
+                Assert.Single(Rectangles(viewer));
                 pages.JumpToPage(1);
                 Pump();
                 pages.JumpToPage(0);
                 Pump();
-                Assert.Single(Rectangles());
+                Assert.Single(Rectangles(viewer));
                 Assert.Single(ShapeUtils.GetListShapeInDB(ShelfId.ToString(), document.key, 0));
             }
             finally

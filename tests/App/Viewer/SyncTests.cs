@@ -120,7 +120,7 @@ namespace DocDrive.Tests.App.Viewer
 
                     // the rectangle drawn on its page and deleted through its menu: deleted on the server too
                     viewer = OpenViewer(bookShelf, guide);
-                    ShapeRectangle rectangle = Field<Panel>(viewer.PageViewerControl, "_mainPanel").Controls.OfType<ShapeRectangle>().Single();
+                    ShapeRectangle rectangle = Rectangles(viewer).Single();
                     typeof(ShapeBase).GetMethod("MenuDelete_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(rectangle, new object[] { null, EventArgs.Empty });
                     viewer.Close();
                     Assert.DoesNotContain(ShelfMarks(standIn, authKey, shelfId)["list"], m => (string)m["path"] == guide.key + "/shape/r1");
@@ -137,9 +137,6 @@ namespace DocDrive.Tests.App.Viewer
             DBHelper.GetCurrentContext().DbAllMarkers.ToList().Where(m => m.File_key == fileKey && m.Deleted == 0).ToList());
 
         private static string Base64(string text) => Convert.ToBase64String(Encoding.UTF8.GetBytes(text));
-
-        private static List<ShapeRectangle> Rectangles(frmViewer viewer) =>
-            Field<Panel>(viewer.PageViewerControl, "_mainPanel").Controls.OfType<ShapeRectangle>().ToList();
 
         /// <summary>The document's cover clicked on the bookshelf (downloaded first when it is not yet); the viewer showing it.</summary>
         private static frmViewer OpenFromCover(BookshelfWindow window, string key)

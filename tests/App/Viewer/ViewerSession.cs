@@ -10,6 +10,7 @@ using DocDrive.Tests.App.Web;
 using DocDrive.Tests.PdfLibrary;
 using DocDrive_Windows;
 using DocDrive_Windows.CustomControl;
+using DocDrive_Windows.CustomControl.Shape;
 using DocDrive_Windows.Factory;
 using DocDrive_Windows.Model.Constant;
 using DocDrive_Windows.Model.WebResponse;
@@ -164,6 +165,10 @@ namespace DocDrive.Tests.App.Viewer
         {
             return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
         }
+
+        /// <summary>The rectangles drawn on the viewer's page view.</summary>
+        internal static List<ShapeRectangle> Rectangles(frmViewer viewer) =>
+            Field<Panel>(viewer.PageViewerControl, "_mainPanel").Controls.OfType<ShapeRectangle>().ToList();
 
         public static void Call(object owner, string name, params object[] args)
         {
