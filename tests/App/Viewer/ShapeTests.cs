@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Globalization;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -194,6 +195,41 @@ namespace DocDrive.Tests.App.Viewer
                 Pump();
                 Assert.Single(Rectangles(viewer));
                 Assert.Single(ShapeUtils.GetListShapeInDB(ShelfId.ToString(), document.key, 0));
+            }
+            finally
+            {
+                viewer.Close();
+                _session.BookShelf.docs.Remove(document);
+            }
+        }
+
+        /// <summary>
+        /// A freehand stroke on the page, then one click on the page (the drawing covers it, so the click is the
+        /// drawing's) and the contents button: the stroke is stored and drawn again beside the contents.
+        /// </summary>
+        [Fact]
+        public void Freehand_StillBeingDrawn_IsStored_AtTheContentsButton()
+        {
+            var document = Document("viewer-freehand", new[] { "Draw one", "Draw two", "Draw three" }, false);
+            _session.BookShelf.docs.Add(document);
+            frmViewer viewer = _session.Open(document);
+            try
+            {
+                Answer<frmAnnotationPopup>(palette => Call(palette, "ShapeButton_Click", palette.Controls.Find("btnFreeHand", true)[0], EventArgs.Empty),
+                    () => Call(viewer, "btnEdit_Click", null, EventArgs.Empty));
+                Pump();
+                ShapeFreehand drawing = Field<Panel>(viewer.PageViewerControl, "_mainPanel").Controls.OfType<ShapeFreehand>().Single();
+                Paint(drawing);
+                Mouse(drawing, "OnMouseDown", MouseButtons.Left, new Point(110, 110));
+                Mouse(drawing, "OnMouseMove", MouseButtons.Left, new Point(160, 130));
+                Mouse(drawing, "OnMouseUp", MouseButtons.Left, new Point(160, 130));
+                Mouse(drawing, "OnMouseDown", MouseButtons.Left, new Point(5, 5));
+                Mouse(drawing, "OnMouseUp", MouseButtons.Left, new Point(5, 5));
+
+                Call(viewer, "btnTableContent_Click", null, EventArgs.Empty);
+                Pump();
+                Assert.Single(Field<Panel>(viewer.PageViewerControl, "_mainPanel").Controls.OfType<ShapeFreehand>());
+                Assert.Single(ShapeUtils.GetListShapeInDB(ShelfId.ToString(), document.key, 0), s => s.pattern == (int)ShapeType.FreeHand);
             }
             finally
             {

@@ -124,6 +124,15 @@ namespace DocDrive.Tests.App.Viewer
                     typeof(ShapeBase).GetMethod("MenuDelete_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(rectangle, new object[] { null, EventArgs.Empty });
                     viewer.Close();
                     Assert.DoesNotContain(ShelfMarks(standIn, authKey, shelfId)["list"], m => (string)m["path"] == guide.key + "/shape/r1");
+
+                    // the other device's page mark deleted from the page's menu, nothing else changed: deleted on the server at the close
+                    viewer = OpenViewer(bookShelf, guide);
+                    pages = viewer.PageViewerControl;
+                    pages.JumpToPage(1);
+                    Call(pages, "_pbLeft_MouseMove", Field<PictureBox>(pages, "_pbLeft"), new MouseEventArgs(MouseButtons.None, 0, 20, 20, 0));
+                    Call(pages, "mnuBookmark_Click", null, EventArgs.Empty);
+                    viewer.Close();
+                    Assert.DoesNotContain(ShelfMarks(standIn, authKey, shelfId)["list"], m => (string)m["path"] == guide.key + "/pagemark/1");
                 }
                 finally
                 {
@@ -198,11 +207,18 @@ namespace DocDrive.Tests.App.Viewer
                         Field<TextBox>(form, "txtMemo").Text = "read again";
                         Call(form, "btnSave_Click", null, EventArgs.Empty);
                     }, () => Call(pages, "mnuEditBookmark_Click", null, EventArgs.Empty));
+                    // a line from the shape palette on that page, stored at a click on the page
+                    Answer<frmAnnotationPopup>(palette => Call(palette, "ShapeButton_Click", palette.Controls.Find("btnLine", true)[0], EventArgs.Empty),
+                        () => Call(viewer, "btnEdit_Click", null, EventArgs.Empty));
+                    var click = new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0);
+                    Call(pages, "_pbLeft_MouseDown", Field<PictureBox>(pages, "_pbLeft"), click);
+                    Call(pages, "_pbLeft_MouseUp", Field<PictureBox>(pages, "_pbLeft"), click);
                     viewer.Close();
 
-                    // sent on closing; Guide's annotations on the server keep the other device's highlight (not an empty file from here)
+                    // sent on closing, the line with its page label; Guide's annotations on the server keep the other device's highlight (not an empty file from here)
                     var list = ShelfMarks(standIn, other, ShelfA)["list"];
                     Assert.Contains(Base64("read again"), (string)list.Single(m => (string)m["path"] == Guide + "/pagemark/1")["value"]);
+                    Assert.Equal("2", (string)JObject.Parse((string)list.Single(m => ((string)m["path"]).StartsWith(Guide + "/shape/") && (string)m["path"] != Guide + "/shape/guide-r")["value"])["pageLabel"]);
                     Assert.Contains("/Highlight", Encoding.UTF8.GetString(Convert.FromBase64String((string)list.Single(m => (string)m["path"] == fdfPath)["value"])));
                 }
             }

@@ -273,6 +273,7 @@ namespace DocDrive_Windows.CustomControl
             this._historyPageMode = PageMode.None;
             if (_mainPanel.HorizontalScroll.Visible || _mainPanel.VerticalScroll.Visible) return;
             if (_pdfDocument == null) return;
+            ShapeUtils.RemoveSelectShape(_mainPanel, _documentResponse);
             RenderPageToForm();
         }
 
@@ -361,6 +362,7 @@ namespace DocDrive_Windows.CustomControl
             BookMarkUtils.SetBookmark(_frmViewer.BookShelfRes,
                 _shelfId,
                 _documentResponse, currPage, "", pageLabel);
+            _frmViewer.SyncContent();
 
             Program.EventAggregator.PublishEvent(
                 new GoogleAnalyticsEvent()

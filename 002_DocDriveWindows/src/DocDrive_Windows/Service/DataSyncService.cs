@@ -217,6 +217,7 @@ namespace DocDrive_Windows.Service
                         _shape.text_base64 = (int)marker.text_base64;
 
                         _shape.page = (int)marker.Page_number;
+                        _shape.pageLabel = marker.Page_lable;
                         _shape.pnt1 = marker.pnt1;
                         _shape.pnt2 = marker.pnt2;
 
