@@ -179,8 +179,7 @@ namespace DocDrive.Tests.App.Viewer
             try
             {
                 PageViewerControl pages = viewer.PageViewerControl;
-                Answer<frmAnnotationPopup>(palette => Call(palette, "ShapeButton_Click", palette.Controls.Find("btnRect", true)[0], EventArgs.Empty),
-                    () => Call(viewer, "btnEdit_Click", null, EventArgs.Empty));
+                ChooseShape(viewer, "btnRect");
                 Pump();
                 var click = new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0);
                 Call(pages, "_pbRight_MouseDown", Field<PictureBox>(pages, "_pbRight"), click);
@@ -188,12 +187,12 @@ namespace DocDrive.Tests.App.Viewer
 
                 Call(viewer, "btnTableContent_Click", null, EventArgs.Empty);
                 Pump();
-                Assert.Single(Rectangles(viewer));
+                Assert.Single(Shapes<ShapeRectangle>(viewer));
                 pages.JumpToPage(1);
                 Pump();
                 pages.JumpToPage(0);
                 Pump();
-                Assert.Single(Rectangles(viewer));
+                Assert.Single(Shapes<ShapeRectangle>(viewer));
                 Assert.Single(ShapeUtils.GetListShapeInDB(ShelfId.ToString(), document.key, 0));
             }
             finally
@@ -215,10 +214,9 @@ namespace DocDrive.Tests.App.Viewer
             frmViewer viewer = _session.Open(document);
             try
             {
-                Answer<frmAnnotationPopup>(palette => Call(palette, "ShapeButton_Click", palette.Controls.Find("btnFreeHand", true)[0], EventArgs.Empty),
-                    () => Call(viewer, "btnEdit_Click", null, EventArgs.Empty));
+                ChooseShape(viewer, "btnFreeHand");
                 Pump();
-                ShapeFreehand drawing = Field<Panel>(viewer.PageViewerControl, "_mainPanel").Controls.OfType<ShapeFreehand>().Single();
+                ShapeFreehand drawing = Shapes<ShapeFreehand>(viewer).Single();
                 Paint(drawing);
                 Mouse(drawing, "OnMouseDown", MouseButtons.Left, new Point(110, 110));
                 Mouse(drawing, "OnMouseMove", MouseButtons.Left, new Point(160, 130));
@@ -228,7 +226,7 @@ namespace DocDrive.Tests.App.Viewer
 
                 Call(viewer, "btnTableContent_Click", null, EventArgs.Empty);
                 Pump();
-                Assert.Single(Field<Panel>(viewer.PageViewerControl, "_mainPanel").Controls.OfType<ShapeFreehand>());
+                Assert.Single(Shapes<ShapeFreehand>(viewer));
                 Assert.Single(ShapeUtils.GetListShapeInDB(ShelfId.ToString(), document.key, 0), s => s.pattern == (int)ShapeType.FreeHand);
             }
             finally
@@ -249,8 +247,7 @@ namespace DocDrive.Tests.App.Viewer
             {
                 PageViewerControl pages = viewer.PageViewerControl;
                 // the shape palette, Arrow chosen: the arrow stands on page 0
-                Answer<frmAnnotationPopup>(palette => Call(palette, "ShapeButton_Click", palette.Controls.Find("btnArrow", true)[0], EventArgs.Empty),
-                    () => Call(viewer, "btnEdit_Click", null, EventArgs.Empty));
+                ChooseShape(viewer, "btnArrow");
                 Pump();
 
                 Call(viewer, "btnTableContent_Click", null, EventArgs.Empty);

@@ -120,7 +120,7 @@ namespace DocDrive.Tests.App.Viewer
 
                     // the rectangle drawn on its page and deleted through its menu: deleted on the server too
                     viewer = OpenViewer(bookShelf, guide);
-                    ShapeRectangle rectangle = Rectangles(viewer).Single();
+                    ShapeRectangle rectangle = Shapes<ShapeRectangle>(viewer).Single();
                     typeof(ShapeBase).GetMethod("MenuDelete_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(rectangle, new object[] { null, EventArgs.Empty });
                     viewer.Close();
                     Assert.DoesNotContain(ShelfMarks(standIn, authKey, shelfId)["list"], m => (string)m["path"] == guide.key + "/shape/r1");
@@ -186,7 +186,7 @@ namespace DocDrive.Tests.App.Viewer
                     Assert.Equal(Base64("buy grapes"), Marks(Guide).Single(m => m.Mark_type == "pagemark").Text);
                     viewer.Close();
                     viewer = OpenFromCover(window, Notes);
-                    Assert.Single(Rectangles(viewer));
+                    Assert.Single(Shapes<ShapeRectangle>(viewer));
                     viewer.Close();
                     Assert.Single(Marks(Guide), m => m.Mark_type == "pagemark");
 
@@ -197,7 +197,7 @@ namespace DocDrive.Tests.App.Viewer
                     viewer = OpenFromCover(window, Guide);
                     PageViewerControl pages = viewer.PageViewerControl;
                     pages.JumpToPage(0);
-                    Assert.Single(Rectangles(viewer));
+                    Assert.Single(Shapes<ShapeRectangle>(viewer));
 
                     // the page mark's memo edited here
                     pages.JumpToPage(1);
@@ -208,8 +208,7 @@ namespace DocDrive.Tests.App.Viewer
                         Call(form, "btnSave_Click", null, EventArgs.Empty);
                     }, () => Call(pages, "mnuEditBookmark_Click", null, EventArgs.Empty));
                     // a line from the shape palette on that page, stored at a click on the page
-                    Answer<frmAnnotationPopup>(palette => Call(palette, "ShapeButton_Click", palette.Controls.Find("btnLine", true)[0], EventArgs.Empty),
-                        () => Call(viewer, "btnEdit_Click", null, EventArgs.Empty));
+                    ChooseShape(viewer, "btnLine");
                     var click = new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0);
                     Call(pages, "_pbLeft_MouseDown", Field<PictureBox>(pages, "_pbLeft"), click);
                     Call(pages, "_pbLeft_MouseUp", Field<PictureBox>(pages, "_pbLeft"), click);

@@ -166,9 +166,14 @@ namespace DocDrive.Tests.App.Viewer
             return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
         }
 
-        /// <summary>The rectangles drawn on the viewer's page view.</summary>
-        internal static List<ShapeRectangle> Rectangles(frmViewer viewer) =>
-            Field<Panel>(viewer.PageViewerControl, "_mainPanel").Controls.OfType<ShapeRectangle>().ToList();
+        /// <summary>The shapes of type T drawn on the viewer's page view.</summary>
+        internal static List<T> Shapes<T>(frmViewer viewer) where T : ShapeBase =>
+            Field<Panel>(viewer.PageViewerControl, "_mainPanel").Controls.OfType<T>().ToList();
+
+        /// <summary>The shape palette opened with the viewer's Shape button, the named shape button pressed.</summary>
+        internal static void ChooseShape(frmViewer viewer, string button) =>
+            Answer<frmAnnotationPopup>(palette => Call(palette, "ShapeButton_Click", palette.Controls.Find(button, true)[0], EventArgs.Empty),
+                () => Call(viewer, "btnEdit_Click", null, EventArgs.Empty));
 
         public static void Call(object owner, string name, params object[] args)
         {

@@ -226,7 +226,7 @@ namespace DocDrive.Tests.App.Viewer
                 PageViewerControl pages = viewer.PageViewerControl;
                 var valShape = new ValShape { pattern = (int)ShapeType.Circle, font_size = 12 };
                 pages.CreateNewShape(valShape);
-                Assert.Contains(Field<Panel>(pages, "_mainPanel").Controls.OfType<ShapeEllipse>(), s => s.valShape == valShape);
+                Assert.Contains(Shapes<ShapeEllipse>(viewer), s => s.valShape == valShape);
 
                 pages.DrawCompleted();                          // the new shape gets its key
                 pages.DrawCompleted();                          // and is stored
