@@ -462,14 +462,16 @@ namespace DocDrive_Windows.UI.Main.BookMarkList
 
         private void UpdateListBookmark(List<DbAllMarker> lstTmp, ListViewGroup groupItem, string tabName, ListView listView)
         {
-            List<ListViewItem> listBookmark = CreateListViewItem(lstTmp, groupItem, tabName);
             try
             {
-            if (this.InvokeRequired && !IsDisposed)
-                this.Invoke((MethodInvoker)(() => listView.Items.AddRange(listBookmark.ToArray())));
-            else if (!IsDisposed)
-                // The list can be filled before the form's window exists (Mono): then no thread owns it yet.
-                listView.Items.AddRange(listBookmark.ToArray());
+            // The items are measured and added on the UI thread: GDI+ text is not safe from two threads (Mono).
+            // BeginInvoke, not Invoke: while the form loads, Mono's Invoke runs on the calling thread.
+            if (!IsDisposed)
+                this.BeginInvoke((MethodInvoker)(() =>
+                {
+                    if (!IsDisposed)
+                        listView.Items.AddRange(CreateListViewItem(lstTmp, groupItem, tabName).ToArray());
+                }));
             }
             catch(Exception ee)
             {
