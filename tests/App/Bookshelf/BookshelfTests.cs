@@ -12,6 +12,7 @@ using DocDrive_Windows.Factory;
 using DocDrive_Windows.Model.Constant;
 using DocDrive_Windows.Model.WebResponse;
 using DocDrive_Windows.Service;
+using DocDrive_Windows.UI.Main.BookMarkList;
 using DocDrive_Windows.UI.Main.Bookshelf;
 using DocDrive_Windows.UI.Main.Setting;
 using DocDrive_Windows.UI.Main.Viewer;
@@ -286,6 +287,35 @@ namespace DocDrive.Tests.App.Bookshelf
                 window.Click("btnNotify");
 
                 Assert.Equal(new[] { "Welcome", "Maintenance", "New document" }, titles);
+            }
+        }
+
+        /// <summary>The bookmark button lists the selected shelf's marks under their document.</summary>
+        [Fact]
+        public void ListsTheShelfsMarks()
+        {
+            using (new StandIn())
+            using (var window = new BookshelfWindow())
+            {
+                MasterServices.DataContextService.SafeCall(() =>
+                {
+                    DBHelper.GetCurrentContext().DbAllMarkers.Add(new DbAllMarker { File_key = Guide, File_name = "Guide.pdf", Shelf_id = ShelfA, Mark_type = "pagemark", Page_number = 1, Page_lable = "2", Deleted = 0, Synced = 0 });
+                    DBHelper.GetCurrentContext().SaveChanges();
+                });
+                window.Select(ShelfA);
+                ListViewItem[] listed = null;
+                WhenShown<frmBookMarkList>(list =>
+                {
+                    ListView marks() => ViewerSession.Field<TabControl>(list, "tabControl").SelectedTab.Controls.OfType<ListView>().FirstOrDefault();
+                    ViewerSession.PumpUntil(() => marks()?.Items.Count > 0);
+                    listed = marks()?.Items.Cast<ListViewItem>().ToArray();
+                    list.Close();
+                });
+                window.Click("btnBookMark");
+
+                ListViewItem mark = Assert.Single(listed);
+                Assert.Equal("Guide", mark.Group.Header);
+                Assert.Equal(new[] { Guide, "Guide.pdf", ShelfA, "1" }, mark.SubItems.Cast<ListViewItem.ListViewSubItem>().Skip(2).Take(4).Select(s => s.Text));
             }
         }
 

@@ -125,6 +125,9 @@ namespace DocDrive_Windows.UI.Main.Viewer
             bw.RunWorkerCompleted += bw_RunWorkerCompleted;
             bw.DoWork += bw_DoWork;
             bw.ProgressChanged += Bw_ProgressChanged;
+            // The search adds its groups through listView.Invoke: with no window of its own the list had the worker
+            // add them itself (Mono) or throw and drop the document's entries; its window marshals them to this thread.
+            IntPtr listWindow = listView.Handle;
             bw.RunWorkerAsync();
             progress.Show(this);
             listdata.Clear();
