@@ -139,8 +139,11 @@ namespace DocDrive.Tests.App.Bookshelf
             return result;
         }
 
-        /// <summary>Runs action on the first window of type T once it is shown (also inside a modal loop).</summary>
-        public static void WhenShown<T>(Action<T> action) where T : Form
+        /// <summary>
+        /// Runs action on the first window of type T once it is shown (also inside a modal loop), from a timer of this,
+        /// the UI thread; the timer is returned.
+        /// </summary>
+        public static Timer WhenShown<T>(Action<T> action) where T : Form
         {
             var timer = new Timer { Interval = 100 };
             timer.Tick += (s, e) =>
@@ -154,6 +157,7 @@ namespace DocDrive.Tests.App.Bookshelf
                 }
             };
             timer.Start();
+            return timer;
         }
 
         /// <summary>The documents' downloads gone, with their marks, as the program's Delete leaves them.</summary>

@@ -132,26 +132,14 @@ namespace DocDrive.Tests.App.Viewer
             Call(pages, "_pbLeft_MouseUp", page, to);
         }
 
-        /// <summary>Runs open, which shows a modal form of type T; answer is given that form on its own thread.</summary>
+        /// <summary>
+        /// Runs open, which shows a modal form of type T; answer is given that form on its own (the UI) thread, inside its modal loop
+        /// (from a polling thread, Mono's Invoke ran the answer on that thread while the form loaded).
+        /// </summary>
         public static void Answer<T>(Action<T> answer, Action open) where T : Form
         {
-            bool answered = false;
-            var writer = new System.Threading.Thread(() =>
-            {
-                var watch = Stopwatch.StartNew();
-                while (!answered && watch.ElapsedMilliseconds < 10000)
-                {
-                    System.Threading.Thread.Sleep(50);
-                    T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.IsHandleCreated && f.Visible);
-                    form?.Invoke((MethodInvoker)(() =>
-                    {
-                        answer(form);
-                        answered = true;
-                    }));
-                }
-            }) { IsBackground = true };
-            writer.Start();
-            open();
+            using (DocDrive.Tests.App.Bookshelf.BookshelfWindow.WhenShown(answer))
+                open();
         }
 
         /// <summary>A real left click of the X server's mouse at a point of the control (xdotool), while messages are pumped.</summary>

@@ -182,28 +182,18 @@ namespace DocDrive.Tests.App.Viewer
                 // The list is modal: once its marks are in (they are added from a thread), the page mark is
                 // opened as a click on it does.
                 string[] listed = null;
-                var chooser = new System.Threading.Thread(() =>
+                Answer<frmBookMarkList>(list =>
                 {
-                    var watch = System.Diagnostics.Stopwatch.StartNew();
-                    while (listed == null && watch.ElapsedMilliseconds < 10000)
+                    ListViewItem mark() => list.Controls.OfType<ListView>().SelectMany(l => l.Items.Cast<ListViewItem>())
+                        .FirstOrDefault(i => i.SubItems.Count > 5);
+                    if (!PumpUntil(() => mark() != null))
                     {
-                        System.Threading.Thread.Sleep(50);
-                        frmBookMarkList list = Application.OpenForms.OfType<frmBookMarkList>().FirstOrDefault(f => f.IsHandleCreated && f.Visible);
-                        list?.Invoke((MethodInvoker)(() =>
-                        {
-                            ListViewItem mark = list.Controls.OfType<ListView>().SelectMany(l => l.Items.Cast<ListViewItem>())
-                                .FirstOrDefault(i => i.SubItems.Count > 5);
-                            if (mark == null)
-                                return;
-                            listed = mark.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(i => i.Text).ToArray();
-                            Call(list, "OpenBookMark", mark);
-                        }));
+                        list.Close();
+                        return;
                     }
-                    if (listed == null)
-                        Application.OpenForms.OfType<frmBookMarkList>().FirstOrDefault()?.Invoke((MethodInvoker)(() => Application.OpenForms.OfType<frmBookMarkList>().First().Close()));
-                }) { IsBackground = true };
-                chooser.Start();
-                Call(viewer, "btnGetBookmark_Click", null, System.EventArgs.Empty);
+                    listed = mark().SubItems.Cast<ListViewItem.ListViewSubItem>().Select(i => i.Text).ToArray();
+                    Call(list, "OpenBookMark", mark());
+                }, () => Call(viewer, "btnGetBookmark_Click", null, System.EventArgs.Empty));
                 Pump();
 
                 Assert.NotNull(listed);
