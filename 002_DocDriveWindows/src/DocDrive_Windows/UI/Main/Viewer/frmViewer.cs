@@ -1501,6 +1501,14 @@ namespace DocDrive_Windows.UI.Main.Viewer
                 this.ResumeLayout();
                 tableContent.ResumeLayout();
             }
+            // Under Mono (X11) the server's answers to earlier sizes can be read after a later change (F11 and Esc pressed quickly) and
+            // taken as the windows' sizes: after a round trip to the server they are all read, then the page view is laid out again
+            PointToScreen(Point.Empty);
+            Application.DoEvents();
+            tableContent.PerformLayout();
+            splitCover.PerformLayout();
+            splitCover.Panel2.PerformLayout();
+            _viewerControl.PerformLayout();
         }
 
         public void SetEnableControlButton(Boolean enb)
