@@ -304,6 +304,8 @@ namespace DocDrive.Tests.App.Bookshelf
                 });
                 window.Select(ShelfA);
                 ListViewItem[] listed = null;
+                // Answered after the list's Load: with no sync running (the window waited for its load's), the Load does not wait
+                // in a loading box, whose modal loop would run this timer inside it (a form is Visible during its Load under Mono).
                 WhenShown<frmBookMarkList>(list =>
                 {
                     ListView marks() => ViewerSession.Field<TabControl>(list, "tabControl").SelectedTab.Controls.OfType<ListView>().FirstOrDefault();

@@ -30,8 +30,6 @@ namespace DocDrive.Tests.App.Bookshelf
         public const string Guide = "d7a1c2f0-0001", Notes = "d7a1c2f0-0002", Old = "d7a1c2f0-0003", Clip = "d7a1c2f0-0005";
         private static readonly string[] SeedFiles = { "Guide", "Notes", "Old", "Atlas", "Clip" };
 
-        private static readonly FieldInfo SyncTask = typeof(DataSyncService).GetField("_syncTask", BindingFlags.NonPublic | BindingFlags.Instance);
-        private static readonly FieldInfo ShelfSyncs = typeof(DataSyncService).GetField("lstTasks", BindingFlags.NonPublic | BindingFlags.Instance);
         private static readonly FieldInfo SessionField = typeof(SessionManager).GetField("_currentSessionInstance", BindingFlags.NonPublic | BindingFlags.Instance);
         private readonly object _session = SessionField.GetValue(MasterServices.SessionManager);
         private readonly BookShelfResponse _bookShelf = DownloadAll.Instance.bookShelf;
@@ -58,6 +56,9 @@ namespace DocDrive.Tests.App.Bookshelf
                 Form.Show();
             }
             ViewerSession.PumpUntil(() => Tabs.TabPages.Count > 0);
+            // The sync the load started ends before the test acts, as the viewer waits for its shelf's sync before a mark is
+            // added: the sync replaces the shelf's marks with the server's, dropping a mark added while it runs.
+            WebSession.WaitForSyncs();
         }
 
         public TabControl Tabs => Field<TabControl>("tabControl");
@@ -174,9 +175,8 @@ namespace DocDrive.Tests.App.Bookshelf
         {
             Form.Close();
             // The syncs the bookshelf's loads started (the closing's reload too) end before signing out (they would end
-            // with the key refused), with messages pumped: a sync reports to the bookshelf's thread.
-            ViewerSession.PumpUntil(() => ((System.Threading.Tasks.Task)SyncTask.GetValue(MasterServices.DataSyncService))?.IsCompleted != false
-                && ((IDictionary<string, System.Threading.Tasks.Task>)ShelfSyncs.GetValue(MasterServices.DataSyncService)).Count == 0, 30000);
+            // with the key refused).
+            WebSession.WaitForSyncs();
             Form.Dispose();
             ViewerSession.Pump();
             DeleteSeedFiles();

@@ -42,6 +42,7 @@ namespace DocDrive.Tests.App.Core
                 ui.Start();
 
                 Assert.True(ui.Join(60000));
+                WebSession.WaitForSyncs();     // the syncs the sign-in's loads started
                 Assert.True(bookshelfShown);
             }
         }

@@ -53,7 +53,7 @@ namespace DocDrive.Tests.App.Viewer
             authKey = WebSession.SignIn("demo", "DEMO-1234-ABCD");
             bookShelf = BookshelfService.LoadBookAndBookShelf(null, r => { }, (u, e) => { }, true).Result;
             DownloadAll.Instance.bookShelf = bookShelf;
-            MasterServices.DataSyncService.WaitSyncComplete();     // the sync the load started
+            WebSession.WaitForSyncs();     // the sync the load started
             DocumentResponse document = bookShelf.docs.First(d => d.name == name);
             document.ShelfId = bookShelf.shelves[0].id.ToString();
             var client = new WebClient();
@@ -178,7 +178,6 @@ namespace DocDrive.Tests.App.Viewer
                     Mark(Notes + "/shape/notes-r", Rect("notes-r")));
                 using (var window = new BookshelfWindow())
                 {
-                    MasterServices.DataSyncService.WaitSyncComplete();     // the sync the bookshelf's load started (nothing downloaded yet)
                     window.Select(ShelfA);
 
                     // Guide, then Notes, downloaded from their covers: each opens with its marks; Notes' leave Guide's

@@ -133,7 +133,7 @@ namespace DocDrive.Tests.App.Web
                 restarted.InitSession();
                 MasterServices.AccountManager.ForceLogin(restarted.CurrentSession.AuthKey);
                 BookShelfResponse shelf = BookshelfService.LoadBookAndBookShelf(null, r => { }, (u, e) => { }, true).Result;
-                MasterServices.DataSyncService.WaitSyncComplete();     // the sync the load started
+                WebSession.WaitForSyncs();     // the sync the load started
 
                 Assert.Equal(authKey, restarted.CurrentSession.AuthKey);
                 Assert.Contains(shelf.shelves, s => s.title == "Shared Shelf A");

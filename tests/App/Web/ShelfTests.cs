@@ -42,7 +42,7 @@ namespace DocDrive.Tests.App.Web
                 WebSession.SignIn("demo", "DEMO-1234-ABCD");
 
                 BookShelfResponse shelf = BookshelfService.LoadBookAndBookShelf(null, r => { }, (u, e) => { }, true).Result;
-                MasterServices.DataSyncService.WaitSyncComplete();     // the sync the load started
+                WebSession.WaitForSyncs();     // the sync the load started
 
                 Assert.Equal(new[] { "Shared Shelf A", "Shared Shelf B", "My picks" }, shelf.shelves.Select(s => s.title));
                 Assert.Equal(new object[] { "d7a1c2f0-0001", "d7a1c2f0-0002", "d7a1c2f0-0005" }, shelf.shelves[0].docs.Select(d => d.ToString()));
@@ -86,7 +86,7 @@ namespace DocDrive.Tests.App.Web
                 {
                     WebSession.SignIn("demo", "DEMO-1234-ABCD");
                     BookshelfService.LoadBookAndBookShelf(null, r => { }, (u, e) => { }, true).Wait();
-                    MasterServices.DataSyncService.WaitSyncComplete();     // the sync the load started
+                    WebSession.WaitForSyncs();     // the sync the load started
 
                     BookshelfService.VerifyExpiredDocument(null, "2", "d7a1c2f0-0003", false, true);
                     Assert.Equal(DOCSTATUS.EXPIRED, MasterServices.BookshelfManager.IsExpiredDocument("d7a1c2f0-0003"));
