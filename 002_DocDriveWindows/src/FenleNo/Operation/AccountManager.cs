@@ -318,6 +318,14 @@ namespace DocDrive_Windows.Operation
 
         public void UpdateAccountStatus(ACCOUNT_STATUS status)
         {
+            // A message box is made on the UI thread that shows it: made on a request's thread (no context given),
+            // Mono measured its text there beside the UI thread's own drawing, and the heap broke.
+            Form ui = Application.OpenForms.Count > 0 ? Application.OpenForms[Application.OpenForms.Count - 1] : null;
+            if (status != ACCOUNT_STATUS.AUTHED && status != ACCOUNT_STATUS.GUEST && ui != null && ui.IsHandleCreated && ui.InvokeRequired)
+            {
+                ui.Invoke((Action)(() => UpdateAccountStatus(status)));
+                return;
+            }
             Console.WriteLine( "UpdateAccountStatus"+status.ToString());
             this.STATUS = status;
             frmConfirmYesNo conformDialog = null;
