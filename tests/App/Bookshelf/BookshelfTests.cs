@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using DocDrive.Tests.App.Viewer;
 using DocDrive.Tests.App.Web;
 using DocDrive_Windows;
+using DocDrive_Windows.CustomControl;
 using DocDrive_Windows.Database;
 using DocDrive_Windows.DocConfig;
 using DocDrive_Windows.Factory;
@@ -90,6 +91,28 @@ namespace DocDrive.Tests.App.Bookshelf
                 var guide = (GroupCovers)window.Items.Single(i => i.getDocumentResponseID == Guide);
 
                 Assert.Equal(ImageUtil.Decrypt(CommonConst.BOOK_DIR_THUMB + "guide", Guide).Size, guide.ImageCusor.Size);
+            }
+        }
+
+        /// <summary>
+        /// The download thread's update of a cover made and registered by the window but not yet shown (no
+        /// handle yet) runs on the window's thread: a cover laid out beside the window's own drawing breaks the heap.
+        /// </summary>
+        [Fact]
+        public void ADownloadUpdatesANewCoverOnTheWindowsThread()
+        {
+            using (new StandIn())
+            using (var window = new BookshelfWindow())
+            {
+                var cover = (GroupBookShelfBase)typeof(frmBookShelfUI).GetMethod("CreateItem", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .Invoke(window.Form, new object[] { window.Doc(Guide), ModeDisplay.Covers });
+                System.Threading.Thread ranOn = null;
+                System.Threading.Tasks.Task.Run(() => cover.InvokeSetValue(() => ranOn = System.Threading.Thread.CurrentThread)).Wait();
+                ViewerSession.PumpUntil(() => ranOn != null);
+                cover.unregister();
+                cover.Dispose();
+
+                Assert.Same(System.Threading.Thread.CurrentThread, ranOn);
             }
         }
 

@@ -217,9 +217,12 @@ namespace DocDrive_Windows.CustomControl
         {
             try
             {
-                if (this.InvokeRequired)
+                // Mono answers InvokeRequired from the thread that made the handle, so an item whose handle is
+                // not made yet (or still being made) says false on any thread: the window it is made for answers.
+                Control window = (Control)(_parentView ?? _parent) ?? this;
+                if (this.InvokeRequired || window.InvokeRequired)
                 {
-                    this.BeginInvoke(action);
+                    window.BeginInvoke(action);
                 }
                 else
                 {
