@@ -5,6 +5,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net.Sockets;
+using System.Runtime.InteropServices;
 using System.Threading;
 
 namespace DocDrive.Tests.App.Core
@@ -19,6 +20,13 @@ namespace DocDrive.Tests.App.Core
         private readonly List<Process> _processes = new List<Process>();
         private readonly string _folder;
         private readonly bool _ownHome;
+        // The desktop's own client of the X server: a desktop always has one (its window manager), so the server
+        // does not reset when the program's last window goes, as Xvfb does when its last client leaves; a client
+        // that connects meanwhile, such as the program a log-out restarts, cannot open the display.
+        private readonly IntPtr _desktop = XOpenDisplay(IntPtr.Zero);
+
+        [DllImport("libX11.so.6")] private static extern IntPtr XOpenDisplay(IntPtr name);
+        [DllImport("libX11.so.6")] private static extern int XCloseDisplay(IntPtr display);
 
         public string Home { get; } = Path.Combine(Path.GetTempPath(), "docdrive-core-" + Guid.NewGuid().ToString("N"));
 
@@ -120,6 +128,8 @@ namespace DocDrive.Tests.App.Core
                 process.WaitForExit();
             }
             try { Directory.Delete(Home, true); } catch (IOException) { }
+            if (_desktop != IntPtr.Zero)
+                XCloseDisplay(_desktop);
         }
     }
 }
