@@ -69,9 +69,11 @@ namespace DocDrive.Tests.App.Core
                     Xdotool("mousemove --window " + Shown("^Login.key$", before) + " 200 10 click 1 sleep 0.5 type --delay 50 DEMO1234ABCD");
                     Click(Shown("^Log.in$", before));
                 }
-                Assert.True(ProgramProcess.WaitFor(() => Shown("^Guide$", before) != null && Shown("^Loading", before) == null));
+                // the bookshelf window itself is shown too (a search a moment later found none at times)
+                string shelf = null;
+                Assert.True(ProgramProcess.WaitFor(() => (shelf = Shown("^Bookshelf$", before)) != null && Shown("^Guide$", before) != null && Shown("^Loading", before) == null));
                 // the settings button, at the right end of the bookshelf's tool bar
-                Xdotool("mousemove --window " + Shown("^Bookshelf$", before) + " 1063 34 click 1");
+                Xdotool("mousemove --window " + shelf + " 1063 34 click 1");
                 Assert.True(ProgramProcess.WaitFor(() => Shown("^Log.out$", before) != null));
                 Click(Shown("^Log.out$", before));
                 Assert.True(ProgramProcess.WaitFor(() => Shown("^OK$", before) != null));
@@ -96,9 +98,10 @@ namespace DocDrive.Tests.App.Core
                 var process = program.Start();
                 Assert.True(ProgramProcess.WaitFor(() => Shown("^Guest.access$", before) != null));
                 Click(Shown("^Guest.access$", before));
-                Assert.True(ProgramProcess.WaitFor(() => File.Exists(Path.Combine(data, "Guide.pdf")) && Shown("^Guide$", before) != null && Shown("^Loading", before) == null));
+                string shelf = null;
+                Assert.True(ProgramProcess.WaitFor(() => File.Exists(Path.Combine(data, "Guide.pdf")) && (shelf = Shown("^Bookshelf$", before)) != null && Shown("^Guide$", before) != null && Shown("^Loading", before) == null));
 
-                CloseWindow(Shown("^Bookshelf$", before));
+                CloseWindow(shelf);
                 Assert.True(ProgramProcess.WaitFor(() =>
                 {
                     string ok = Shown("^OK$", before);
