@@ -162,15 +162,13 @@ namespace DocDrive.Tests.App.Core
             return output;
         }
 
-        [DllImport("libX11.so.6")] private static extern IntPtr XOpenDisplay(IntPtr name);
         [DllImport("libX11.so.6")] private static extern IntPtr XInternAtom(IntPtr display, string name, bool onlyIfExists);
         [DllImport("libX11.so.6")] private static extern int XSendEvent(IntPtr display, IntPtr window, bool propagate, IntPtr mask, long[] xevent);
-        [DllImport("libX11.so.6")] private static extern int XCloseDisplay(IntPtr display);
 
         /// <summary>What a window manager sends when the user closes a window: WM_DELETE_WINDOW.</summary>
         private static void CloseWindow(string window)
         {
-            IntPtr display = XOpenDisplay(IntPtr.Zero);
+            IntPtr display = ProgramProcess.XOpenDisplay(IntPtr.Zero);
             // XClientMessageEvent: type, serial, send_event, display, window, message_type, format, data.
             var xevent = new long[24];
             xevent[0] = 33;
@@ -180,7 +178,7 @@ namespace DocDrive.Tests.App.Core
             xevent[6] = 32;
             xevent[7] = (long)XInternAtom(display, "WM_DELETE_WINDOW", false);
             XSendEvent(display, new IntPtr(xevent[4]), false, IntPtr.Zero, xevent);
-            XCloseDisplay(display);
+            ProgramProcess.XCloseDisplay(display);
         }
     }
 }

@@ -25,8 +25,8 @@ namespace DocDrive.Tests.App.Core
         // that connects meanwhile, such as the program a log-out restarts, cannot open the display.
         private readonly IntPtr _desktop = XOpenDisplay(IntPtr.Zero);
 
-        [DllImport("libX11.so.6")] private static extern IntPtr XOpenDisplay(IntPtr name);
-        [DllImport("libX11.so.6")] private static extern int XCloseDisplay(IntPtr display);
+        [DllImport("libX11.so.6")] internal static extern IntPtr XOpenDisplay(IntPtr name);
+        [DllImport("libX11.so.6")] internal static extern int XCloseDisplay(IntPtr display);
 
         public string Home { get; } = Path.Combine(Path.GetTempPath(), "docdrive-core-" + Guid.NewGuid().ToString("N"));
 
