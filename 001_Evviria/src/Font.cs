@@ -24,6 +24,8 @@ namespace Evviria
                 return false;
             }
             int ret = Module1.FSCRT_Font_Release(font);
+            if (ret == 0)
+                m_pFontData = 0;
             Module1.Util_SetErrorCodeFromGSDK(ret);
             return ret == 0;
         }
