@@ -3327,8 +3327,9 @@ internal unsafe partial class Module1
     internal static unsafe std.locale* AssignLocale(std.locale* a, std.locale* _Right)
     {
         long t = *(long*)_Right;
+        AddRefLocaleFacet((std.locale.facet*)t);
+        ReleaseLocaleFacet((std.locale.facet*)*(long*)a);
         *(long*)a = t;
-        ReleaseLocaleFacet((std.locale.facet*)t);
         return a;
     }
 
