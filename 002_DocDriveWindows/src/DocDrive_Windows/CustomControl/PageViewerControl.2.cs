@@ -170,7 +170,7 @@ namespace DocDrive_Windows.CustomControl
             this.mnuSelect.Name = "mnuSelect";
             this.mnuSelect.Size = new System.Drawing.Size(154, 22);
             this.mnuSelect.Text = "選択ツール";
-            this.mnuSelect.DropDownItemClicked += new System.Windows.Forms.ToolStripItemClickedEventHandler(this.ToolStripMenuItemSelectTool_DropDownItemClicked);
+            this.mnuSelect.Click += new System.EventHandler(this.mnuSelect_Click);
             // 
             // mnuHandTool
             // 
@@ -179,7 +179,7 @@ namespace DocDrive_Windows.CustomControl
             this.mnuHandTool.Name = "mnuHandTool";
             this.mnuHandTool.Size = new System.Drawing.Size(154, 22);
             this.mnuHandTool.Text = "ハンドツール";
-            this.mnuHandTool.DropDownItemClicked += new System.Windows.Forms.ToolStripItemClickedEventHandler(this.ToolStripMenuItemSelectTool_DropDownItemClicked);
+            this.mnuHandTool.Click += new System.EventHandler(this.mnuHandTool_Click);
             // 
             // mnuSeparator5
             // 
