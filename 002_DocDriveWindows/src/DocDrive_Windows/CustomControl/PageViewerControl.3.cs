@@ -176,7 +176,7 @@ namespace DocDrive_Windows.CustomControl
             string filePDFFTMP = CommonConst.BOOK_DIR + "fdf" + _documentResponse.file;
             int lastPageOpend = 0;
             var doc = DataContextService.SafeCall(() => DBHelper.GetCurrentContext().DbDocs.ToList().FirstOrDefault(a => a.Key.Equals(_documentResponse.key)));
-            if (_enableEvviria == ApplicationType.FDF && listFdfInDB.Count > 0 && listFdfInDB[0].@string != null)
+            if (_enableEvviria == ApplicationType.FDF && listFdfInDB.Count > 0 && listFdfInDB.Last().@string != null)
             {
                 ImportMarker();
                 byte[] bytes = Convert.FromBase64String(listFdfInDB.Last().@string);
@@ -258,7 +258,7 @@ namespace DocDrive_Windows.CustomControl
                     for(int j = 0; j< _annCount; j++)
                     {
                         Highlight hlt = (Highlight)_tmpPage.GetAnnot(anns, j);
-                        if (hlt == null || hlt.GetContents() == null ) break;
+                        if (hlt == null || hlt.GetContents() == null ) continue;
                         ValMarker valMarker = new ValMarker();
                         string[] props = hlt.GetContents().Split(':');
                         if (props.Count() > 2)
@@ -377,6 +377,8 @@ namespace DocDrive_Windows.CustomControl
         {
             DataContextService.SafeCall(() =>
             {
+                try
+                {
                 var doc = DBHelper.GetCurrentContext().DbDocs.ToList().FirstOrDefault(a => a.Key.Equals(_documentResponse.key));
                 if (doc != null)
                 {
@@ -401,6 +403,9 @@ namespace DocDrive_Windows.CustomControl
                 }
 
                 DBHelper.GetCurrentContext().SaveChanges();
+                }
+                finally
+                {
                 if (pageManager != null)
                 {
                     pageManager.RemoveCacheTextPage(-10, PageMode.None);
@@ -413,6 +418,8 @@ namespace DocDrive_Windows.CustomControl
                 if (_fileStream != null)
                 {
                     FileStreamManager.CloseFileStream((CustomFileStream)_fileStream);
+                    _fileStream = null;
+                }
                 }
             });
             // save information doc đã mở lần cuối

@@ -841,12 +841,12 @@ namespace DocDrive_Windows.Service
 
                     if (annot == null)
                     {
-                        break;
+                        continue;
                     }
 
                     if (annot.GetContents() == null)
                     {
-                        break;
+                        continue;
                     }
 
                     ValMarker valMarker = new ValMarker();
@@ -1007,12 +1007,12 @@ namespace DocDrive_Windows.Service
 
                             if (annot == null)
                             {
-                                break;
+                                continue;
                             }
 
                             if (annot.GetContents() == null)
                             {
-                                break;
+                                continue;
                             }
 
                             string[] str = annot.GetContents().Split(':');
