@@ -73,7 +73,7 @@ namespace DocDrive_Windows.CustomControl
                 }
                 _bookShelfSearchResultForm.Show();
                 _bookShelfSearchResultForm.BringToFront();
-                return false;
+                return true;
             }
 
             return false;
