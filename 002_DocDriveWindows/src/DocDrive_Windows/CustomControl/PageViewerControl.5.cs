@@ -46,7 +46,7 @@ namespace DocDrive_Windows.CustomControl
 
             if (m_bLButtonDown && m_bHandTool)
             {
-                int newHorValue = _mainPanel.HorizontalScroll.Value + e.Location.X - (int)_pLbdown.X;
+                int newHorValue = _mainPanel.HorizontalScroll.Value - e.Location.X + (int)_pLbdown.X;
                 int newVerValue = _mainPanel.VerticalScroll.Value - e.Location.Y + (int)_pLbdown.Y;
                 if (newHorValue < 0)
                     newHorValue = 0;
@@ -65,7 +65,7 @@ namespace DocDrive_Windows.CustomControl
             //if mouse mode is select text and left button is down,get selected text
             if (_bSelecting && e.Button == MouseButtons.Left)
             {
-                if (Math.Abs(_pLbdown.X - (float)e.Location.X) >= 1 && Math.Abs(_pLbdown.Y - (float)e.Location.Y) >= 1)
+                if (Math.Abs(_pLbdown.X - (float)e.Location.X) >= 1 || Math.Abs(_pLbdown.Y - (float)e.Location.Y) >= 1)
                     m_bClick = true;
 
                 if (_bHasChar && _bStartSelect)
