@@ -313,7 +313,7 @@ namespace DocDrive_Windows.CustomControl
             catch (AccessViolationException e)
             {
                 Console.WriteLine(e);
-                return isShowMarkPage(pageNumber);
+                return false;
             }
         }
 
