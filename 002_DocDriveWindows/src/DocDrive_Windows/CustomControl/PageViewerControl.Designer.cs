@@ -112,7 +112,7 @@ namespace DocDrive_Windows.CustomControl
         public string GetPageLabelOfIndex(int pageIndex)
         {
             var page = listPageLabel.FirstOrDefault(d => d.id == pageIndex);
-            if (page == null) return pageIndex.ToString();
+            if (page == null) return (pageIndex + 1).ToString();
             if (page.pageLabel == "") return (pageIndex + 1).ToString();
             else return page.pageLabel;
         }
