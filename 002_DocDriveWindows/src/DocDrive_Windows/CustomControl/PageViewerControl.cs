@@ -345,7 +345,7 @@ namespace DocDrive_Windows.CustomControl {
                         _currPageIndex = value;
                     }
                 } else {
-                    _currPageIndex = _currPageIndex == -1 ? 0 : value;
+                    _currPageIndex = value == -1 ? 0 : value;
                 }
                 try {
                     ShapeUtils.RemoveSelectShape(_mainPanel, _documentResponse);
