@@ -371,6 +371,7 @@ namespace DocDrive_Windows.CustomControl
             Utils.DrawingControl.SuspendDrawing(this);
             if (_maxPageMode != _frmViewer.GetCurrentPageModeByScreen())
             {
+                Utils.DrawingControl.ResumeDrawing(this);
                 return;
             }
             _curPageMode = _currPageIndex < (_pdfDocument.CountPages() - 1) ? _maxPageMode : PageMode.Single;
@@ -628,7 +629,7 @@ namespace DocDrive_Windows.CustomControl
 
                         _imgMarkLeft.Parent = _pbRight;
                         _imgMarkRight.Parent = _pbLeft;
-                        _imgMarkRight.Location = new Point(_pbLeft.Width - _imgMarkRight.Width, _pbLeft.Location.Y);
+                        _imgMarkRight.Location = new Point(_pbLeft.Width - _imgMarkRight.Width, 0);
                         _pbRight.Show();
                     }
                 }
