@@ -236,7 +236,7 @@ namespace DocDrive_Windows.CustomControl.Shape
             }
             else
             {
-                if (basePointF.Y > anotherPointF.Y)
+                if (basePointF.Y < anotherPointF.Y)
                 {
                     return RESIZE_SHAPE.TOPCENTER;
                 }
@@ -320,6 +320,22 @@ namespace DocDrive_Windows.CustomControl.Shape
 
                 case RESIZE_SHAPE.BOTTOMRIGHT:
                     newPointF = new PointF(newPointF.X - widthChange, newPointF.Y - heightChange);
+                    break;
+
+                case RESIZE_SHAPE.LEFT:
+                    newPointF = new PointF(newPointF.X + widthChange, newPointF.Y);
+                    break;
+
+                case RESIZE_SHAPE.RIGHT:
+                    newPointF = new PointF(newPointF.X - widthChange, newPointF.Y);
+                    break;
+
+                case RESIZE_SHAPE.TOPCENTER:
+                    newPointF = new PointF(newPointF.X, newPointF.Y + heightChange);
+                    break;
+
+                case RESIZE_SHAPE.BOTTOMCENTER:
+                    newPointF = new PointF(newPointF.X, newPointF.Y - heightChange);
                     break;
             }
 
