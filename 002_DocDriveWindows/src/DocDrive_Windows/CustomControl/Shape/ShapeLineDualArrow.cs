@@ -47,10 +47,12 @@ namespace DocDrive_Windows.CustomControl.Shape
 
             using (Pen _Pen = ShapeUtils.GetPenOfShape(valShape.color, penWidth, ZoomShape))
             {
-                AdjustableArrowCap myArrow2 = new AdjustableArrowCap(5, 5);
-                _Pen.CustomStartCap = myArrow2;
-                _Pen.CustomEndCap = myArrow2;
-                g.DrawLine(_Pen, pointStart, pointEnd);
+                using (AdjustableArrowCap myArrow2 = new AdjustableArrowCap(5, 5))
+                {
+                    _Pen.CustomStartCap = myArrow2;
+                    _Pen.CustomEndCap = myArrow2;
+                    g.DrawLine(_Pen, pointStart, pointEnd);
+                }
             }
 
         }
