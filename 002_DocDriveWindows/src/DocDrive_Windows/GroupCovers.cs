@@ -131,7 +131,7 @@ namespace DocDrive_Windows
         	}
         	catch(Exception ex)
         	{
-        		System.Console.WriteLine(ex);
+        		DLog.Writer.Error(ex, "");
         	}
         	Enabled = true;
         }
@@ -253,8 +253,8 @@ namespace DocDrive_Windows
                 if (imgThumbnail.MaximumSize.Width != 0 &&
                     imgThumbnail.MaximumSize.Height != 0)
                 {
-                    float imgAttrX = img.Width / imgThumbnail.MaximumSize.Width;
-                    float imgAttrY = img.Height / imgThumbnail.MaximumSize.Height;
+                    float imgAttrX = (float)img.Width / imgThumbnail.MaximumSize.Width;
+                    float imgAttrY = (float)img.Height / imgThumbnail.MaximumSize.Height;
 
                     float resizeFactor = (imgAttrX > imgAttrY) ? imgAttrX : imgAttrY;
                     imgSize = (resizeFactor != 0) ? new Size((int)(img.Width / resizeFactor), (int)(img.Height / resizeFactor)) : new Size(img.Width, img.Height);

@@ -269,7 +269,7 @@ namespace DocDrive_Windows
             }
             catch (Exception ex)
             {
-                Console.WriteLine(ex);
+                DLog.Writer.Error(ex, "");
             }
 
             this.Enabled = true;
