@@ -90,9 +90,24 @@ namespace DocDrive_Windows.Model.Constant
         {
             try
             {
-                var name = (from x in new ManagementObjectSearcher("SELECT Caption FROM Win32_OperatingSystem").Get().Cast<ManagementObject>()
-                            select x.GetPropertyValue("Caption")).FirstOrDefault();
-                return name != null ? name.ToString() : "Unknown";
+                using (var searcher = new ManagementObjectSearcher("SELECT Caption FROM Win32_OperatingSystem"))
+                using (var results = searcher.Get())
+                {
+                    object name = null;
+                    bool first = true;
+                    foreach (ManagementObject x in results)
+                    {
+                        using (x)
+                        {
+                            if (first)
+                            {
+                                name = x.GetPropertyValue("Caption");
+                                first = false;
+                            }
+                        }
+                    }
+                    return name != null ? name.ToString() : "Unknown";
+                }
             }
             catch (Exception)
             {
