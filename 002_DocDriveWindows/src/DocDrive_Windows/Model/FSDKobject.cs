@@ -118,6 +118,7 @@ namespace DocDrive_Windows.Model
             {
                 MessageBox.Show("Initialize the PDF Module failed!");
                 PDFReader_Demo_CSharp.BLLayer.Base.finalizeLibrary();
+                return nRet;
             }
 
             // The app handler is set after the module. If it fails, the module is finalized before
@@ -266,8 +267,7 @@ namespace DocDrive_Windows.Model
 
         /// <summary>
         /// Only the empty string is rejected before the engine is called. Once a handle is obtained
-        /// the method returns true, because the result of loadDocument is not checked here as it is
-        /// in the stream overload.
+        /// the method returns true only when loadDocument succeeds, as in the stream overload.
         /// </summary>
         public bool openPDFFile(String pdfFileName)
         {
@@ -292,7 +292,12 @@ namespace DocDrive_Windows.Model
 
             m_file = file;
             m_document = new PDFReader_Demo_CSharp.BLLayer.PDF.Document();
-            m_document.loadDocument(file, "", 0);
+            int error_code = m_document.loadDocument(file, "", 0);
+            if (m_document.m_document == IntPtr.Zero || error_code != (int)ErrorType.e_errSuccess)
+            {
+                closePDFFile();
+                return false;
+            }
             m_document.loadAllPages();
 
             return true;
@@ -334,6 +339,7 @@ namespace DocDrive_Windows.Model
             if (nRet != 0)
             {
                 SetLastError(nRet);
+                Base.closeFile(file);
                 return false;
             }
             nRet = CRTInterface.VALLARO_ProgressContinue(progress);
@@ -342,15 +348,18 @@ namespace DocDrive_Windows.Model
             if (nRet != 2)
             {
                 SetLastError(nRet);
+                DocInterface.VALLARO_ProgressRelease(progress);
+                Base.closeFile(file);
                 return false;
             }
             nRet = DocInterface.VALLARO_ProgressRelease(progress);
             if (nRet != 0)
             {
                 SetLastError(nRet);
+                Base.closeFile(file);
                 return false;
             }
-            // The file object is closed only after every step has succeeded.
+            // The file object is closed on every path once it has been created.
             Base.closeFile(file);
             return true;
         }
@@ -391,12 +400,14 @@ namespace DocDrive_Windows.Model
             if (nRet != 0)
             {
                 SetLastError(nRet);
+                Base.closeFile(file);
                 return false;
             }
             nRet = DocInterface.VALLARO_LoadFDFDocument(file, ref fdfDoc);
             if (nRet != 0)
             {
                 SetLastError(nRet);
+                Base.closeFile(file);
                 return false;
             }
             // Copies the FDF's annotations into m_document.m_document.
@@ -404,12 +415,15 @@ namespace DocDrive_Windows.Model
             if (nRet != 0)
             {
                 SetLastError(nRet);
+                DocInterface.VALLARO_CloseFDFDocument(fdfDoc);
+                Base.closeFile(file);
                 return false;
             }
             nRet = DocInterface.VALLARO_CloseFDFDocument(fdfDoc);
             if (nRet != 0)
             {
                 SetLastError(nRet);
+                Base.closeFile(file);
                 return false;
             }
             Base.closeFile(file);
@@ -456,6 +470,7 @@ namespace DocDrive_Windows.Model
             if (nRet != 0)
             {
                 SetLastError(nRet);
+                DocInterface.VALLARO_CloseFDFDocument(fdfDoc);
                 return false;
             }
             // The output file object is created only after the export has succeeded, so an export
@@ -464,18 +479,22 @@ namespace DocDrive_Windows.Model
             if (nRet != 0)
             {
                 SetLastError(nRet);
+                DocInterface.VALLARO_CloseFDFDocument(fdfDoc);
                 return false;
             }
             nRet = DocInterface.VALLARO_SaveFDFDocument(fdfDoc, file);
             if (nRet != 0)
             {
                 SetLastError(nRet);
+                DocInterface.VALLARO_CloseFDFDocument(fdfDoc);
+                Base.closeFile(file);
                 return false;
             }
             nRet = DocInterface.VALLARO_CloseFDFDocument(fdfDoc);
             if (nRet != 0)
             {
                 SetLastError(nRet);
+                Base.closeFile(file);
                 return false;
             }
             Base.closeFile(file);
