@@ -102,7 +102,7 @@ namespace DocDrive_Windows.Model.WebResponse
             get { 
                 if (name.Contains("&"))
                 {
-                    return name.Replace("&", "&&");
+                    return RemoveFileExtension(name).Replace("&", "&&");
                 }
                 return RemoveFileExtension(name);
             }
