@@ -25,7 +25,7 @@ namespace DocDrive_Windows.Operation {
             RenderingAnnotType.Add(AnnotType.Square);
 
             if (page.CountAnnots(RenderingAnnotType) > 0) {
-                var annot = (Link)page.GetAnnotAtPos(RenderingAnnotType, point, 10f);
+                var annot = page.GetAnnotAtPos(RenderingAnnotType, point, 10f) as Link;
 
                 if (annot == null) {
                     return null;
