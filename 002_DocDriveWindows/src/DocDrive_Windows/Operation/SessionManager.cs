@@ -33,6 +33,7 @@ namespace DocDrive_Windows.Operation
                     var currentSession = DBHelper.GetCurrentContext().DBSessions.First();
 
                     _currentSessionInstance.AuthKey = currentSession.AuthKey;
+                    _currentSessionInstance.IsQuest = currentSession.IsQuest;
                     _currentSessionInstance.SplashShowed = currentSession.SplashShowed;
                     _currentSessionInstance.KeepKey = currentSession.KeepKey;
                     _currentSessionInstance.LoginID = currentSession.LoginID;
