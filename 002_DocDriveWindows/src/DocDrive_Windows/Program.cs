@@ -49,7 +49,7 @@ namespace DocDrive_Windows
                 Directory.CreateDirectory(dataFolder);
                 Directory.CreateDirectory(dataFolder + "data\\");
                 Directory.CreateDirectory(dataFolder + "data\\thumb");
-                File.Create(dataFolder + "dowload.json");
+                File.Create(dataFolder + "dowload.json").Dispose();
             }
 
             string localDBPath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\torsaro\\DocDriveLocalDB.sdf";
@@ -228,7 +228,7 @@ namespace DocDrive_Windows
             sendLog.app_version = DocConfigValue.getAppVersion();
             sendLog.tenant_name = "";
             sendLog.mode = "";
-            sendLog.stack_trace = e.Exception.Message;
+            sendLog.stack_trace = e.Exception.ToString();
             sendLog.filter_name = "";
             sendLog.document_name = "";
             sendLog.page_label = "";
