@@ -6,8 +6,9 @@ namespace DocDrive_Windows.Service {
     public class DocumentService {
         public static void DownLoadFile(String URL, String storage)  {            
             try {
-                WebClient webClient = new WebClient();
-                webClient.DownloadFile(URL, storage);               
+                using (WebClient webClient = new WebClient()) {
+                    webClient.DownloadFile(URL, storage);
+                }
             } catch (Exception e) {
                 MessageBox.Show(e.ToString());
             }
