@@ -124,6 +124,7 @@ namespace DocDrive_Windows.UI.Main.BookMarkList
 
         private void SearchInBookShelf()
         {
+            foreach (Control control in _currentTab.Controls.Cast<Control>().ToList()) control.Dispose();
             _currentTab.Controls.Clear();
             DrawBookMarkByTabPage(tabControl.SelectedTab, txtSearch.Text);
         }
@@ -529,6 +530,7 @@ namespace DocDrive_Windows.UI.Main.BookMarkList
             {
                 _currentTab = this.tabControl.SelectedTab;
                 _currentTab.BackColor = System.Drawing.Color.White;
+                foreach (Control control in _currentTab.Controls.Cast<Control>().ToList()) control.Dispose();
                 _currentTab.Controls.Clear();
                 _currentTab.Refresh();
                 DrawBookMarkByTabPage(_currentTab, txtSearch.Text);
@@ -598,7 +600,7 @@ namespace DocDrive_Windows.UI.Main.BookMarkList
                     }
                     catch (FormatException ex)
                     {
-                        return lstView;
+                        continue;
                     }
                     if (string.IsNullOrEmpty(title))
                         title = "\t";
