@@ -57,6 +57,7 @@ namespace DocDrive_Windows.UI.Main.Bookshelf
 
         private void frmAddDocToUserShelf_Shown(object sender, EventArgs e)
         {
+            showed = true;
         }
 
         private void frmAddDocToUserShelf_Deactivate(object sender, EventArgs e)
@@ -70,7 +71,10 @@ namespace DocDrive_Windows.UI.Main.Bookshelf
         {
             // FocusedItem is read from the sender, so the text shown is that of the item the user
             // just activated.
-            MessageBox.Show(((ListView)sender).FocusedItem.Text);
+            // The box takes the focus from this dialog; that must not close the dialog under it.
+            showed = false;
+            MessageBox.Show(this, ((ListView)sender).FocusedItem.Text);
+            showed = true;
         }
     }
 }
