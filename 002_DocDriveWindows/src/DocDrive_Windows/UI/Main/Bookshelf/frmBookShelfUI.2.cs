@@ -709,6 +709,7 @@ namespace DocDrive_Windows.UI.Main.Bookshelf
             frmPopup.onItemClick += FrmPopup_onItemClick;
             // ShowDialog blocks this handler until the settings popup closes.
             frmPopup.ShowDialog(this);
+            frmPopup.Dispose();
         }
 
         /// <summary>
