@@ -239,6 +239,7 @@ namespace DocDrive_Windows.UI.Main.Bookshelf
 		public void CreateMenu(DocumentResponse doc)
 		{
 			// The strip is added to components, so it is disposed with the form.
+			if (_bookShelfMenu != null) _bookShelfMenu.Dispose();
 			_bookShelfMenu = new ContextMenuStrip(components);
 			// A downloaded item on a non-custom shelf offers Delete, but only outside guest mode.
 			// A guest with a downloaded item gets no first entry.
