@@ -97,12 +97,14 @@ namespace DocDrive_Windows.UI.Main.Bookshelf
             }), TextResourceUtils.GetResourceByResourceName("Loading"));
             // Modal with this form as owner; the notify form is built only after this returns.
             dialogLoading.ShowDialog(this);
+            dialogLoading.Dispose();
 
             var formNotify = new frmNotify(lstData)
             {
                 Owner = this
             };
             formNotify.ShowDialog();
+            formNotify.Dispose();
         }
         /// <summary>
         /// Loads the next page of covers when the scroll reaches the bottom, or the page before the
@@ -248,6 +250,7 @@ namespace DocDrive_Windows.UI.Main.Bookshelf
                 }), TextResourceUtils.GetResourceByResourceName("Updating"));
                 // Shown without an owner, and it blocks the close until the work above ends.
                 dialogLoading.ShowDialog();
+                dialogLoading.Dispose();
             }
 
             // The close is never cancelled here, whatever the sync result.
@@ -537,6 +540,7 @@ namespace DocDrive_Windows.UI.Main.Bookshelf
             }), TextResourceUtils.GetResourceByResourceName("Loading"));
             // Blocks until the save finishes, so the account check below sees the state after it.
             dialogLoading.ShowDialog();
+            dialogLoading.Dispose();
 
             // When start logout in searching -> Cancel sorting
             if (AccountManager.STATUS != ACCOUNT_STATUS.AUTHED)
@@ -678,17 +682,20 @@ namespace DocDrive_Windows.UI.Main.Bookshelf
                     }
                 }), TextResourceUtils.GetResourceByResourceName("Loading"));
                 dialogLoading.ShowDialog();
+                dialogLoading.Dispose();
 
                 // Can not synchronize
                 if (isOffline)
                 {
                     frmConfirmYesNo sortOffline = new frmConfirmYesNo("", "同期できませんでした。\r\nオンライン時に再度お試しください。", true);
                     sortOffline.ShowDialog();
+                    sortOffline.Dispose();
                 }
 
                 // Runs after both outcomes, whether or not the reset reached the server.
                 RedrawUI();
             }
+            resetForm.Dispose();
         }
 
         #region Event Method Drag & Drop
@@ -703,16 +710,19 @@ namespace DocDrive_Windows.UI.Main.Bookshelf
 
             // mainPanel's location is in tableLayoutPanel1 coordinates, so converting through
             // tableLayoutPanel1 gives the panel's area in screen coordinates; the clip stays until
-            // DragDrop clears it.
+            // the drag ends.
             Cursor.Clip = tableLayoutPanel1.RectangleToScreen(new Rectangle(mainPanel.Location, mainPanel.ClientSize));
 
-            // An alpha of 50 out of 255 gives a light, see-through tint; DragDrop sets the colour
-            // back to transparent.
+            // An alpha of 50 out of 255 gives a light, see-through tint; it is set back to
+            // transparent when the drag ends.
             iBookCover.Root.BackColor = Color.FromArgb(50, 0, 208, 255);
             iBookCover.Root.Refresh();
 
             // DoDragDrop blocks until the drag ends.
             iBookCover.Root.DoDragDrop(new MyWrapper(iBookCover.Root), DragDropEffects.Move);
+
+            iBookCover.Root.BackColor = Color.Transparent;
+            Cursor.Clip = new Rectangle();
         }
 
         /// <summary>
@@ -767,7 +777,7 @@ namespace DocDrive_Windows.UI.Main.Bookshelf
             indexTarget = mainContainer.Controls.IndexOf(controlAtClickedPoint);
 
             // In a gap between items the probe steps left 10 pixels at a time, and after passing
-            // the left edge it resets X to e.X and moves up 10 pixels; for example, from (35, 60)
+            // the left edge it resets X to the cursor's client X and moves up 10 pixels; for example, from (35, 60)
             // it tries (25, 60), (15, 60), (5, 60) and (-5, 60), then Y becomes 50. The loop ends
             // on a hit or when X or Y is no longer positive.
             while (indexTarget == -1 && pointInContainer.X > 0 && controlAtClickedPoint == null && pointInContainer.Y > 0)
@@ -782,7 +792,7 @@ namespace DocDrive_Windows.UI.Main.Bookshelf
 
                 if (pointInContainer.X < 0 && controlAtClickedPoint == null)
                 {
-                    pointInContainer.X = e.X;
+                    pointInContainer.X = mainContainer.PointToClient(new Point(e.X, e.Y)).X;
                     pointInContainer.Y -= 10;
                 }
             }
