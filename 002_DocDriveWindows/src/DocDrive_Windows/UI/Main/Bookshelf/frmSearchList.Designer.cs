@@ -177,7 +177,7 @@ namespace DocDrive_Windows.UI.Main.Bookshelf
 
             if (e.Cancelled && !String.IsNullOrEmpty(_textSearch))
             {
-                CreateSearchSection(Searchtype);
+                return;
             }
 
             SortedDictionary(listdata);
@@ -419,17 +419,27 @@ namespace DocDrive_Windows.UI.Main.Bookshelf
                 Color cTmp = e.SubItem.ForeColor;
                 BufferedGraphics buffer = null;
                 float x = 0;
-                int start = indexOffset > 0 ? search.Substring(indexOffset).ToUpper().IndexOf(target.ToUpper()) + indexOffset : search.ToUpper().IndexOf(target.ToUpper());
+                int start = indexOffset > 0 ? search.Substring(indexOffset).ToUpper().IndexOf(target.ToUpper()) : search.ToUpper().IndexOf(target.ToUpper());
+                if (start != -1 && indexOffset > 0)
+                {
+                    start += indexOffset;
+                }
                 if (start != -1)
                 {
                     buffer = DocDrive_Windows.Utils.DrawingControl.AllocateBuffer(e.Graphics, e.Bounds);
                     if (e.Item.Selected && this.listView.ContainsFocus)
                     {
-                        buffer.Graphics.FillRectangle(new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(51, 153, 255)), e.SubItem.Bounds);
+                        using (System.Drawing.SolidBrush backBrush = new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(51, 153, 255)))
+                        {
+                            buffer.Graphics.FillRectangle(backBrush, e.SubItem.Bounds);
+                        }
                     }
                     else
                     {
-                        buffer.Graphics.FillRectangle(new System.Drawing.SolidBrush(e.SubItem.BackColor), e.SubItem.Bounds);
+                        using (System.Drawing.SolidBrush backBrush = new System.Drawing.SolidBrush(e.SubItem.BackColor))
+                        {
+                            buffer.Graphics.FillRectangle(backBrush, e.SubItem.Bounds);
+                        }
                     }
 
                     string[] strs = { search.Substring(0, start), search.Substring(start, target.Length), search.Substring(start + target.Length) };
@@ -460,7 +470,10 @@ namespace DocDrive_Windows.UI.Main.Bookshelf
                             drawText = s.Substring(0, lenght - 3 < 0 ? 0 : lenght - 3) + (lenght - 3 > 0 ? "..." : "...".Substring(0, lenght));
 
                         }
-                        buffer.Graphics.DrawString(drawText, fTmp, new System.Drawing.SolidBrush(cTmp), new RectangleF(e.Bounds.X + x, e.Bounds.Y + (e.Bounds.Height - size.Height) / 2, tmp, e.Bounds.Height));
+                        using (System.Drawing.SolidBrush textBrush = new System.Drawing.SolidBrush(cTmp))
+                        {
+                            buffer.Graphics.DrawString(drawText, fTmp, textBrush, new RectangleF(e.Bounds.X + x, e.Bounds.Y + (e.Bounds.Height - size.Height) / 2, tmp, e.Bounds.Height));
+                        }
                         if (!drawText.EndsWith(" "))
                         {
                             x += tmp - tabWitdh;
@@ -468,6 +481,7 @@ namespace DocDrive_Windows.UI.Main.Bookshelf
                         else { x += tmp; }
                     }
                     buffer.Render();
+                    buffer.Dispose();
                 }
                 else
                 {
@@ -562,10 +576,6 @@ namespace DocDrive_Windows.UI.Main.Bookshelf
         {
             SearchItem t = null;
             var srts = listdata.Where(a => a.Doc_Key == docKey);
-            if (srts.FirstOrDefault(a => int.Parse(a.Page) == currPage) == null)
-            {
-                currPage--;
-            }
             while (t == null && currPage >= 0)
             {
                 currPage--;
@@ -640,7 +650,14 @@ namespace DocDrive_Windows.UI.Main.Bookshelf
                     if (bookshelfManeger.IsExpiredDocument(doc.key) == DocDrive_Windows.DocConfig.DOCSTATUS.EXPIRED)
                     {
                         bookshelfManeger.RemoveDocumentItemWhenExpired(doc);
-                        SearchAdvanced(_textSearch, query, Searchtype);
+                        if (Searchtype == SearchBackgroundWorker.SearchType.ADVANCED)
+                        {
+                            SearchAdvanced(_textSearch, query, Searchtype);
+                        }
+                        else
+                        {
+                            ReSearch();
+                        }
                         var viewerTemp = (Viewer.frmViewer)DocDrive_Windows.Factory.FormFactory.GetBookViewerForm();
                         if (viewerTemp != null)
                         {

@@ -383,12 +383,16 @@ namespace DocDrive_Windows.UI.Main.Viewer
                     int.TryParse(e.SubItem.Tag.ToString(), out startIndex);
                 }
                 var searchText = e.Item.Tag.ToString();
-                var index = text.Substring(startIndex).ToUpper().IndexOf(searchText.ToUpper()) + startIndex;
+                var index = text.Substring(startIndex).ToUpper().IndexOf(searchText.ToUpper());
                 if (index != -1)
                 {
+                    index += startIndex;
                     BufferedGraphics grafx = DrawingControl.AllocateBuffer(e.Graphics, e.SubItem.Bounds);
                     // Draw the background.
-                    grafx.Graphics.FillRectangle(new SolidBrush(e.SubItem.BackColor), e.SubItem.Bounds);
+                    using (SolidBrush backBrush = new SolidBrush(e.SubItem.BackColor))
+                    {
+                        grafx.Graphics.FillRectangle(backBrush, e.SubItem.Bounds);
+                    }
                     string[] arrtext = new string[3];
                     arrtext[0] = text.Substring(0, index);
                     arrtext[1] = text.Substring(index, searchText.Length); ;
@@ -421,7 +425,10 @@ namespace DocDrive_Windows.UI.Main.Viewer
                             }
                             tempToMeasure = tempToMeasure.Substring(0, length - 1) + "...";
                         }
-                        grafx.Graphics.DrawString(tempToMeasure, fnt, new SolidBrush(fntColor), new RectangleF(e.Bounds.X + start, e.Bounds.Y + (e.Bounds.Height - size.Height) / 2, f, e.Bounds.Height));
+                        using (SolidBrush textBrush = new SolidBrush(fntColor))
+                        {
+                            grafx.Graphics.DrawString(tempToMeasure, fnt, textBrush, new RectangleF(e.Bounds.X + start, e.Bounds.Y + (e.Bounds.Height - size.Height) / 2, f, e.Bounds.Height));
+                        }
                         if (!tempToMeasure.EndsWith(" "))
                         {
                             start += f - space;
@@ -436,6 +443,7 @@ namespace DocDrive_Windows.UI.Main.Viewer
                     _currentControl.DrawSearchText();
 
                     grafx.Render();
+                    grafx.Dispose();
 
 
                 }
