@@ -253,7 +253,7 @@ namespace DocDrive_Windows.UI.Main.Login
         {
             openFileDialog.FileName="";
             openFileDialog.Filter = "*.pdf|*.pdf";
-            openFileDialog.ShowDialog(this);
+            if (openFileDialog.ShowDialog(this) != DialogResult.OK) return;
 
             frmViewer frmViewer = new frmViewer(openFileDialog.FileName);
             var doc = new DocumentResponse
