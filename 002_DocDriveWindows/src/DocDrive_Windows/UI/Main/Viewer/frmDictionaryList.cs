@@ -557,7 +557,6 @@ namespace DocDrive_Windows.UI.Main.Viewer
         public int GetPreviousPageSearch(int currPage, string docKey)
         {
             SearchItem data = null;
-            if (listdata.FirstOrDefault(a => int.Parse(a.Page) == currPage) == null) currPage--;
             while (data == null && currPage >= 0)
             {
                 currPage--;
@@ -589,6 +588,7 @@ namespace DocDrive_Windows.UI.Main.Viewer
         private void dictionaryList_CellPainting(object sender, DataGridViewCellPaintingEventArgs e)
         {
             DataGridView dgv = (DataGridView)sender;
+            if (e.RowIndex < 0) return;
             if (e.ColumnIndex == 0 && (string)dgv[e.ColumnIndex + 1, e.RowIndex].Value == "")
             {
                 Rectangle rect = e.CellBounds;
@@ -596,13 +596,15 @@ namespace DocDrive_Windows.UI.Main.Viewer
                 cell.Value = "";
                 DataGridViewCell cell2 = dgv[e.ColumnIndex + 2, e.RowIndex];
                 cell2.Value = "";
-                DataGridViewCell cell3 = dgv[e.ColumnIndex + 2, e.RowIndex];
+                DataGridViewCell cell3 = dgv[e.ColumnIndex + 3, e.RowIndex];
                 cell3.Value = "";
-                rect.Width = rect.Width + (cell.Size.Width + cell2.Size.Width + cell3.Size.Width);
+                rect.Width = rect.Width + (cell.Size.Width + cell2.Size.Width + (cell3.Visible ? cell3.Size.Width : 0));
                 rect.X = rect.X -1;
                 rect.Y = rect.Y -1;
-                e.Graphics.FillRectangle(new SolidBrush(e.CellStyle.BackColor), rect);
-                e.Graphics.DrawRectangle(new Pen(dgv.GridColor),rect);
+                using (SolidBrush backBrush = new SolidBrush(e.CellStyle.BackColor))
+                    e.Graphics.FillRectangle(backBrush, rect);
+                using (Pen gridPen = new Pen(dgv.GridColor))
+                    e.Graphics.DrawRectangle(gridPen, rect);
                 TextRenderer.DrawText(e.Graphics, e.FormattedValue.ToString(), e.CellStyle.Font,
                 rect, e.CellStyle.ForeColor, TextFormatFlags.VerticalCenter);
                 e.Handled = true;
@@ -628,7 +630,7 @@ namespace DocDrive_Windows.UI.Main.Viewer
             try
             {
                 DataGridView dgv = (DataGridView)sender;
-                if((string)dgv[0, e.RowIndex].Value == "")
+                if((string)dgv[1, e.RowIndex].Value == "")
                 {
                     return;
                 }

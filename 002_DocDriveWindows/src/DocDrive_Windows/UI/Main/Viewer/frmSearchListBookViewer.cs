@@ -528,11 +528,6 @@ namespace DocDrive_Windows.UI.Main.Viewer
         public int GetPreviousPageSearch(int currPage, string docKey)
         {
             SearchItem result = null;
-            if (listdata.FirstOrDefault(a => int.Parse(a.Page) == currPage) == null)
-            {
-                currPage--;
-            }
-
             while (result == null && currPage >= 0)
             {
                 currPage--;
