@@ -673,6 +673,7 @@ namespace DocDrive_Windows.UI.Main.Bookshelf
                             {
                                 var confirm = new DocDrive_Windows.CustomControl.frmConfirmYesNo("", "対象コンテンツをダウンロード中です。", true);
                                 confirm.ShowDialog();
+                                confirm.Dispose();
                                 return;
                             }
                         case (DocConfig.DownloaderState.Ended):

@@ -151,8 +151,6 @@ namespace DocDrive_Windows.UI.Main.Viewer
         public int GetPreviousPageSearch(int currPage, string docKey)
         {
             SearchItem it = null;
-            if (listdata.FirstOrDefault(a => int.Parse(a.Page) == currPage) == null)
-                currPage--;
             while (it == null && currPage >= 0)
             {
                 currPage--;
@@ -246,7 +244,7 @@ namespace DocDrive_Windows.UI.Main.Viewer
                 DocumentResponse docInfo = DownloadAll.Instance.bookShelf.docs.FirstOrDefault(n => n.key == docKey);
 
                 //check doc download complete
-                if (doc == null || (doc.State != DownloaderState.Building || doc.State != DownloaderState.Working || doc.State != DownloaderState.Ended))
+                if (doc == null || (doc.State != DownloaderState.Building && doc.State != DownloaderState.Working && doc.State != DownloaderState.Ended))
                 {
                     // Builds the download URL from the server address, the book download path and
                     // a "?file=" query holding the file name, starts the byte-count download for
@@ -297,6 +295,7 @@ namespace DocDrive_Windows.UI.Main.Viewer
                         this.SendToBack();
                         confirmDialog.BringToFront();
                         confirmDialog.ShowDialog();
+                        confirmDialog.Dispose();
                         showed = true;
                         break;
                     case DownloaderState.Prepared:
