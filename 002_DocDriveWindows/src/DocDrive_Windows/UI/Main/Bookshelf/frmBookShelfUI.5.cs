@@ -618,7 +618,11 @@ namespace DocDrive_Windows.UI.Main.Bookshelf
         {
             if (e.KeyData == (Keys.V | Keys.Control))
             {
-                Clipboard.SetText(StringUtils.RemoveUselessSpace(Clipboard.GetText()));
+                string text = StringUtils.RemoveUselessSpace(Clipboard.GetText());
+                if (text.Length > 0)
+                {
+                    Clipboard.SetText(text);
+                }
             }
         }
 

@@ -573,6 +573,11 @@ namespace DocDrive_Windows.UI.Main.Viewer
                     {
                         tabBookList.Controls.Remove(tp);
                         listPageViewerControl.Remove(pageViewerControl);
+                        splitCover.Panel2.Controls.Clear();
+                        splitCover.Panel2.Controls.Add(_viewerControl);
+                        _currentTab = tabBookList.SelectedTab;
+                        CurrentDocument = _viewerControl.ShowDocument;
+                        lblHeader.Text = _viewerControl.DocumentResponse.displayName;
                     }
                     return;
                 }
@@ -971,7 +976,11 @@ namespace DocDrive_Windows.UI.Main.Viewer
             {
                 if (e.KeyData == (Keys.Control | Keys.V))
                 {
-                    Clipboard.SetText(DocDrive_Windows_Lib.Utils.StringUtils.RemoveUselessSpace(Clipboard.GetText()));
+                    string text = DocDrive_Windows_Lib.Utils.StringUtils.RemoveUselessSpace(Clipboard.GetText());
+                    if (text.Length > 0)
+                    {
+                        Clipboard.SetText(text);
+                    }
                 }
             }
         }
@@ -1076,9 +1085,11 @@ namespace DocDrive_Windows.UI.Main.Viewer
             f.ShowDialog();
             if (f.DialogResult != DialogResult.OK)
             {
+                f.Dispose();
                 return;
             }
             ValShape rect = f.valShape;
+            f.Dispose();
 
             _viewerControl.CreateNewShape(rect);
 
