@@ -50,6 +50,7 @@ namespace DocDrive_Windows.Utils
                 string tagDestination = "";
                 while (childBookMark != null)
                 {
+                    tagDestination = "";
                     if (childBookMark.GetDestination() != null)
                     {
                         tagDestination = childBookMark.GetDestination().PageIndex + "";
