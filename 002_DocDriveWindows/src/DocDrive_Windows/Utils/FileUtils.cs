@@ -87,8 +87,10 @@ namespace DocDrive_Windows.Utils
 
             try
             {
-                StreamReader reader = new StreamReader(filePath);
-                jsonTxt = reader.ReadToEnd();
+                using (StreamReader reader = new StreamReader(filePath))
+                {
+                    jsonTxt = reader.ReadToEnd();
+                }
             }
             catch (Exception e)
             {
