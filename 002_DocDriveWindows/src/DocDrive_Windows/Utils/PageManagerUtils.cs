@@ -305,7 +305,7 @@ namespace DocDrive_Windows.Utils
 
                 if (pageUtils.PageDocument == null)
                 {
-                    pageUtils.PageDocument = documentCache.LoadPage(pageUtils.IndexPage, 0, null);
+                    pageUtils.PageDocument = page;
                 }
 
                 //Cancel Action
