@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
@@ -157,24 +158,28 @@ namespace DocDrive_Windows.Utils.Shape
         public static PointF ConvertStringToPointF(string strPoint)
         {
             var splitListPoints = strPoint.Split(',');
-            var myPointF = new PointF(float.Parse(splitListPoints[0]), float.Parse(splitListPoints[1]));
+            var myPointF = new PointF(float.Parse(splitListPoints[0], CultureInfo.InvariantCulture),
+                float.Parse(splitListPoints[1], CultureInfo.InvariantCulture));
             return myPointF;
         }
 
         public static RectangleF ConvertStringToRectF(string strRect)
         {
             var splitListPoints = strRect.Split(',');
-            var myPointF = new RectangleF(float.Parse(splitListPoints[0]),
-                float.Parse(splitListPoints[1]),
-                float.Parse(splitListPoints[2]),
-                float.Parse(splitListPoints[3])
+            var myPointF = new RectangleF(float.Parse(splitListPoints[0], CultureInfo.InvariantCulture),
+                float.Parse(splitListPoints[1], CultureInfo.InvariantCulture),
+                float.Parse(splitListPoints[2], CultureInfo.InvariantCulture),
+                float.Parse(splitListPoints[3], CultureInfo.InvariantCulture)
             );
             return myPointF;
         }
 
         public static string ConvertRectFtoString(RectangleF rectangleF)
         {
-            var strRectFtoString = rectangleF.X + "," + rectangleF.Y + "," + rectangleF.Width + "," + rectangleF.Height;
+            var strRectFtoString = rectangleF.X.ToString(CultureInfo.InvariantCulture) + "," +
+                                   rectangleF.Y.ToString(CultureInfo.InvariantCulture) + "," +
+                                   rectangleF.Width.ToString(CultureInfo.InvariantCulture) + "," +
+                                   rectangleF.Height.ToString(CultureInfo.InvariantCulture);
             return strRectFtoString;
         }
 
@@ -249,7 +254,8 @@ namespace DocDrive_Windows.Utils.Shape
             var listPonitF = new List<PointF>();
             for (var i = 0; i < splitListPoints.Count(); i += 2)
             {
-                var myPointF = new PointF(float.Parse(splitListPoints[i]), float.Parse(splitListPoints[i + 1]));
+                var myPointF = new PointF(float.Parse(splitListPoints[i], CultureInfo.InvariantCulture),
+                    float.Parse(splitListPoints[i + 1], CultureInfo.InvariantCulture));
                 listPonitF.Add(myPointF);
             }
 
@@ -287,7 +293,8 @@ namespace DocDrive_Windows.Utils.Shape
             var strConvertResult = "";
             for (var i = 0; i < listPointf.Count(); i++)
             {
-                strConvertResult += listPointf[i].X + "," + listPointf[i].Y;
+                strConvertResult += listPointf[i].X.ToString(CultureInfo.InvariantCulture) + "," +
+                                    listPointf[i].Y.ToString(CultureInfo.InvariantCulture);
                 if (!i.Equals(listPointf.Count() - 1)) strConvertResult += ",";
             }
 
@@ -296,7 +303,7 @@ namespace DocDrive_Windows.Utils.Shape
 
         public static string ConvertPointFtoString(PointF pointF)
         {
-            return pointF.X + "," + pointF.Y;
+            return pointF.X.ToString(CultureInfo.InvariantCulture) + "," + pointF.Y.ToString(CultureInfo.InvariantCulture);
         }
 
         public static RectangleF CheckPointOfRectangleF(RectangleF rectangleF)
@@ -337,7 +344,16 @@ namespace DocDrive_Windows.Utils.Shape
                     var format = new StringFormat();
                     format.Alignment = StringAlignment.Center;
                     format.LineAlignment = StringAlignment.Center;
-                    var drawString = Encoding.UTF8.GetString(Convert.FromBase64String(valShape.text));
+                    var drawString = "";
+                    try
+                    {
+                        drawString = Encoding.UTF8.GetString(Convert.FromBase64String(valShape.text));
+                    }
+                    catch (Exception ex)
+                    {
+                        DLog.Writer.Error(ex, "Exception");
+                        drawString = valShape.text;
+                    }
                     g.DrawString(drawString, draw_font, brush, rect, format);
                 }
             }
@@ -591,7 +607,6 @@ namespace DocDrive_Windows.Utils.Shape
 
                     if (c.Parent == null) return;
                     c.Parent.Refresh();
-                    return;
                 }
             }
         }
