@@ -692,11 +692,14 @@ namespace DocDrive_Windows.Utils
                                             ThumbnailUtils.AddBoderToImage((Image)pageThumb.Tag);
                                         }
                                     }
-                                    listView.Invoke((MethodInvoker)(() =>
+                                    if (pageThumb != null && pageThumb.Tag != null)
                                     {
-                                        listView.LargeImageList.Images.Add((Image)pageThumb.Tag);
-                                        listView.LargeImageList.Images.SetKeyName(listView.LargeImageList.Images.Count - 1, Convert.ToString(page));
-                                    }));
+                                        listView.Invoke((MethodInvoker)(() =>
+                                        {
+                                            listView.LargeImageList.Images.Add((Image)pageThumb.Tag);
+                                            listView.LargeImageList.Images.SetKeyName(listView.LargeImageList.Images.Count - 1, Convert.ToString(page));
+                                        }));
+                                    }
                                 }
 
                                 if (listView.LargeImageList != null) _searchItem.ImageIndex = listView.LargeImageList.Images.IndexOfKey(Convert.ToString(page));
@@ -940,6 +943,7 @@ namespace DocDrive_Windows.Utils
                     }
                 }
                 sender.ReportProgress(2, tempList.ToArray());
+                tempList.Clear();
             }
         }
 
@@ -1094,11 +1098,14 @@ namespace DocDrive_Windows.Utils
                                         ThumbnailUtils.AddBoderToImage((Image)pageThumb.Tag);
                                     }
                                 }
-                                listView.Invoke((MethodInvoker)(() =>
+                                if (pageThumb != null && pageThumb.Tag != null)
                                 {
-                                    listView.LargeImageList.Images.Add((Image)pageThumb.Tag);
-                                    listView.LargeImageList.Images.SetKeyName(listView.LargeImageList.Images.Count - 1, Convert.ToString(i));
-                                }));
+                                    listView.Invoke((MethodInvoker)(() =>
+                                    {
+                                        listView.LargeImageList.Images.Add((Image)pageThumb.Tag);
+                                        listView.LargeImageList.Images.SetKeyName(listView.LargeImageList.Images.Count - 1, Convert.ToString(i));
+                                    }));
+                                }
                             }
 
                             if (listView.LargeImageList != null) _searchItem.ImageIndex = listView.LargeImageList.Images.IndexOfKey(Convert.ToString(i));
@@ -1252,7 +1259,7 @@ namespace DocDrive_Windows.Utils
                         _searchItem.Page = Convert.ToString(i);
                         _searchItem.CommentaryText = _text;
 
-                        if (_text_ != null)
+                        if (_text_ != null && listView.LargeImageList != null && !listView.LargeImageList.Images.ContainsKey(Convert.ToString(i)))
                         {
                             var pageThumb = ThumbnailUtils.GetPageThumbnailFromCache(contrl.ShowDocument.file, i);
                             if (pageThumb != null && pageThumb.Tag == null)
@@ -1264,11 +1271,14 @@ namespace DocDrive_Windows.Utils
                                     ThumbnailUtils.AddBoderToImage((Image)pageThumb.Tag);
                                 }
                             }
-                            listView.Invoke((MethodInvoker)(() =>
+                            if (pageThumb != null && pageThumb.Tag != null)
                             {
-                                listView.LargeImageList.Images.Add((Image)pageThumb.Tag);
-                                listView.LargeImageList.Images.SetKeyName(listView.LargeImageList.Images.Count - 1, Convert.ToString(i));
-                            }));
+                                listView.Invoke((MethodInvoker)(() =>
+                                {
+                                    listView.LargeImageList.Images.Add((Image)pageThumb.Tag);
+                                    listView.LargeImageList.Images.SetKeyName(listView.LargeImageList.Images.Count - 1, Convert.ToString(i));
+                                }));
+                            }
                         }
 
                         if (listView.LargeImageList != null) _searchItem.ImageIndex = listView.LargeImageList.Images.IndexOfKey(Convert.ToString(i));
@@ -1278,6 +1288,7 @@ namespace DocDrive_Windows.Utils
                     contrl.pageManager.RemoveCacheTextPage(i);
                 }
                 sender.ReportProgress(2, tempList.ToArray());
+                tempList.Clear();
             }
         }
 
@@ -1347,6 +1358,7 @@ namespace DocDrive_Windows.Utils
                     var evviriaPageText = evviriaPage.LoadTextPage(0);
                     if (evviriaPageText == null)
                     {
+                        evviriaPage.Close();
                         writer.WriteEndObject();
                         continue;
                     }
