@@ -108,11 +108,15 @@ namespace DocDrive_Windows.Utils
                 return ImageUtil.Decrypt(sourcePath, key);
             }
 
+            CustomFileStream customFileStream = null;
+            Document pdfDoc = null;
+            bool loaded = false;
             try
             {
-                CustomFileStream customFileStream = FileStreamManager.GetFileStream(CommonConst.BOOK_DIR + file, FileMode.Open, key);
-                Document pdfDoc = new Document();
-                if (pdfDoc.Load(customFileStream, "", 0))
+                customFileStream = FileStreamManager.GetFileStream(CommonConst.BOOK_DIR + file, FileMode.Open, key);
+                pdfDoc = new Document();
+                loaded = pdfDoc.Load(customFileStream, "", 0);
+                if (loaded)
                 {
                     Page pdfPage = pdfDoc.LoadPage(indexPage, 0, null);
 
@@ -120,8 +124,6 @@ namespace DocDrive_Windows.Utils
                     
                     pdfPage.Close();
 
-                    pdfDoc.Close();
-                    FileStreamManager.CloseFileStream(customFileStream);
                     GC.Collect();
                     byte[] resultBTEncrypt = ImageUtil.ImageToByte2(bmp);
                     ImageUtil.Ecrypt(resultBTEncrypt, sourcePath, key);
@@ -133,6 +135,17 @@ namespace DocDrive_Windows.Utils
             {
                 DLog.Writer.Error(e, typeof(ThumbnailUtils).Name);
                 return null;
+            }
+            finally
+            {
+                if (loaded)
+                {
+                    pdfDoc.Close();
+                }
+                if (customFileStream != null)
+                {
+                    FileStreamManager.CloseFileStream(customFileStream);
+                }
             }
         }
 		
@@ -352,6 +365,7 @@ namespace DocDrive_Windows.Utils
 
         public static System.Drawing.Image GetThumbnailFromPDFNonEncrypted(DocumentResponse doc, int indexPage)
         {
+            FileStream fileStream = null;
             try
             {
                 Image img = (Image)_coverThumnailOfFile[doc.file];
@@ -360,7 +374,7 @@ namespace DocDrive_Windows.Utils
                     return img;
                 }
                 string sourcePath = CommonConst.BOOK_DIR + doc.file;
-                FileStream fileStream = new FileStream(sourcePath, FileMode.Open);
+                fileStream = new FileStream(sourcePath, FileMode.Open);
                 Document pdfDoc = new Document();
                 pdfDoc.Load(fileStream, "", 0);
                
@@ -395,6 +409,13 @@ namespace DocDrive_Windows.Utils
                 DLog.Writer.Error(e, typeof(ThumbnailUtils).Name);
                 return null;
             }
+            finally
+            {
+                if (fileStream != null)
+                {
+                    fileStream.Close();
+                }
+            }
 
         }
 
@@ -403,18 +424,20 @@ namespace DocDrive_Windows.Utils
         {
             try
             {
-                Image img = Image.FromFile(CommonConst.BOOK_DIR + filepath);
-                int imgWidthShow;
-                if (img.Height < img.Width)
+                using (Image img = Image.FromFile(CommonConst.BOOK_DIR + filepath))
                 {
-                    imgWidthShow = ThumbnailUtils.HEIGHT_THUMBNAIL;
-                }
-                else
-                {
-                    imgWidthShow = ThumbnailUtils.WIDTH_THUMBNAIL;
-                }
+                    int imgWidthShow;
+                    if (img.Height < img.Width)
+                    {
+                        imgWidthShow = ThumbnailUtils.HEIGHT_THUMBNAIL;
+                    }
+                    else
+                    {
+                        imgWidthShow = ThumbnailUtils.WIDTH_THUMBNAIL;
+                    }
 
-                return img.GetThumbnailImage(imgWidthShow, (int)((double)(new int[] { img.Width, imgWidthShow }).Min() / (new int[] { img.Width, imgWidthShow }).Max() * img.Height), () => { return false; }, IntPtr.Zero);
+                    return img.GetThumbnailImage(imgWidthShow, (int)((double)imgWidthShow / img.Width * img.Height), () => { return false; }, IntPtr.Zero);
+                }
             }
             catch (Exception e)
             {
@@ -571,7 +594,17 @@ namespace DocDrive_Windows.Utils
             page.RenderPage(pixel, pdfMatrix, RENDER_FLAGS, null);
 
             GCHandle pinnedArray = GCHandle.Alloc(pixel.PixelBuffer, GCHandleType.Pinned);
-            return new Bitmap(newImageWidth, newImageHeight, ((newImageWidth * 32 + 31) / 32) * 4, PixelFormat.Format32bppRgb, pinnedArray.AddrOfPinnedObject());
+            try
+            {
+                using (Bitmap rendered = new Bitmap(newImageWidth, newImageHeight, ((newImageWidth * 32 + 31) / 32) * 4, PixelFormat.Format32bppRgb, pinnedArray.AddrOfPinnedObject()))
+                {
+                    return new Bitmap(rendered);
+                }
+            }
+            finally
+            {
+                pinnedArray.Free();
+            }
         }
 
         public static Bitmap ConvertPageForImageNotChange(Page page, int width, int height)
@@ -590,13 +623,23 @@ namespace DocDrive_Windows.Utils
             page.RenderPage(pixel, pdfMatrix, RENDER_FLAGS, null);
 
             GCHandle pinnedArray = GCHandle.Alloc(pixel.PixelBuffer, GCHandleType.Pinned);
-            return new Bitmap(newImageWidth, newImageHeight, ((newImageWidth * 32 + 31) / 32) * 4, PixelFormat.Format32bppRgb, pinnedArray.AddrOfPinnedObject());
+            try
+            {
+                using (Bitmap rendered = new Bitmap(newImageWidth, newImageHeight, ((newImageWidth * 32 + 31) / 32) * 4, PixelFormat.Format32bppRgb, pinnedArray.AddrOfPinnedObject()))
+                {
+                    return new Bitmap(rendered);
+                }
+            }
+            finally
+            {
+                pinnedArray.Free();
+            }
         }
 
         [MethodImpl(MethodImplOptions.Synchronized)]
         public static  System.Drawing.Bitmap CopyImageAndFreeOringinal(Bitmap image, GCHandle gCHandle,  byte[] pixelBuffers)
         {
-            Bitmap copiedImage = new Bitmap(image.Width, image.Height, PixelFormat.Format32bppRgb);
+            Bitmap copiedImage;
             using (var ms = new System.IO.MemoryStream())
             {
                 image.Save(ms, System.Drawing.Imaging.ImageFormat.Bmp);
@@ -620,10 +663,22 @@ namespace DocDrive_Windows.Utils
                 Stream fileIconMp4 = new MemoryStream();
                 NReco.VideoConverter.FFMpegConverter ffMpeg = new NReco.VideoConverter.FFMpegConverter();
                 CustomFileStream customFileStream = FileStreamManager.GetFileStream(CommonConst.BOOK_DIR + filepath, FileMode.Open, key);
-                string videoFile = customFileStream.CreateVideoFile();
-                ffMpeg.GetVideoThumbnail(videoFile, fileIconMp4, 1f);
-                customFileStream.RemoveVideoFile(videoFile);
-                FileStreamManager.CloseFileStream(customFileStream);
+                try
+                {
+                    string videoFile = customFileStream.CreateVideoFile();
+                    try
+                    {
+                        ffMpeg.GetVideoThumbnail(videoFile, fileIconMp4, 1f);
+                    }
+                    finally
+                    {
+                        customFileStream.RemoveVideoFile(videoFile);
+                    }
+                }
+                finally
+                {
+                    FileStreamManager.CloseFileStream(customFileStream);
+                }
 
                 if (fileIconMp4 != null)
                 {
@@ -639,7 +694,7 @@ namespace DocDrive_Windows.Utils
                         thumb = new Bitmap(ThumbnailUtils.WIDTH_THUMBNAIL, ThumbnailUtils.HEIGHT_THUMBNAIL);
                     }
 
-                    Image thumbNEw = img.GetThumbnailImage(thumb.Width, (int)((double)(new int[] { img.Width, thumb.Width }).Min() / (new int[] { img.Width, thumb.Width }).Max() * img.Height), () => { return false; }, IntPtr.Zero);
+                    Image thumbNEw = img.GetThumbnailImage(thumb.Width, (int)((double)thumb.Width / img.Width * img.Height), () => { return false; }, IntPtr.Zero);
 
                     int centerW = thumb.Width / 2 - thumbNEw.Width / 2;
                     int centerH = thumb.Height / 2 - thumbNEw.Height / 2;
