@@ -91,7 +91,11 @@ namespace DocDrive_Windows.WebAPI
                
                 Model.WebResponse.AccessRespone accessResponse = JParser.toObject<Model.WebResponse.AccessRespone>(response.Content, true);
                 if (accessResponse != null)
+                {
                     ShowErrorMessage(context, accessResponse);
+                    if (accessResponse.code < 900 || accessResponse.code > 902)
+                        onFail(url, accessResponse.message);
+                }
                 else
                     onFail(url, response.ErrorMessage);
 
@@ -322,7 +326,7 @@ namespace DocDrive_Windows.WebAPI
                         if (item.Mark_type == DocConfig.BookMarkType.pagemark.ToString())
                         {
                             element.path = item.File_key + "/" + item.Mark_type + "/" + item.Page_number;
-                            element.value = "{\"msg\":\"" + item.Text + "\", \"pagelabel\":\"" + item.Page_lable + "\"}"; 
+                            element.value = "{\"msg\":\"" + System.Web.HttpUtility.JavaScriptStringEncode(item.Text) + "\", \"pagelabel\":\"" + item.Page_lable + "\"}"; 
                         }
                         else if (item.Mark_type == DocConfig.BookMarkType.marker.ToString() && item != null && item.Key_path != null)
                         {
@@ -370,7 +374,7 @@ namespace DocDrive_Windows.WebAPI
                     JParser.toObject<Model.WebResponse.AccessRespone>(response.Content, true);
                 if (accessResponse != null)
                     ShowErrorMessage(context, accessResponse);
-                else
+                if (accessResponse == null || accessResponse.code < 900 || accessResponse.code > 902)
                 {
                     if (ResponseValue is Model.WebResponse.BookShelfResponse)
                     {
@@ -447,7 +451,7 @@ namespace DocDrive_Windows.WebAPI
                         JParser.toObject<Model.WebResponse.AccessRespone>(response.Content, true);
                     if (accessResponse != null)
                         ShowErrorMessage(context, accessResponse);
-                    else
+                    if (accessResponse == null || accessResponse.code < 900 || accessResponse.code > 902)
                     {
                         if (ResponseValue is Model.WebResponse.BookShelfResponse)
                             ResponseValue =
