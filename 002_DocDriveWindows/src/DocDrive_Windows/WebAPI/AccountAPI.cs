@@ -54,7 +54,7 @@ namespace DocDrive_Windows.WebAPI
             string loginpw = APIManager.GetRequestParameterString("docdrive", DeviceInfoUtils.GetKeychain(LoginKey));
             arr.Add(loginpw);
 
-            DateTime utc_now = DateTime.Now;
+            DateTime utc_now = DateTime.UtcNow;
             utc_now = DateTime.SpecifyKind(utc_now, DateTimeKind.Utc);
             String date_utc_now = APIManager.GetRequestParameterString("client_time", utc_now.ToString("dd-MM-yyyy HH:mm:ss"));
             arr.Add(date_utc_now);
@@ -92,7 +92,7 @@ namespace DocDrive_Windows.WebAPI
             string loginpw = APIManager.GetRequestParameterString("docdrive", DeviceInfoUtils.GetKeychain(LoginKey));
             arr.Add(loginpw);
 
-            DateTime utc_now = DateTime.Now;
+            DateTime utc_now = DateTime.UtcNow;
             utc_now = DateTime.SpecifyKind(utc_now, DateTimeKind.Utc);
             String date_utc_now = APIManager.GetRequestParameterString("client_time", utc_now.ToString("dd-MM-yyyy HH:mm:ss"));
             arr.Add(date_utc_now);
