@@ -35,7 +35,7 @@ namespace DocDrive_Windows.WebAPI
                 List<ShelfInfo> mdShelf = usBookshelf.getMidoukiShelves();
                 if (mdShelf.Count() > 0)
                 {
-                    if (SyncUserShelf(context, mdShelf, false).Result == null)
+                    if (await SyncUserShelf(context, mdShelf, false) == null)
                     {
                         online = false;
                     }
