@@ -286,6 +286,7 @@ namespace DocDrive_Windows
                 }
             }
             catch (InvalidOperationException ex) {
+                _hasThumbnail = false;
                 DLog.Writer.Error(ex, "");
             }
         }

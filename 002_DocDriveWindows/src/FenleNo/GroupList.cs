@@ -203,7 +203,7 @@ namespace DocDrive_Windows
             }
             catch
             {
-
+                this._hasThumbnail = false;
             }
 
         }
