@@ -46,7 +46,7 @@ namespace PDFReader_Demo_CSharp.BLLayer.PDF
         public Page getPage(int index)//잘못설정한 경우 null
         {
             // Before loadAllPages the count is zero, so any non-negative index returns null.
-            if (index >= GetPageCount())
+            if (index < 0 || index >= GetPageCount())
                 return null;
 
             return m_pageList[index];
@@ -76,7 +76,7 @@ namespace PDFReader_Demo_CSharp.BLLayer.PDF
             // visited.
             for (int i = m_nPageCount - 1; i >= 0; i--)
             {
-                if (m_pageList.Count() < i)
+                if (m_pageList.Count() <= i)
                 {
                     break;
                 }
@@ -205,6 +205,11 @@ namespace PDFReader_Demo_CSharp.BLLayer.PDF
 
         protected virtual void Dispose(bool disposing)
         {
+            if (m_document != IntPtr.Zero)
+            {
+                closeDocument();
+                m_document = IntPtr.Zero;
+            }
         }
         #endregion
 
