@@ -22,7 +22,7 @@ namespace Parser
                     retu = JsonConvert.DeserializeObject<T>(jsonString);
                 });
                 t.Start();
-                t.Wait();
+                t.GetAwaiter().GetResult();
                 result = checker;
                 return retu;
             }
@@ -48,7 +48,7 @@ namespace Parser
                     retu = JsonConvert.DeserializeObject<T>(jsonString);
                 });
                 t.Start();
-                t.Wait();
+                t.GetAwaiter().GetResult();
                 return retu;
             }
             catch (Exception ex)
@@ -71,7 +71,7 @@ namespace Parser
                     retu = JsonConvert.DeserializeObject(value, type);
                 });
                 t.Start();
-                t.Wait();
+                t.GetAwaiter().GetResult();
                 return retu;
             }
             catch (Exception e)
