@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using DocDrive.Tests.App.Viewer;
 using DocDrive.Tests.App.Web;
@@ -37,6 +38,10 @@ namespace DocDrive.Tests.App.Bookshelf
                 window.Select(ShelfB);
                 Assert.True(window.DownloadFromMenu(window.Doc(Notes)));
 
+                // Ctrl+V in the search box while the clipboard holds no text
+                Clipboard.Clear();
+                typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(window.Field<Control>("txtSearch"), new object[] { new KeyEventArgs(Keys.Control | Keys.V) });
                 frmSearchList results = window.Search("grapes", "search_normal");
                 Assert.True(window.Field<ToolStripItem>("search_normal").Enabled);
                 Assert.True(ViewerSession.PumpUntil(() => results.listView.Items.Count > 0));

@@ -322,6 +322,8 @@ namespace DocDrive.Tests.App.Bookshelf
             {
                 MasterServices.DataContextService.SafeCall(() =>
                 {
+                    // a marker before it whose text can't be read is left out, and only it
+                    DBHelper.GetCurrentContext().DbAllMarkers.Add(new DbAllMarker { File_key = Guide, File_name = "Guide.pdf", Shelf_id = ShelfA, Mark_type = "marker", Page_number = 0, Page_lable = "1", atstring = "%%%", Deleted = 0, Synced = 0 });
                     DBHelper.GetCurrentContext().DbAllMarkers.Add(new DbAllMarker { File_key = Guide, File_name = "Guide.pdf", Shelf_id = ShelfA, Mark_type = "pagemark", Page_number = 1, Page_lable = "2", Deleted = 0, Synced = 0 });
                     DBHelper.GetCurrentContext().SaveChanges();
                 });

@@ -51,6 +51,10 @@ namespace DocDrive.Tests.App.Fsdk
             Assert.True(fsdk.openPDFFile(saved));
             Assert.Equal(3, fsdk.getDocument().GetPageCount());
             fsdk.CloseDocumentAndFile();
+
+            string junk = Path.Combine(dir, "junk.pdf");
+            File.WriteAllText(junk, "not a pdf");
+            Assert.False(fsdk.openPDFFile(junk));
         }
 
         [Fact]

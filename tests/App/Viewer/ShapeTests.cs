@@ -114,10 +114,13 @@ namespace DocDrive.Tests.App.Viewer
             Assert.Equal(new RectangleF(140, 520, 200, 100), Rect(valShape));
         }
 
-        [Fact]
-        public void Line_DraggedByItsBody_MovesBothEnds()
+        [Theory]
+        [InlineData("", "100,500", "120,510")]
+        [InlineData("de-DE", "100.5,500", "120.5,510")]    // a comma culture: the ends keep their stored form
+        public void Line_DraggedByItsBody_MovesBothEnds(string culture, string start, string movedStart)
         {
-            var valShape = new ValShape { pattern = (int)ShapeType.Line, color = 0, pnt1 = "100,500", pnt2 = "300,400", rect = "100,400,200,100" };
+            Thread.CurrentThread.CurrentCulture = new CultureInfo(culture);
+            var valShape = new ValShape { pattern = (int)ShapeType.Line, color = 0, pnt1 = start, pnt2 = "300,400", rect = "100,400,200,100" };
             var shape = new ShapeLine();
             var panel = new Panel { Size = new Size(800, 1000) };
             shape.Parent = panel;
@@ -139,8 +142,37 @@ namespace DocDrive.Tests.App.Viewer
             Mouse(shape, "OnMouseMove", MouseButtons.Left, new Point(130, 50));
             Mouse(shape, "OnMouseUp", MouseButtons.Left, new Point(130, 50));
 
-            Assert.Equal("120,510", valShape.pnt1);
+            Assert.Equal(movedStart, valShape.pnt1);
             Assert.Equal("320,410", valShape.pnt2);
+            Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
+        }
+
+        [Fact]
+        public void Line_Upright_DraggedAtItsLowerEnd_GrowsDownwards()
+        {
+            var valShape = new ValShape { pattern = (int)ShapeType.Line, color = 0, pnt1 = "100,500", pnt2 = "100,400", rect = "100,400,0,100" };
+            var shape = new ShapeLine();
+            var panel = new Panel { Size = new Size(800, 1000) };
+            shape.Parent = panel;
+            shape.valShape = valShape;
+            shape.MarginLeft = 10;
+            shape.MarginTop = 10;
+            shape.ZoomShape = 1;
+            shape.PointStart = new PointF(100, 292);
+            shape.PointEnd = new PointF(100, 392);
+            shape.InitLine();
+            panel.Controls.Add(shape);
+
+            Select(shape, new Point(10, 60));
+            var lowerEnd = new Point(10, 110);
+            Mouse(shape, "OnMouseMove", MouseButtons.None, lowerEnd);
+            Assert.Equal(Cursors.SizeNS, shape.Cursor);
+            Mouse(shape, "OnMouseDown", MouseButtons.Left, lowerEnd);
+            Mouse(shape, "OnMouseMove", MouseButtons.Left, new Point(10, 118));
+            Mouse(shape, "OnMouseUp", MouseButtons.Left, new Point(10, 118));
+
+            Assert.Equal("100,500", valShape.pnt1);
+            Assert.Equal("100,392", valShape.pnt2);
         }
 
         [Fact]
@@ -194,6 +226,42 @@ namespace DocDrive.Tests.App.Viewer
                 Pump();
                 Assert.Single(Shapes<ShapeRectangle>(viewer));
                 Assert.Single(ShapeUtils.GetListShapeInDB(ShelfId.ToString(), document.key, 0));
+            }
+            finally
+            {
+                viewer.Close();
+                _session.BookShelf.docs.Remove(document);
+            }
+        }
+
+        /// <summary>Of two rectangles, the one behind is moved: one click on the page stores the move too.</summary>
+        [Fact]
+        public void Rectangles_TheOneBehindMoved_IsStoredByTheClickOnThePage()
+        {
+            var document = Document("viewer-shapes", new[] { "Shapes one", "Shapes two" }, false);
+            _session.BookShelf.docs.Add(document);
+            frmViewer viewer = _session.Open(document);
+            try
+            {
+                PageViewerControl pages = viewer.PageViewerControl;
+                ChooseShape(viewer, "btnRect");
+                Pump();
+                ChooseShape(viewer, "btnRect");
+                Pump();
+                ShapeRectangle behind = Shapes<ShapeRectangle>(viewer).Last();
+                var body = new Point(behind.Width / 2, behind.Height / 2);
+                Select(behind, body);
+                Mouse(behind, "OnMouseMove", MouseButtons.None, body);
+                Mouse(behind, "OnMouseDown", MouseButtons.Left, body);
+                Mouse(behind, "OnMouseMove", MouseButtons.Left, new Point(body.X + 40, body.Y + 20));
+                Mouse(behind, "OnMouseUp", MouseButtons.Left, new Point(body.X + 40, body.Y + 20));
+
+                var click = new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0);
+                Call(pages, "_pbRight_MouseDown", Field<PictureBox>(pages, "_pbRight"), click);
+                Call(pages, "_pbRight_MouseUp", Field<PictureBox>(pages, "_pbRight"), click);
+
+                Assert.False(behind.isResize);
+                Assert.Equal(behind.valShape.rect, ShapeUtils.GetListShapeInDB(ShelfId.ToString(), document.key, 0).Single(s => s.key == behind.valShape.key).rect);
             }
             finally
             {

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using DocDrive_Windows.CustomControl;
 using DocDrive_Windows.Model.WebResponse;
@@ -59,10 +60,12 @@ namespace DocDrive.Tests.App.Viewer
             }
         }
 
-        [Fact]
-        public void Search_ListsThePagesHit_AndNextPreviousClearWork()
+        [Theory]
+        [InlineData("A hit here", "Nothing", "1")]
+        [InlineData("Nothing", "A hit here", "2")]      // Previous from 3, which has none, finds the hit just before it
+        public void Search_ListsThePagesHit_AndNextPreviousClearWork(string page1, string page2, string firstHit)
         {
-            DocumentResponse book = Document("viewer-text", new[] { "Cover", "A hit here", "Nothing", "Nothing", "Last hit" }, false);
+            DocumentResponse book = Document("viewer-text", new[] { "Cover", page1, page2, "Nothing", "Last hit" }, false);
             // The page text index, as the downloader builds it for a downloaded document (a guest's index is
             // written under another key than the search reads it with), from the file as the guest session reads it.
             MasterServices.SessionManager.CurrentSession.IsQuest = true;
@@ -71,12 +74,16 @@ namespace DocDrive.Tests.App.Viewer
             try
             {
                 PageViewerControl pages = viewer.PageViewerControl;
+                // Ctrl+V in the search box while the clipboard holds no text
+                Clipboard.Clear();
+                typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(Field<TextBox>(viewer, "txtBoxSearch"), new object[] { new KeyEventArgs(Keys.Control | Keys.V) });
                 // two pages at a time after the cover (0 | 1-2 | 3-4) on this landscape screen
                 viewer.SearchValue = "hit";
                 Call(viewer, "btnSearchText_Click", null, EventArgs.Empty);
                 frmSearchListBookViewer found = pages.FormSearch;
                 Assert.True(PumpUntil(() => found.listView.Items.Count == 2));
-                Assert.Equal(new[] { "1", "4" }, new[] { found.listView.Items[0].SubItems[4].Text, found.listView.Items[1].SubItems[4].Text });
+                Assert.Equal(new[] { firstHit, "4" }, new[] { found.listView.Items[0].SubItems[4].Text, found.listView.Items[1].SubItems[4].Text });
 
                 // a click on the first hit opens its pages with the word marked
                 found.listView.Items[0].Selected = true;

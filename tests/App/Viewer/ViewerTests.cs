@@ -1,15 +1,19 @@
 using System.Drawing;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using DocDrive_Windows.CustomControl;
 using DocDrive_Windows.CustomControl.Shape;
 using DocDrive_Windows.Database;
+using DocDrive_Windows.Model.Constant;
+using DocDrive_Windows.Model.WebResponse;
 using DocDrive_Windows.DocConfig;
 using DocDrive_Windows.Service;
 using DocDrive_Windows.UI.Main.BookMarkList;
 using DocDrive_Windows.UI.Main.Viewer;
 using DocDrive_Windows.Utils.ListView;
 using DocDrive_Windows.WebAPI.WebResponse;
+using DocDrive.Tests.PdfLibrary;
 using Xunit;
 using static DocDrive.Tests.App.Viewer.ViewerSession;
 
@@ -39,11 +43,42 @@ namespace DocDrive.Tests.App.Viewer
                 Assert.Equal(_session.Beta.key, viewer.CurrentDocument.key);
                 Assert.Equal(2, viewer.PageViewerControl.GetPageNumber());
 
+                // a third that can't be opened leaves the two and Beta shown
+                DocumentResponse broken = Document("viewer-broken", new[] { "Broken" }, false);
+                File.WriteAllText(CommonConst.BOOK_DIR + broken.file, "not a pdf");
+                viewer.AddTabToTablist(broken);
+                Pump();
+                Assert.Equal(2, tabs.TabPages.Count);
+                Assert.Equal(_session.Beta.key, viewer.CurrentDocument.key);
+                Assert.Contains(viewer.PageViewerControl, Field<SplitContainer>(viewer, "splitCover").Panel2.Controls.Cast<Control>());
+
                 Rectangle close = tabs.GetCloseButtonRectangle(0);     // the tab not selected
                 Click(tabs, new Point(close.X + 5, close.Y + 5));
 
                 Assert.Equal(1, tabs.TabPages.Count);
                 Assert.EndsWith("@" + _session.Beta.key, tabs.TabPages[0].Name);
+            }
+            finally
+            {
+                viewer.Close();
+            }
+        }
+
+        [Fact]
+        public void Click_OnASquareAnnotation_FollowsNoLink()
+        {
+            DocumentResponse document = Document("viewer-square", new[] { "Square" }, false);
+            TestPdf.Write(CommonConst.BOOK_DIR + document.file, new[] { "Square" }, false, new[] { "<< /Type /Annot /Subtype /Square /Rect [0 0 612 792] >>" });
+            document.size = (int)new FileInfo(CommonConst.BOOK_DIR + document.file).Length;
+            frmViewer viewer = _session.Open(document);
+            try
+            {
+                PageViewerControl pages = viewer.PageViewerControl;
+                int shown = pages.CurrentPageIndex;
+                var click = new MouseEventArgs(MouseButtons.Left, 1, 50, 50, 0);
+                Call(pages, "_pbRight_MouseDown", Field<PictureBox>(pages, "_pbRight"), click);
+                Call(pages, "_pbRight_MouseUp", Field<PictureBox>(pages, "_pbRight"), click);
+                Assert.Equal(shown, pages.CurrentPageIndex);
             }
             finally
             {
@@ -157,6 +192,9 @@ namespace DocDrive.Tests.App.Viewer
                 Call(pages, "mnuBookmark_Click", null, System.EventArgs.Empty);
                 Assert.True(pages.isShowMarkPage(1));
                 Assert.False(pages.isShowMarkPage(0));
+                // Alpha has no page labels: the mark is labelled with the page's number
+                Assert.Equal("2", MasterServices.DataContextService.SafeCall(() =>
+                    DBHelper.GetCurrentContext().DbAllMarkers.ToList().Last(m => m.File_key == _session.Alpha.key)).Page_lable);
 
                 Call(pages, "mnuBookmark_Click", null, System.EventArgs.Empty);
                 Assert.False(pages.isShowMarkPage(1));
