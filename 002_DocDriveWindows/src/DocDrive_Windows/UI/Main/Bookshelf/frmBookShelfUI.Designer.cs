@@ -441,7 +441,7 @@ namespace DocDrive_Windows.UI.Main.Bookshelf
             public List<DocumentResponse> docs;
         }
 
-#if REPEATED_PIECE // repeat of the delegate in frmBookShelfUI.5.cs: left out of the build
+#if REPEATED_PIECE // repeat of the delegate in frmBookShelfUI.ShelfMenusAndGestures.cs: left out of the build
         private delegate void dlgformBringToFront();
 #endif
     }
