@@ -31,7 +31,7 @@ int engine_ready(void);
 /* Copy of path with every '\' turned into '/'; free() it. NULL for NULL. */
 char *engine_path(const char *path);
 
-/* Engine return codes (shared/gaps/evviria.md section 1.2). */
+/* Engine return codes. */
 enum {
 	ENG_OK = 0, ENG_ERR_UNKNOWN = -1, ENG_ERR_HANDLE = -2, ENG_ERR_OOM = -5, ENG_ERR_PASSWORD = -6,
 	ENG_ERR_FORMAT = -7, ENG_ERR_FILE = -8, ENG_ERR_PARAM = -9, ENG_ERR_LICENSE = -10,

@@ -9,7 +9,7 @@ using static DocDrive.Tests.App.Viewer.ViewerSession;
 
 namespace DocDrive.Tests.App.Viewer
 {
-    /// <summary>The viewer's list of marks: search, delete one, delete all (job 10).</summary>
+    /// <summary>The viewer's list of marks: search, delete one, delete all.</summary>
     [Collection("Viewer")]
     public class BookmarkListTests
     {

@@ -22,7 +22,7 @@ using static DocDrive.Tests.App.Viewer.ViewerSession;
 
 namespace DocDrive.Tests.App.Viewer
 {
-    /// <summary>The viewer's dictionary lookup of a selected word (job 7), page marks' memos and markers (job 8).</summary>
+    /// <summary>The viewer's dictionary lookup of a selected word, page marks' memos and markers.</summary>
     [Collection("Viewer")]
     public class MarkerTests
     {

@@ -18,7 +18,7 @@ using static DocDrive.Tests.App.Viewer.ViewerSession;
 namespace DocDrive.Tests.App.Viewer
 {
     /// <summary>
-    /// Shapes over a page (job 9): drawn on a panel as the viewer does (page at 10,10, zoom 1), then
+    /// Shapes over a page: drawn on a panel as the viewer does (page at 10,10, zoom 1), then
     /// driven with the mouse: select, resize, move, freehand strokes; each change lands in valShape.
     /// </summary>
     [Collection("Viewer")]
@@ -199,7 +199,7 @@ namespace DocDrive.Tests.App.Viewer
         }
     
         /// <summary>
-        /// A rectangle from the shape palette, deselected by one click on the page (job 23): stored at once, it stays
+        /// A rectangle from the shape palette, deselected by one click on the page: stored at once, it stays
         /// through the contents button and a page change and back.
         /// </summary>
         [Fact]

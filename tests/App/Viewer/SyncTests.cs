@@ -26,7 +26,7 @@ using static DocDrive.Tests.App.Viewer.ViewerSession;
 
 namespace DocDrive.Tests.App.Viewer
 {
-    /// <summary>The marks of a shelf synchronised with the server stand-in (job 11) when the viewer closes.</summary>
+    /// <summary>The marks of a shelf synchronised with the server stand-in when the viewer closes.</summary>
     [Collection("Viewer")]
     public class SyncTests
     {
@@ -157,7 +157,7 @@ namespace DocDrive.Tests.App.Viewer
         }
 
         /// <summary>
-        /// A second device signed in as demo (job 23), changing nothing first: the marks another device left on the
+        /// A second device signed in as demo, changing nothing first: the marks another device left on the
         /// server come with a download and with the bookshelf's next load; a memo edited on a synced page mark is
         /// sent on closing, and Guide's annotations (FDF) go back with the other device's highlight in them.
         /// </summary>
