@@ -77,7 +77,6 @@ ENGINE_API int FSCRT_BStr_Clear(_FSCRT_BSTR *b)
 
 ENGINE_API int FSCRT_UTF8_FromUTF16LE(_FSCRT_BSTR *b, const uint16_t *w, uint32_t count)
 {
-	fz_context *ctx;
 	char *out, *o;
 	uint32_t i;
 	int r;
@@ -87,7 +86,6 @@ ENGINE_API int FSCRT_UTF8_FromUTF16LE(_FSCRT_BSTR *b, const uint16_t *w, uint32_
 	if (!out)
 		return ENG_ERR_OOM;
 	API_BEGIN;
-	ctx = engine_ctx();
 	for (i = 0, o = out; i < count; i++) {
 		int c = w[i];
 		if (c >= 0xD800 && c < 0xDC00 && i + 1 < count && w[i + 1] >= 0xDC00 && w[i + 1] < 0xE000) {
@@ -96,7 +94,6 @@ ENGINE_API int FSCRT_UTF8_FromUTF16LE(_FSCRT_BSTR *b, const uint16_t *w, uint32_
 		}
 		o += fz_runetochar(o, c);
 	}
-	(void)ctx;
 	r = fs_bstr_set(b, out, o - out);
 	free(out);
 	API_RETURN(r);

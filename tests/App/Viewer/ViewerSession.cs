@@ -67,12 +67,11 @@ namespace DocDrive.Tests.App.Viewer
             string key = name + "-" + Guid.NewGuid().ToString("N").Substring(0, 8);
             string file = key + ".pdf";
             TestPdf.Write(CommonConst.BOOK_DIR + file, pages, outline);
-            var document = new DocumentResponse
+            return new DocumentResponse
             {
                 name = key + ".pdf", key = key, file = file, ext = "pdf", ShelfId = ShelfId.ToString(),
                 size = (int)new FileInfo(CommonConst.BOOK_DIR + file).Length
             };
-            return document;
         }
 
         /// <summary>A new viewer window with the documents open in tabs, as the program opens them.</summary>
