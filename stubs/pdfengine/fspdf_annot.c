@@ -685,7 +685,7 @@ int fs_annot_stamp(struct fs_annot *a)
 	int64_t now = (int64_t)time(NULL);
 	ANNOT_BEGIN(a);
 	MU_TRY({
-		pdf_dict_put_int(c_, a->obj, PDF_NAME(F), 4);
+		pdf_dict_put_int(c_, a->obj, PDF_NAME(F), PDF_ANNOT_IS_PRINT);
 		pdf_dict_put_date(c_, a->obj, PDF_NAME(CreationDate), now);
 		pdf_dict_put_date(c_, a->obj, PDF_NAME(M), now);
 	});

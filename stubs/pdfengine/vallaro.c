@@ -9,7 +9,6 @@
 #include <string.h>
 #include <strings.h>
 
-#define VL_ERR_MODULE (-3) /* module not initialised */
 
 /* A growable byte buffer filled by VALLARO_WriteToStream. */
 typedef struct vl_stream {
@@ -40,7 +39,7 @@ ENGINE_API int VALLARO_CreateMgr(int useDefMgr)
 	if (engine_mgr)
 		rc = 2;
 	else if (!engine_ctx())
-		rc = -1;
+		rc = ENG_ERR_UNKNOWN;
 	else {
 		engine_mgr = 1;
 		rc = ENG_OK;
@@ -313,7 +312,7 @@ ENGINE_API int VALLARO_LoadPDFDocument(engine_file *file, const char *password, 
 	ENGINE_LOCK();
 	*document = NULL;
 	if (!engine_ready())
-		rc = VL_ERR_MODULE;
+		rc = ENG_ERR_MODULE;
 	else if ((rc = engine_doc_open(file, password, document)) == ENG_OK && !(*document)->pdf) {
 		engine_doc_close(*document);
 		*document = NULL;
@@ -701,7 +700,7 @@ ENGINE_API int VALLARO_SavePDFDocument(engine_doc *document, engine_file *file, 
 		return ENG_ERR_PARAM;
 	ENGINE_LOCK();
 	if (!engine_ready())
-		rc = VL_ERR_MODULE;
+		rc = ENG_ERR_MODULE;
 	else if ((*progress = calloc(1, sizeof **progress)) == NULL)
 		rc = ENG_ERR_OOM;
 	else {
@@ -748,7 +747,7 @@ ENGINE_API int VALLARO_LoadForm(engine_doc *document, void **form)
 		return ENG_ERR_PARAM;
 	ENGINE_LOCK();
 	*form = document;
-	rc = engine_ready() ? ENG_OK : VL_ERR_MODULE;
+	rc = engine_ready() ? ENG_OK : ENG_ERR_MODULE;
 	ENGINE_UNLOCK();
 	return rc;
 }
@@ -774,7 +773,7 @@ ENGINE_API int VALLARO_CreateFDFDocument(int fdfType, vl_fdf **fdf)
 	ctx = engine_ctx();
 	*fdf = NULL;
 	if (!engine_ready())
-		rc = VL_ERR_MODULE;
+		rc = ENG_ERR_MODULE;
 	else if ((f = calloc(1, sizeof *f)) == NULL)
 		rc = ENG_ERR_OOM;
 	else {
@@ -900,7 +899,7 @@ ENGINE_API int VALLARO_LoadFDFDocument(engine_file *file, vl_fdf **fdf)
 	ctx = engine_ctx();
 	*fdf = NULL;
 	if (!engine_ready())
-		rc = VL_ERR_MODULE;
+		rc = ENG_ERR_MODULE;
 	else if ((f = calloc(1, sizeof *f)) == NULL)
 		rc = ENG_ERR_OOM;
 	else {
