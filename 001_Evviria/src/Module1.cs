@@ -2128,7 +2128,7 @@ internal unsafe partial class Module1
 
     [System.Diagnostics.DebuggerStepThrough]
     [System.Security.SecuritySafeCritical]
-    internal static unsafe IconProviderSlot* CreateEzSlot(IconProviderSlot* a)
+    internal static unsafe IconProviderSlot* CreateIconProviderSlot(IconProviderSlot* a)
     {
         nint t = (nint)(System.IntPtr)System.Runtime.InteropServices.GCHandle.Alloc(null);
         *(long*)a = (long)t.ToPointer();
@@ -2137,7 +2137,7 @@ internal unsafe partial class Module1
 
     [System.Diagnostics.DebuggerStepThrough]
     [System.Security.SecurityCritical]
-    internal static unsafe void FreeEzSlot(IconProviderSlot* a)
+    internal static unsafe void FreeIconProviderSlot(IconProviderSlot* a)
     {
         nint t = new System.IntPtr(*(long*)a);
         System.Runtime.InteropServices.GCHandle v = (System.Runtime.InteropServices.GCHandle)t;
@@ -2342,7 +2342,7 @@ internal unsafe partial class Module1
         return new Evviria.PDF.JavascriptAction(Util_Transform2String(*(_FSCRT_BSTR*)actionData));
     }
 
-    internal static unsafe Evviria.PDF.NamedAction transformLaunchAction2UWP(_FSPDF_ACTIONDATA_NAMED* actionData)
+    internal static unsafe Evviria.PDF.NamedAction transformNamedAction2UWP(_FSPDF_ACTIONDATA_NAMED* actionData)
     {
         return new Evviria.PDF.NamedAction(Util_Transform2String(*(_FSCRT_BSTR*)actionData));
     }

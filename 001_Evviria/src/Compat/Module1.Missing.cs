@@ -1,6 +1,5 @@
-// Module1 members that Evviria's classes call and Module1.cs does not hold: the last error, the
-// Int64-handle overloads, the string utilities and the annotation getters, written over the engine
-// functions Module1.cs declares, in the style of its setters.
+// Module1's last error, its Int64-handle overloads, the string utilities and conversions, and the
+// annotation getters and setters, over the engine functions Module1.cs declares.
 using System.Collections.Generic;
 
 internal unsafe partial class Module1
@@ -234,7 +233,7 @@ internal unsafe partial class Module1
                 action.actionData = transformJavascriptAction2UWP((_FSPDF_ACTIONDATA_JAVASCRIPT*)actionData->actionData);
                 break;
             case Evviria.PDF.ActionType.Named:
-                action.actionData = transformLaunchAction2UWP((_FSPDF_ACTIONDATA_NAMED*)actionData->actionData);
+                action.actionData = transformNamedAction2UWP((_FSPDF_ACTIONDATA_NAMED*)actionData->actionData);
                 break;
             default:
                 return action;

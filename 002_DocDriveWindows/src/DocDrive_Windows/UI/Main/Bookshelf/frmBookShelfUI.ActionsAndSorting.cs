@@ -263,15 +263,14 @@ namespace DocDrive_Windows.UI.Main.Bookshelf
         /// </summary>
         public void refreshBookShelf(CustomMetroForm context)
         {
-            Thread trf = new Thread(() =>
+            new Thread(() =>
             {
                 // .Result blocks only this worker thread, and the flag is set after the model is
                 // replaced, so a rebuild reads the new data.
                 DownloadAll.Instance.bookShelf = BookshelfManager.RefreshBookShelf(context, true).Result;
 
                 isRefreshUI = true;
-            });
-            trf.Start();
+            }).Start();
         }
 
         /// <summary>

@@ -116,12 +116,12 @@ namespace DocDrive_Windows.UI.Main.Bookshelf
         {
             float percent = 0;
             Rectangle wa = Screen.GetBounds(this);
-            int widthHab = wa.Width - 768;
-            if (widthHab > 0)
+            int excessWidth = wa.Width - 768;
+            if (excessWidth > 0)
             {
                 // Both operands are int, so the division truncates before the result is stored as
                 // a float: 312 / 7 gives 44, not 44.57.
-                percent = widthHab / 7;
+                percent = excessWidth / 7;
             }
             return percent;
 

@@ -556,11 +556,11 @@ namespace DocDrive_Windows.UI.Main.Bookshelf
         public int GetNextPageSearch(int currPage, int totalPage, string docKey)
         {
             SearchItem t = null;
-            var srts = listdata.Where(a => a.Doc_Key == docKey);
+            var docResults = listdata.Where(a => a.Doc_Key == docKey);
             while (t == null && currPage <= totalPage)
             {
                 currPage++;
-                t = srts.FirstOrDefault(a => int.Parse(a.Page) == currPage);
+                t = docResults.FirstOrDefault(a => int.Parse(a.Page) == currPage);
             }
             if (t == null)
             {
@@ -575,11 +575,11 @@ namespace DocDrive_Windows.UI.Main.Bookshelf
         public int GetPreviousPageSearch(int currPage,  string docKey)
         {
             SearchItem t = null;
-            var srts = listdata.Where(a => a.Doc_Key == docKey);
+            var docResults = listdata.Where(a => a.Doc_Key == docKey);
             while (t == null && currPage >= 0)
             {
                 currPage--;
-                t = srts.FirstOrDefault(a => int.Parse(a.Page) == currPage);
+                t = docResults.FirstOrDefault(a => int.Parse(a.Page) == currPage);
             }
             if (t == null)
             {
@@ -681,31 +681,31 @@ namespace DocDrive_Windows.UI.Main.Bookshelf
                         default:
                             return;
                     }
-                    Viewer.frmViewer parr = (Viewer.frmViewer)DocDrive_Windows.Factory.FormFactory.GetBookViewerForm();
-                    parr.SetBookShelfSearchResultForm(this);
-                    parr.ParentView = (frmBookShelfUI)Factory.FormFactory.GetBookShelfForm(null);
-                    parr.BookShelfRes = this.Bookshelf;
+                    Viewer.frmViewer viewer = (Viewer.frmViewer)DocDrive_Windows.Factory.FormFactory.GetBookViewerForm();
+                    viewer.SetBookShelfSearchResultForm(this);
+                    viewer.ParentView = (frmBookShelfUI)Factory.FormFactory.GetBookShelfForm(null);
+                    viewer.BookShelfRes = this.Bookshelf;
 
-                    if (parr.WindowState == FormWindowState.Minimized)
+                    if (viewer.WindowState == FormWindowState.Minimized)
                     {
-                        parr.WindowState = FormWindowState.Maximized;
-                        parr.Activate();
+                        viewer.WindowState = FormWindowState.Maximized;
+                        viewer.Activate();
                     }
                     else
                     {
-                        parr.Owner = this.Owner;
-                        DocDrive_Windows.Utils.FormExtension.SafeShow(parr);
+                        viewer.Owner = this.Owner;
+                        DocDrive_Windows.Utils.FormExtension.SafeShow(viewer);
                     }
 
                     if (System.IO.File.Exists(Model.Constant.CommonConst.BOOK_DIR + doc.file))
                     {
 
-                        parr.AddTabToTablist(doc, null, int.Parse(page), true);
+                        viewer.AddTabToTablist(doc, null, int.Parse(page), true);
 
                     }
 
-                    parr.PageViewerControl.SetAllSearchResults(TextSearch, query, (DocDrive_Windows.Utils.ListView.LazyListView)sender, true);
-                    parr.BringToFront();
+                    viewer.PageViewerControl.SetAllSearchResults(TextSearch, query, (DocDrive_Windows.Utils.ListView.LazyListView)sender, true);
+                    viewer.BringToFront();
                     this.Refresh();
                     Cursor.Current = Cursors.Default;
 

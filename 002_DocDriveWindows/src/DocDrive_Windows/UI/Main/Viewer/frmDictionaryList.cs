@@ -401,7 +401,7 @@ namespace DocDrive_Windows.UI.Main.Viewer
                 group[i] = new List<SearchItem>();
             }
 
-            string[] grportds = { "見出し語", "読み", "見出し語欧文", "同意語", "同意語欧文", "関連語", "解説文中" };
+            string[] groupHeadings = { "見出し語", "読み", "見出し語欧文", "同意語", "同意語欧文", "関連語", "解説文中" };
             foreach (var item in listdt)
             {
                 for (int i = 0; i < langGroup.Count; i++)
@@ -414,8 +414,8 @@ namespace DocDrive_Windows.UI.Main.Viewer
                 }
             }
 
-            var group1 = new List<SearchItem>[grportds.Length];
-            for (int i = 0; i < grportds.Length; i++)
+            var group1 = new List<SearchItem>[groupHeadings.Length];
+            for (int i = 0; i < groupHeadings.Length; i++)
             {
                 group1[i] = new List<SearchItem>();
             }
@@ -424,7 +424,7 @@ namespace DocDrive_Windows.UI.Main.Viewer
                 bool flg = false;
 
                 
-                for (int i = 0; i < grportds.Length; i++)
+                for (int i = 0; i < groupHeadings.Length; i++)
                 {
                     group1[i].Clear();
                 }
@@ -432,9 +432,9 @@ namespace DocDrive_Windows.UI.Main.Viewer
                 foreach (var eitem in item)
                 {
                    
-                    for (int i = 0; i < grportds.Length; i++)
+                    for (int i = 0; i < groupHeadings.Length; i++)
                     {
-                        if (eitem.Group.Header.EndsWith(grportds[i]))
+                        if (eitem.Group.Header.EndsWith(groupHeadings[i]))
                         {
                             group1[i].Add(eitem);
                             flg = true;
