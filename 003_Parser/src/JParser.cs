@@ -15,15 +15,13 @@ namespace Parser
             try
             {
                 T retu = default(T);
-                bool checker = true;
                 Task t = new Task(() =>
                 {
-                    checker = true;
                     retu = JsonConvert.DeserializeObject<T>(jsonString);
                 });
                 t.Start();
                 t.GetAwaiter().GetResult();
-                result = checker;
+                result = true;
                 return retu;
             }
             catch (Exception s)

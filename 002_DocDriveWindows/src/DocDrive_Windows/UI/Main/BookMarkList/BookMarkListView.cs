@@ -9,7 +9,7 @@ namespace DocDrive_Windows.UI.Main.BookMarkList
             get
             {
                 var cp = base.CreateParams;
-                cp.ExStyle = cp.ExStyle | (int)0x02000000; // WS_EX_COMPOSITED 
+                cp.ExStyle = cp.ExStyle | 0x02000000; // WS_EX_COMPOSITED 
                 return cp;
             }
         }

@@ -177,7 +177,7 @@ namespace DocDrive_Windows.UI.Main.Bookshelf
 		private void addDocByKey(List<DocumentResponse> source, List<DocumentResponse>lst, DocumentInfo key)
 		{
 
-			var doc = source.Cast<DocumentResponse>().Where(d => d.key == key.key).FirstOrDefault();
+			var doc = source.Where(d => d.key == key.key).FirstOrDefault();
 				if (doc != null) {
 						doc.source_shelf_id = key.source_shelf_id;
 						// Only a positive id replaces ShelfId. For example, source_shelf_id 12
@@ -350,7 +350,7 @@ namespace DocDrive_Windows.UI.Main.Bookshelf
 			
 			
 			// Finds the target shelf in the catalog by the id stored in the clicked item's Name.
-			var userShelf = DownloadAll.Instance.bookShelf.shelves.Where(x => x.id == int.Parse(((ToolStripMenuItem)sender).Name)).FirstOrDefault();
+			var userShelf = DownloadAll.Instance.bookShelf.shelves.Where(x => x.id == int.Parse(item_Tag.Name)).FirstOrDefault();
 			//check if the key exists in user shelf
 			
 			foreach (var docs in userShelf.docs) {

@@ -428,9 +428,9 @@ namespace DocDrive_Windows.UI.Main.Bookshelf
             // the selection changes and true afterwards, so code reading it during the change sees
             // false.
             int index = (int)((ToolStripMenuItem)sender).Tag;
-            ((TabControl)tabControl).Tag = false;
+            tabControl.Tag = false;
             tabControl.SelectedTab = tabControl.TabPages[index];
-            ((TabControl)tabControl).Tag = true;
+            tabControl.Tag = true;
         }
 
         private delegate void dlgformBringToFront();

@@ -185,7 +185,7 @@ namespace DocDrive_Windows.UI.Main.Bookshelf
 
             listView.Invoke(new System.Windows.Forms.MethodInvoker(() =>
             {
-                listView.Items.AddRange(listdata.Take<SearchItem>((int)(((listdata.Count > 100) ? 100 : listdata.Count))).Cast<SearchItem>().Select(si => ParseToListViewItem(si)).ToArray());
+                listView.Items.AddRange(listdata.Take<SearchItem>(listdata.Count > 100 ? 100 : listdata.Count).Select(si => ParseToListViewItem(si)).ToArray());
 
                 sizeLastCollum(this.listView);
             }));
@@ -549,7 +549,7 @@ namespace DocDrive_Windows.UI.Main.Bookshelf
 
             this.listView.Invoke(new System.Windows.Forms.MethodInvoker(() =>
             {
-                var listViewItems = listdata.Skip(listView.Items.Count).Take((int)(((listdata.Count - listView.Items.Count > 100) ? 100 : listdata.Count - listView.Items.Count))).Cast<SearchItem>().Select(si => ParseToListViewItem(si)).ToArray();
+                var listViewItems = listdata.Skip(listView.Items.Count).Take(listdata.Count - listView.Items.Count > 100 ? 100 : listdata.Count - listView.Items.Count).Select(si => ParseToListViewItem(si)).ToArray();
                 listView.Items.AddRange(listViewItems);
             }));
         }

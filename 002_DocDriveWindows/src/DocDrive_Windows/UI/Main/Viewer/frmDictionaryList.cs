@@ -203,7 +203,7 @@ namespace DocDrive_Windows.UI.Main.Viewer
 
             this.UpdateFoundState();
 
-            listView.Items.AddRange(listdata.Skip(listView.Items.Count).Take(listdata.Count).Cast<SearchItem>().Select(si => this.ParseToListViewItem(si)).ToArray());
+            listView.Items.AddRange(listdata.Skip(listView.Items.Count).Take(listdata.Count).Select(si => this.ParseToListViewItem(si)).ToArray());
 
             listView.Invoke(new MethodInvoker(() =>
             {
@@ -228,7 +228,7 @@ namespace DocDrive_Windows.UI.Main.Viewer
                     dictionaryList.RowCount++;
                     DataGridViewTextBoxCell bCell = new DataGridViewTextBoxCell();
                     DataGridViewCellStyle grpCell = new DataGridViewCellStyle();
-                    grpCell.Font = new Font("MS UI Gothic", (float)12, FontStyle.Bold);
+                    grpCell.Font = new Font("MS UI Gothic", 12f, FontStyle.Bold);
                     grpCell.ForeColor = Color.Orange;
                     dictionaryList.Rows[dictionaryList.RowCount - 1].Cells[0] = bCell;
                     dictionaryList.Rows[dictionaryList.RowCount - 1].Cells[0].Style = grpCell;
@@ -292,7 +292,7 @@ namespace DocDrive_Windows.UI.Main.Viewer
                 }
                 else
                 {
-                    if (rowItem.SubItems[1].Text.Length > Convert.ToInt32(length))
+                    if (rowItem.SubItems[1].Text.Length > length)
                     {
                         item = rowItem.SubItems[1].Text.Substring(0, length);
                     }
@@ -524,7 +524,7 @@ namespace DocDrive_Windows.UI.Main.Viewer
             if (lv.Width == 0 || lv.Columns.Count < 1) return;
             for (int i = 1; i < lv.Columns.Count - 1; i++)
             {
-                int a = (int)((float)lv.Width * 0.40);
+                int a = (int)(lv.Width * 0.40);
                 if (lv.Width > 200)
                 {
                     if (a <= lv.Columns[i].Width - 5 || a >= lv.Columns[i].Width + 5)

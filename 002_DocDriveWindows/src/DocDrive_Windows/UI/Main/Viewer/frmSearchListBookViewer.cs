@@ -209,7 +209,7 @@ namespace DocDrive_Windows.UI.Main.Viewer
             listdata = listdata.Distinct().ToList();
             var sortList = listdata.OrderBy(o => Convert.ToInt32(o.Page)).ToList();
             UpdateFoundState();
-            listView.Items.AddRange(sortList.Cast<SearchItem>().Skip(listView.Items.Count).Take(sortList.Count > 100 ? 100 : sortList.Count).Select(si => ParseToListViewItem((SearchItemAdvanced)si)).ToArray());
+            listView.Items.AddRange(sortList.Skip(listView.Items.Count).Take(sortList.Count > 100 ? 100 : sortList.Count).Select(si => ParseToListViewItem((SearchItemAdvanced)si)).ToArray());
             listView.Invoke((MethodInvoker)(() =>
             {
                 sizeLastCollum(listView);
@@ -418,7 +418,7 @@ namespace DocDrive_Windows.UI.Main.Viewer
                         var f = size.Width;
                         if (size.Width + start > e.SubItem.Bounds.Width - 15)
                         {
-                            var length = (int)(((float)tempToMeasure.Length / size.Width) * (e.SubItem.Bounds.Width - 15 - start));
+                            var length = (int)((tempToMeasure.Length / size.Width) * (e.SubItem.Bounds.Width - 15 - start));
                             if (length < 1)
                             {
                                 break;
@@ -463,7 +463,7 @@ namespace DocDrive_Windows.UI.Main.Viewer
                         SizeF size = e.Graphics.MeasureString(e.SubItem.Text, e.SubItem.Font);
                         if (size.Width > (listView.Columns[0].Width - 70))
                         {
-                            var length = (int)(((float)e.SubItem.Text.Length / size.Width) * (listView.Columns[0].Width - 70));
+                            var length = (int)((e.SubItem.Text.Length / size.Width) * (listView.Columns[0].Width - 70));
                             e.SubItem.Text = e.SubItem.Text.Substring(0, Math.Max(length - 3, 0)) + "...";
                         }
                     }
@@ -504,7 +504,7 @@ namespace DocDrive_Windows.UI.Main.Viewer
             {
                 listView.Invoke((MethodInvoker)(() =>
                 {
-                    listView.Items.AddRange(listdata.Cast<SearchItem>().Skip(listView.Items.Count).Take(listdata.Count - listView.Items.Count > 100 ? 100 : listdata.Count - listView.Items.Count).Select(si => ParseToListViewItem((SearchItemAdvanced)si)).ToArray());
+                    listView.Items.AddRange(listdata.Skip(listView.Items.Count).Take(listdata.Count - listView.Items.Count > 100 ? 100 : listdata.Count - listView.Items.Count).Select(si => ParseToListViewItem((SearchItemAdvanced)si)).ToArray());
                     sizeLastCollum(listView);
                 }));
             }
@@ -556,7 +556,7 @@ namespace DocDrive_Windows.UI.Main.Viewer
                 if (((LazyListView)sender).SelectedItems.Count > 0)
                 {
                     LazyListView lv = (LazyListView)sender;
-                    ListViewItem selectedItem = ((ListView)sender).SelectedItems[0];
+                    ListViewItem selectedItem = lv.SelectedItems[0];
                     DocumentResponse docResp = _currentControl.DocumentResponse;
 
                     BookshelfManager bsManager = MasterServices.BookshelfManager;
