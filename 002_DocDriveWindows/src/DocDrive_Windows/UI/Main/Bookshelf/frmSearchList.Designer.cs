@@ -137,7 +137,7 @@ namespace DocDrive_Windows.UI.Main.Bookshelf
         {
             switch (e.ProgressPercentage)
             {
-                case 3:
+                case SearchBackgroundWorker.REPORT_ADD_GROUP:
                     if (e.UserState.GetType() == typeof(System.Windows.Forms.ListViewGroup))
                     {
                         try
@@ -153,7 +153,7 @@ namespace DocDrive_Windows.UI.Main.Bookshelf
                         }
                     }
                     break;
-                case 2:
+                case SearchBackgroundWorker.REPORT_ADD_ITEMS:
                     if (e.UserState.GetType() == typeof(SearchItem[]))
                     {
                         if ((e.UserState as SearchItem[]).Length != 0)

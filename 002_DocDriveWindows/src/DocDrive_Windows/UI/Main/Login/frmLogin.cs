@@ -286,7 +286,7 @@ namespace DocDrive_Windows.UI.Main.Login
 
         private void txtLoginKey_KeyPress(object sender, KeyPressEventArgs e)
         {
-            if (e.KeyChar == (char)13 && btnLogin.Enabled)
+            if (e.KeyChar == (char)Keys.Enter && btnLogin.Enabled)
             {
                 CheckLogin(txtLoginID.Text, txtLoginKey.Text.Replace("-", ""), metroTenalkey.Text, toggleKeepKey.Checked);
             }
@@ -294,7 +294,7 @@ namespace DocDrive_Windows.UI.Main.Login
 
         private void txtLoginID_KeyPress(object sender, KeyPressEventArgs e)
         {
-            if (e.KeyChar == (char)13 && btnLogin.Enabled)
+            if (e.KeyChar == (char)Keys.Enter && btnLogin.Enabled)
             {
                 CheckLogin(txtLoginID.Text, txtLoginKey.Text.Replace("-", ""), metroTenalkey.Text, toggleKeepKey.Checked);
             }

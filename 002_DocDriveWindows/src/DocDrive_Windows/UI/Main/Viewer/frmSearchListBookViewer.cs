@@ -158,7 +158,7 @@ namespace DocDrive_Windows.UI.Main.Viewer
             }
             switch (e.ProgressPercentage)
             {
-                case 2:
+                case SearchBackgroundWorker.REPORT_ADD_ITEMS:
                     {
                         if (e.UserState.GetType() == typeof(SearchItem[]))
                         {
@@ -169,7 +169,7 @@ namespace DocDrive_Windows.UI.Main.Viewer
                         }
                         break;
                     }
-                case 3:
+                case SearchBackgroundWorker.REPORT_ADD_GROUP:
                     {
                         if (e.UserState.GetType() == typeof(ListViewGroup))
                         {
