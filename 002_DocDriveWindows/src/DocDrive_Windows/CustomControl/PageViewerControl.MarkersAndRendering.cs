@@ -362,9 +362,8 @@ namespace DocDrive_Windows.CustomControl
                 contentHeight = weight * m_fZoom;
                 contentWeight = height * m_fZoom;
             }
-            var bu = page.GetDisplayMatrix(x, y, (int)contentWeight, (int)contentHeight, m_pageRotation);
-            RectF newRectF = bu.TransformRectF(originRectF);
-            return newRectF;
+            var matrix = page.GetDisplayMatrix(x, y, (int)contentWeight, (int)contentHeight, m_pageRotation);
+            return matrix.TransformRectF(originRectF);
         }
         public void RenderPageToForm()
         {

@@ -210,12 +210,12 @@ namespace DocDrive_Windows.Utils
                             cmd.CommandText = "SELECT count(*) as value from sqlite_master where name = \"dic\" and sql like '%" + FIELDS_SEARCH[i] + "%' and sql like '%" + FIELDS_SEARCH[i + 1] + "%'";
                             using (SQLiteDataReader dt = cmd.ExecuteReader())
                             {
-                                bool tt = true;
+                                bool columnsExist = true;
                                 while (dt.Read())
                                 {
-                                    tt = dt["value"].ToString() != "0";
+                                    columnsExist = dt["value"].ToString() != "0";
                                 }
-                                if (!tt)
+                                if (!columnsExist)
                                 {
                                     continue;
                                 }
@@ -337,12 +337,12 @@ namespace DocDrive_Windows.Utils
                             cmd.CommandText = "SELECT count(*) as value from sqlite_master where name = \"dic\" and sql like '%" + FIELDS_SEARCH[fieldsIndex] + "%' and sql like '%" + FIELDS_SEARCH[fieldsIndex + 1] + "%'";
                             using (SQLiteDataReader dt = cmd.ExecuteReader())
                             {
-                                bool tt = true;
+                                bool columnsExist = true;
                                 while (dt.Read())
                                 {
-                                    tt = dt["value"].ToString() != "0";
+                                    columnsExist = dt["value"].ToString() != "0";
                                 }
-                                if (!tt)
+                                if (!columnsExist)
                                 {
                                     continue;
                                 }
@@ -1407,8 +1407,8 @@ namespace DocDrive_Windows.Utils
         public static List<PictureBox> CreateSelectTextsViewer(List<TextSelection> textSelections, Page page, int rotation, float zoom, int verticalPosition)
         {
             var list = new List<PictureBox>();
-            int num = textSelections.Count;
-            for (int index = 0; index < num; ++index)
+            int count = textSelections.Count;
+            for (int index = 0; index < count; ++index)
             {
                 var _textSelection = textSelections.ElementAt(index);
                 list.AddRange(TextPageUtils.CreateSelectTextViewer(_textSelection, page, rotation, zoom, verticalPosition, Color.FromArgb(149, 255, 255, 0)));
@@ -1419,43 +1419,43 @@ namespace DocDrive_Windows.Utils
 
         public static string Encrypt(string text, string key)
         {
-            MD5CryptoServiceProvider cryptoServiceProvider1 = new MD5CryptoServiceProvider();
-            TripleDESCryptoServiceProvider cryptoServiceProvider2 = new TripleDESCryptoServiceProvider();
-            cryptoServiceProvider2.Key = cryptoServiceProvider1.ComputeHash(Encoding.UTF8.GetBytes(key));
-            cryptoServiceProvider2.Mode = CipherMode.ECB;
-            cryptoServiceProvider2.Padding = PaddingMode.PKCS7;
+            MD5CryptoServiceProvider md5 = new MD5CryptoServiceProvider();
+            TripleDESCryptoServiceProvider tripleDes = new TripleDESCryptoServiceProvider();
+            tripleDes.Key = md5.ComputeHash(Encoding.UTF8.GetBytes(key));
+            tripleDes.Mode = CipherMode.ECB;
+            tripleDes.Padding = PaddingMode.PKCS7;
             byte[] bytes = Encoding.UTF8.GetBytes(text);
             byte[] inArray;
             try
             {
-                inArray = cryptoServiceProvider2.CreateEncryptor().TransformFinalBlock(bytes, 0, bytes.Length);
+                inArray = tripleDes.CreateEncryptor().TransformFinalBlock(bytes, 0, bytes.Length);
             }
             finally
             {
-                cryptoServiceProvider2.Clear();
-                cryptoServiceProvider1.Clear();
+                tripleDes.Clear();
+                md5.Clear();
             }
             return Convert.ToBase64String(inArray);
         }
 
         public static string Decrypt(string text, string key)
         {
-            MD5CryptoServiceProvider cryptoServiceProvider1 = new MD5CryptoServiceProvider();
-            byte[] hash = cryptoServiceProvider1.ComputeHash(Encoding.UTF8.GetBytes(key));
-            TripleDESCryptoServiceProvider cryptoServiceProvider2 = new TripleDESCryptoServiceProvider();
-            cryptoServiceProvider2.Key = hash;
-            cryptoServiceProvider2.Mode = CipherMode.ECB;
-            cryptoServiceProvider2.Padding = PaddingMode.PKCS7;
+            MD5CryptoServiceProvider md5 = new MD5CryptoServiceProvider();
+            byte[] hash = md5.ComputeHash(Encoding.UTF8.GetBytes(key));
+            TripleDESCryptoServiceProvider tripleDes = new TripleDESCryptoServiceProvider();
+            tripleDes.Key = hash;
+            tripleDes.Mode = CipherMode.ECB;
+            tripleDes.Padding = PaddingMode.PKCS7;
             byte[] inputBuffer = Convert.FromBase64String(text);
             byte[] bytes;
             try
             {
-                bytes = cryptoServiceProvider2.CreateDecryptor().TransformFinalBlock(inputBuffer, 0, inputBuffer.Length);
+                bytes = tripleDes.CreateDecryptor().TransformFinalBlock(inputBuffer, 0, inputBuffer.Length);
             }
             finally
             {
-                cryptoServiceProvider2.Clear();
-                cryptoServiceProvider1.Clear();
+                tripleDes.Clear();
+                md5.Clear();
             }
             return Encoding.UTF8.GetString(bytes);
         }
@@ -1500,16 +1500,16 @@ namespace DocDrive_Windows.Utils
 
         public static PictureBox CreateSingleSelectTextViewer(Page page, int rotation, float zoom, int verticalPosition, RectF rect, Color c)
         {
-            RectF rectf1 = TransformPageMatrixToRectf(page, rotation, zoom, 0, verticalPosition, rect);
-            float num1 = Math.Min(rectf1.Left, rectf1.Right);
-            float num2 = Math.Max(rectf1.Left, rectf1.Right);
-            float num3 = Math.Min(rectf1.Top, rectf1.Bottom);
-            float num4 = Math.Max(rectf1.Top, rectf1.Bottom);
+            RectF clientRect = TransformPageMatrixToRectf(page, rotation, zoom, 0, verticalPosition, rect);
+            float left = Math.Min(clientRect.Left, clientRect.Right);
+            float right = Math.Max(clientRect.Left, clientRect.Right);
+            float top = Math.Min(clientRect.Top, clientRect.Bottom);
+            float bottom = Math.Max(clientRect.Top, clientRect.Bottom);
             return new PictureBox()
             {
-                Left = (int)((double)num1 + 0.5),
-                Top = (int)((double)num3 + 0.5 - verticalPosition),
-                Size = new Size((int)((double)num2 - (double)num1), (int)((double)num4 - (double)num3)),
+                Left = (int)((double)left + 0.5),
+                Top = (int)((double)top + 0.5 - verticalPosition),
+                Size = new Size((int)((double)right - (double)left), (int)((double)bottom - (double)top)),
                 BackColor = c
             };
         }
@@ -1518,44 +1518,44 @@ namespace DocDrive_Windows.Utils
         {
             float width = (float)page.GetSize().Width;
             float height = (float)page.GetSize().Height;
-            float num2 = 0.0f;
-            float val1;
+            float contentWidth = 0.0f;
+            float contentHeight;
             if (rotation == 0 || rotation == 2)
             {
-                val1 = height * zoom;
-                num2 = width * zoom;
+                contentHeight = height * zoom;
+                contentWidth = width * zoom;
             }
             else
             {
-                val1 = width * zoom;
-                num2 = height * zoom;
+                contentHeight = width * zoom;
+                contentWidth = height * zoom;
             }
-            return page.GetDisplayMatrix(x, y, (int)num2, (int)val1, rotation).TransformRectF(rect);
+            return page.GetDisplayMatrix(x, y, (int)contentWidth, (int)contentHeight, rotation).TransformRectF(rect);
         }
 
         public static string GetTextNearSearchResult(string text, int start, int keylen)
         {
-            int num1 = start - 10;
-            int num2 = start + keylen + 30;
-            if (num1 < 0)
-                num1 = 0;
-            if (num2 >= text.Length)
-                num2 = text.Length;
-            if (num2 < keylen + start)
-                num2 = keylen + start;
-            return text.Substring(num1, num2 - num1);
+            int begin = start - 10;
+            int end = start + keylen + 30;
+            if (begin < 0)
+                begin = 0;
+            if (end >= text.Length)
+                end = text.Length;
+            if (end < keylen + start)
+                end = keylen + start;
+            return text.Substring(begin, end - begin);
         }
 
         public static string GetTextNearSearchResult(TextPage textPage, int start)
         {
-            int index1 = start - 10;
-            int num = start + 20;
-            int index2 = textPage.CountChars();
-            if (index1 < 0)
-                index1 = 0;
-            if (num > index2)
-                num = index2;
-            TextSelection textSelection = textPage.SelectByRange(new CharRange(index1, num - index1));
+            int begin = start - 10;
+            int end = start + 20;
+            int charCount = textPage.CountChars();
+            if (begin < 0)
+                begin = 0;
+            if (end > charCount)
+                end = charCount;
+            TextSelection textSelection = textPage.SelectByRange(new CharRange(begin, end - begin));
             string chars = textSelection.GetChars();
             textSelection.Release();
             return chars;
