@@ -431,7 +431,7 @@ namespace DocDrive_Windows.CustomControl
                 wContent = _mainPanel.Width / 2;
             }
 
-            float w = (float)wContent / (float)contentWidth;
+            float w = wContent / (float)contentWidth;
 
             m_fZoom = Math.Min(h, w);
             m_fZoom = checkMinMaxZoom(m_fZoom);

@@ -438,12 +438,12 @@ namespace DocDrive_Windows.CustomControl
                         }
                         else 
                         {
-                            rect.Size = new SizeF((_pbRight.Width / m_fZoom), ((float)(_pbRight.Height / m_fZoom)));
+                            rect.Size = new SizeF(_pbRight.Width / m_fZoom, _pbRight.Height / m_fZoom);
                         }
                     }
                     else
                     {
-                        rect.Size = new SizeF(_pbLeft.Width / m_fZoom, (float)(_pbLeft.Height / m_fZoom));
+                        rect.Size = new SizeF(_pbLeft.Width / m_fZoom, _pbLeft.Height / m_fZoom);
                     }
                     break;
             }

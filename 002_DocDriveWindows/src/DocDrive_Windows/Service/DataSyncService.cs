@@ -837,7 +837,7 @@ namespace DocDrive_Windows.Service
                 for (int j = 0; j < count; j++)
                 {
                     Highlight annot =
-                            (Highlight)((object)page.GetAnnot(types, j));
+                            (Highlight)page.GetAnnot(types, j);
 
                     if (annot == null)
                     {
@@ -1003,7 +1003,7 @@ namespace DocDrive_Windows.Service
                         for (int j = 0; j < count; j++)
                         {
                             Highlight annot =
-                                    (Highlight)((object)page.GetAnnot(types, j));
+                                    (Highlight)page.GetAnnot(types, j);
 
                             if (annot == null)
                             {

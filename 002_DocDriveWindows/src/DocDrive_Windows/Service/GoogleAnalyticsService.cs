@@ -31,17 +31,17 @@ namespace DocDrive_Windows.Service
             switch (e.HitType)
             {
                 case HitType.exception:
-                    request.AddParameter("exd", Convert.ToString(e.Message));
-                    request.AddParameter("exf", Convert.ToBoolean(e.Fatal) ? "1" : "0");
+                    request.AddParameter("exd", e.Message);
+                    request.AddParameter("exf", e.Fatal ? "1" : "0");
                     break;
                 case HitType.screenview:
                     request.AddParameter("cd", e.Document + " " + e.NumberPage);
-                    request.AddParameter("sc", Convert.ToBoolean(e.SessionStart) ? "start" : "end");
+                    request.AddParameter("sc", e.SessionStart ? "start" : "end");
                     break;
                 default:
-                    request.AddParameter("ec", Convert.ToString(e.Category));
-                    request.AddParameter("ea", Convert.ToString(e.Action));
-                    request.AddParameter("el", Convert.ToString(e.Label));
+                    request.AddParameter("ec", e.Category);
+                    request.AddParameter("ea", e.Action);
+                    request.AddParameter("el", e.Label);
                     if (e.Value != null)
                         request.AddParameter("ev", Convert.ToString(e.Value));
                     break;

@@ -101,11 +101,7 @@ namespace DocDrive_Windows.Utils
 
         public static FileStream OpenFileFromPath(String pdfFileName)
         {
-            FileStream fileStream;
-
-            fileStream = new FileStream(pdfFileName, FileMode.Open);
-
-            return fileStream;
+            return new FileStream(pdfFileName, FileMode.Open);
         }
 
         public static bool isOpenFile(string path)

@@ -10,8 +10,7 @@ namespace DocDrive_Windows.Utils
             QRCodeGenerator qrGenerator = new QRCodeGenerator();
             QRCodeData qrCodeData = qrGenerator.CreateQrCode(loginKey, QRCodeGenerator.ECCLevel.M);
             QRCode qrCode = new QRCode(qrCodeData);
-            Bitmap qrCodeImage = qrCode.GetGraphic(21);
-            return qrCodeImage;
+            return qrCode.GetGraphic(21);
         }
     }
 }

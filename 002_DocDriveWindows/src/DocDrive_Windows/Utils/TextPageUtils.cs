@@ -645,7 +645,7 @@ namespace DocDrive_Windows.Utils
                             }
                             else
                             {
-                                _searchItem.ShowPage = string.Format(TextResourceUtils.GetResourceByResourceName("PageNumber"), Convert.ToString(pageIndex)); ;
+                                _searchItem.ShowPage = string.Format(TextResourceUtils.GetResourceByResourceName("PageNumber"), pageIndex); ;
                             }
                             _searchItem.Page = Convert.ToString(Convert.ToInt32(pageIndex) - 1);
                             _searchItem.Doc_Key = doc.key;
@@ -670,7 +670,7 @@ namespace DocDrive_Windows.Utils
                             }
                             else
                             {
-                                _searchItem.ShowPage = string.Format(TextResourceUtils.GetResourceByResourceName("PageNumber"), Convert.ToString(pageIndex)); ;
+                                _searchItem.ShowPage = string.Format(TextResourceUtils.GetResourceByResourceName("PageNumber"), pageIndex); ;
                             }
                             _searchItem.Group = groupItem;
                             int page = int.Parse(pageIndex) - 1;
@@ -774,7 +774,7 @@ namespace DocDrive_Windows.Utils
                         {
                             _searchItem.ShowPage = string.Format(TextResourceUtils.GetResourceByResourceName("PageNumber"), Convert.ToString(i + 1));
                         }
-                        _searchItem.Page = Convert.ToString(Convert.ToString(i));
+                        _searchItem.Page = Convert.ToString(i);
                         _searchItem.Doc_Key = doc.key;
                         _searchItem.Group = groupItem;
                         _searchItem.ImageIndex = 0;

@@ -41,7 +41,7 @@ namespace DocDrive_Windows.WebAPI
                     }
                 }
             }
-                BookShelfResponse result = await APIManager.CallAPIToObjectBackgroundAsyncForReflesh<BookShelfResponse>
+                return await APIManager.CallAPIToObjectBackgroundAsyncForReflesh<BookShelfResponse>
                 (
                     null,
                     null,
@@ -52,7 +52,6 @@ namespace DocDrive_Windows.WebAPI
                     "application/x-www-form-urlencoded",
                     online
                 );
-            return result;
         }
 
         public static void VerifyExpiredDocument(CustomMetroForm context, string shelfId,
@@ -168,14 +167,13 @@ namespace DocDrive_Windows.WebAPI
             param.Value = json_toSend;
             param.Name = "application/json";
             List<Parameter> listparameters = new List<Parameter>() { param };
-            IRestResponse response = await DocDrive_Windows.WebAPI.APIManager.CallAPIToSortOrder(
+            return await DocDrive_Windows.WebAPI.APIManager.CallAPIToSortOrder(
                 context,
                 listparameters,
                 path,
                 Method.POST,
                 null
             );
-            return response;
         }
 
         public static async Task<IRestResponse> ResetOrderForShelf(
@@ -190,14 +188,13 @@ namespace DocDrive_Windows.WebAPI
             param.Name = "application/json";
             param.Value = JParser.SerializeObject(emptyBody);
             List<Parameter> listparameters = new List<Parameter>() { param };
-            IRestResponse response = await DocDrive_Windows.WebAPI.APIManager.CallAPIToSortOrder(
+            return await DocDrive_Windows.WebAPI.APIManager.CallAPIToSortOrder(
                 context,
                 listparameters,
                 path,
                 Method.POST,
                 null
             );
-            return response;
         }
 
         public static async Task<IRestResponse> CreateUserShelf(
@@ -210,14 +207,13 @@ namespace DocDrive_Windows.WebAPI
             param.Name = "application/json";
             param.Value = "{\"branch_flag\":1}";
             List<Parameter> listparameters = new List<Parameter>() { param };
-            IRestResponse response = await DocDrive_Windows.WebAPI.APIManager.CallAPIToCustomizeShelf(
+            return await DocDrive_Windows.WebAPI.APIManager.CallAPIToCustomizeShelf(
                 context,
                 listparameters,
                 path,
                 Method.POST,
                 null
             );
-            return response;
         }
 
         public static async Task<IRestResponse> AddorRemoveDocumentUserShelf(
@@ -237,14 +233,13 @@ namespace DocDrive_Windows.WebAPI
             param.Name = "application/json";
             param.Value = docParam;
             List<Parameter> listparameters = new List<Parameter>() { param };
-            IRestResponse response = await DocDrive_Windows.WebAPI.APIManager.CallAPIToCustomizeShelf(
+            return await DocDrive_Windows.WebAPI.APIManager.CallAPIToCustomizeShelf(
                 context,
                 listparameters,
                 path,
                 Method.POST,
                 null
             );
-            return response;
         }
 
         public static async Task<IRestResponse> UpdateShelf(
@@ -256,14 +251,13 @@ namespace DocDrive_Windows.WebAPI
             param.Name = "application/json";
             param.Value= shelfName;
             List<Parameter> listparameters = new List<Parameter>() { param };
-            IRestResponse response = await DocDrive_Windows.WebAPI.APIManager.CallAPIToCustomizeShelf(
+            return await DocDrive_Windows.WebAPI.APIManager.CallAPIToCustomizeShelf(
                 context,
                 listparameters,
                 path,
                 Method.POST,
                 null
             );
-            return response;
         }
 
         public static async Task<IRestResponse> UpdateUserShelf(
@@ -275,14 +269,13 @@ namespace DocDrive_Windows.WebAPI
             param.Name = "application/json";
             param.Value = shelfInfo;
             List<Parameter> listparameters = new List<Parameter>() { param };
-            IRestResponse response = await DocDrive_Windows.WebAPI.APIManager.CallAPIToCustomizeShelf(
+            return await DocDrive_Windows.WebAPI.APIManager.CallAPIToCustomizeShelf(
                 context,
                 listparameters,
                 path,
                 Method.POST,
                 null
             );
-            return response;
         }
 
         public static async Task<IRestResponse> RemoveUserShelf(
@@ -294,14 +287,13 @@ namespace DocDrive_Windows.WebAPI
             param.Name = "application/json";
             param.Value = removeShelfJsonValue;
             List<Parameter> listparameters = new List<Parameter>() { param };
-            IRestResponse response = await DocDrive_Windows.WebAPI.APIManager.CallAPIToCustomizeShelf(
+            return await DocDrive_Windows.WebAPI.APIManager.CallAPIToCustomizeShelf(
                 context,
                 listparameters,
                 path,
                 Method.POST,
                 null
             );
-            return response;
         }
 
         public static async Task<IRestResponse> SetShelfOrder(
@@ -313,14 +305,13 @@ namespace DocDrive_Windows.WebAPI
             param.Name = "application/json";
             param.Value = shelfOrderJsonValue;
             List<Parameter> listparameters = new List<Parameter>() { param };
-            IRestResponse response = await DocDrive_Windows.WebAPI.APIManager.CallAPIToCustomizeShelf(
+            return await DocDrive_Windows.WebAPI.APIManager.CallAPIToCustomizeShelf(
                 context,
                 listparameters,
                 path,
                 Method.POST,
                 null
             );
-            return response;
         }
 
         public static async Task<IRestResponse> SyncUserShelf(

@@ -7,14 +7,13 @@ namespace DocDrive_Windows.WebAPI
     {
         public static BookShelfResponse GetBookShelfResponse(BookShelfResponseGuest guest)
         {
-            BookShelfResponse bookshelfRes = new BookShelfResponse
+            return new BookShelfResponse
             {
                 guest = guest.guest,
                 param = guest.param,
                 shelves = guest.shelves,
                 docs = guest.docs
             };
-            return bookshelfRes;
         
         }
     }

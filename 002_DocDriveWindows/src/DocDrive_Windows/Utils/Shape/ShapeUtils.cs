@@ -158,29 +158,26 @@ namespace DocDrive_Windows.Utils.Shape
         public static PointF ConvertStringToPointF(string strPoint)
         {
             var splitListPoints = strPoint.Split(',');
-            var myPointF = new PointF(float.Parse(splitListPoints[0], CultureInfo.InvariantCulture),
+            return new PointF(float.Parse(splitListPoints[0], CultureInfo.InvariantCulture),
                 float.Parse(splitListPoints[1], CultureInfo.InvariantCulture));
-            return myPointF;
         }
 
         public static RectangleF ConvertStringToRectF(string strRect)
         {
             var splitListPoints = strRect.Split(',');
-            var myPointF = new RectangleF(float.Parse(splitListPoints[0], CultureInfo.InvariantCulture),
+            return new RectangleF(float.Parse(splitListPoints[0], CultureInfo.InvariantCulture),
                 float.Parse(splitListPoints[1], CultureInfo.InvariantCulture),
                 float.Parse(splitListPoints[2], CultureInfo.InvariantCulture),
                 float.Parse(splitListPoints[3], CultureInfo.InvariantCulture)
             );
-            return myPointF;
         }
 
         public static string ConvertRectFtoString(RectangleF rectangleF)
         {
-            var strRectFtoString = rectangleF.X.ToString(CultureInfo.InvariantCulture) + "," +
+            return rectangleF.X.ToString(CultureInfo.InvariantCulture) + "," +
                                    rectangleF.Y.ToString(CultureInfo.InvariantCulture) + "," +
                                    rectangleF.Width.ToString(CultureInfo.InvariantCulture) + "," +
                                    rectangleF.Height.ToString(CultureInfo.InvariantCulture);
-            return strRectFtoString;
         }
 
         public static Pen GetPenOfShape(int intColor, int penWidth = 3, float zoom = 1)
@@ -234,8 +231,7 @@ namespace DocDrive_Windows.Utils.Shape
         public static string[] GetListLine(string strListPoint)
         {
             if (strListPoint == null) return null;
-            var splitListPoints = strListPoint.Split('|');
-            return splitListPoints;
+            return strListPoint.Split('|');
         }
 
         /// <summary>
@@ -500,7 +496,6 @@ namespace DocDrive_Windows.Utils.Shape
 
             var denom = 3 * (float)Math.Pow(d01, alpha) * (float)(Math.Pow(d01, alpha) + (float)Math.Pow(d12, alpha));
 
-            var tempValue = VectorMul(1 / denom, lfvalue);
             return VectorMul(1 / denom, lfvalue);
         }
 
@@ -683,14 +678,12 @@ namespace DocDrive_Windows.Utils.Shape
 
         public static SizeF IncreaseZoomOfSizeF(SizeF sizeF, float m_fZoom = 1)
         {
-            var newSizeF = new SizeF(sizeF.Width * m_fZoom, sizeF.Height * m_fZoom);
-            return newSizeF;
+            return new SizeF(sizeF.Width * m_fZoom, sizeF.Height * m_fZoom);
         }
 
         public static SizeF ReduceZoomOfSizeF(SizeF sizeF, float m_fZoom = 1)
         {
-            var newSizeF = new SizeF(sizeF.Width / m_fZoom, sizeF.Height / m_fZoom);
-            return newSizeF;
+            return new SizeF(sizeF.Width / m_fZoom, sizeF.Height / m_fZoom);
         }
 
         public static PointF ReduceZoomOfPoint(PointF poinF, float m_fZoom = 1)
