@@ -129,10 +129,10 @@ namespace DocDrive_Windows
                 {
                     try
                     {
-                        HotkeyManager.Current.AddOrReplace("Ctrl + Alt", Keys.MButton | Keys.Back | Keys.Space | Keys.Control | Keys.Alt, OnSnapshot);
-                        HotkeyManager.Current.AddOrReplace("Ctrl", Keys.MButton | Keys.Back | Keys.Space | Keys.Control, OnSnapshot);
-                        HotkeyManager.Current.AddOrReplace("Shift", Keys.MButton | Keys.Back | Keys.Space | Keys.Shift, OnSnapshot);
-                        HotkeyManager.Current.AddOrReplace("Alt", Keys.MButton | Keys.Back | Keys.Space | Keys.Alt, OnSnapshot);
+                        HotkeyManager.Current.AddOrReplace("Ctrl + Alt", Keys.Snapshot | Keys.Control | Keys.Alt, OnSnapshot);
+                        HotkeyManager.Current.AddOrReplace("Ctrl", Keys.Snapshot | Keys.Control, OnSnapshot);
+                        HotkeyManager.Current.AddOrReplace("Shift", Keys.Snapshot | Keys.Shift, OnSnapshot);
+                        HotkeyManager.Current.AddOrReplace("Alt", Keys.Snapshot | Keys.Alt, OnSnapshot);
                         HotkeyManager.Current.AddOrReplace("Snapshot", Keys.Snapshot, OnSnapshot);
                         success = true;
                     }

@@ -326,7 +326,7 @@ namespace DocDrive_Windows.CustomControl
             };
             mutipleMarkerOfPage.Add(markRect);
             var shelfId = _shelfId;
-            if (DownloadAll.Instance.bookShelf.shelves.FirstOrDefault(a => a.id.ToString().Equals(_shelfId)).shelf_type == 4)
+            if (DownloadAll.Instance.bookShelf.shelves.FirstOrDefault(a => a.id.ToString().Equals(_shelfId)).shelf_type == ShelfInfo.USER_SHELF_TYPE)
             {
                 if (_documentResponse.source_shelf_id != null)
                 {

@@ -270,16 +270,16 @@ namespace DocDrive_Windows.CustomControl
                             switch (props[1].Trim())
                             {
                                 case "Black":
-                                    valMarker.color = 0;
+                                    valMarker.color = (int)ColorType.Black;
                                     break;
                                 case "Red":
-                                    valMarker.color = 1;
+                                    valMarker.color = (int)ColorType.Red;
                                     break;
                                 case "Blue":
-                                    valMarker.color = 2;
+                                    valMarker.color = (int)ColorType.Blue;
                                     break;
                                 case "Green":
-                                    valMarker.color = 3;
+                                    valMarker.color = (int)ColorType.Green;
                                     break;
                                 default:
                                     break;

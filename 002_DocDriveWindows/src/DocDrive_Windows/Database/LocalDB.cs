@@ -165,7 +165,7 @@ namespace DocDrive_Windows.Database
                                 shelf.shelf_id = _id;
                                 shelf.client_shelf_id = select_rdr[1].ToString();
                                 shelf.title = select_rdr[2].ToString();
-                                shelf.shelf_type = 4;
+                                shelf.shelf_type = ShelfInfo.USER_SHELF_TYPE;
                                 shelf.shelf_order = int.Parse(select_rdr[3].ToString());
                                 _prev_id = _id;
                                 docs = new List<object>();

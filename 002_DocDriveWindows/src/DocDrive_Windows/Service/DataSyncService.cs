@@ -100,7 +100,7 @@ namespace DocDrive_Windows.Service
                                                                   continue;
                                                               }
 
-                                                              if(shelf.shelf_type == 4)
+                                                              if(shelf.shelf_type == ShelfInfo.USER_SHELF_TYPE)
                                                               {
                                                                   continue;
                                                               }
@@ -371,7 +371,7 @@ namespace DocDrive_Windows.Service
             MasterServices.DataContextService.SafeCall(()=> 
             {
                 List<DocDrive_Windows.Database.DbAllMarker> listMarker = new List<DocDrive_Windows.Database.DbAllMarker>();
-                var sharedShelfID = DownloadAll.Instance.bookShelf.shelves.Where(n => n.shelf_type != 4)
+                var sharedShelfID = DownloadAll.Instance.bookShelf.shelves.Where(n => n.shelf_type != ShelfInfo.USER_SHELF_TYPE)
                         .Select(x=>x.id);
                 foreach (var bookMark in response.list)
                 {
@@ -862,16 +862,16 @@ namespace DocDrive_Windows.Service
                         switch (str[1].Trim())
                         {
                             case "Black":
-                                valMarker.color = 0;
+                                valMarker.color = (int)ColorType.Black;
                                 break;
                             case "Red":
-                                valMarker.color = 1;
+                                valMarker.color = (int)ColorType.Red;
                                 break;
                             case "Blue":
-                                valMarker.color = 2;
+                                valMarker.color = (int)ColorType.Blue;
                                 break;
                             case "Green":
-                                valMarker.color = 3;
+                                valMarker.color = (int)ColorType.Green;
                                 break;
 
                             default:
@@ -1026,16 +1026,16 @@ namespace DocDrive_Windows.Service
                                 switch (str[1].Trim())
                                 {
                                     case "Black":
-                                        valMarker.color = 0;
+                                        valMarker.color = (int)ColorType.Black;
                                         break;
                                     case "Red":
-                                        valMarker.color = 1;
+                                        valMarker.color = (int)ColorType.Red;
                                         break;
                                     case "Blue":
-                                        valMarker.color = 2;
+                                        valMarker.color = (int)ColorType.Blue;
                                         break;
                                     case "Green":
-                                        valMarker.color = 3;
+                                        valMarker.color = (int)ColorType.Green;
                                         break;
 
                                     default:

@@ -95,7 +95,7 @@ namespace DocDrive_Windows.Utils
             , string pageLabel = "")
         {
             String sourceShelfId = shelfId;
-            if (bookShelf.shelves.FirstOrDefault<ShelfInfo>(a => a.id.ToString().Equals(shelfId)).shelf_type == 4)
+            if (bookShelf.shelves.FirstOrDefault<ShelfInfo>(a => a.id.ToString().Equals(shelfId)).shelf_type == ShelfInfo.USER_SHELF_TYPE)
             {
                 if (document.source_shelf_id != null)
                 {

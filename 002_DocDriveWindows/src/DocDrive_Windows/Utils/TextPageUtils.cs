@@ -92,7 +92,7 @@ namespace DocDrive_Windows.Utils
                     DLog.Writer.Error(exception, typeof(TextPageUtils).Name);
                 }
             }
-            sender.ReportProgress(1);
+            sender.ReportProgress(SearchBackgroundWorker.REPORT_UPDATE_NUMBER);
         }
 
         static string CutString(string filename)
@@ -267,8 +267,8 @@ namespace DocDrive_Windows.Utils
                             catch (SQLiteException)
                             {
                             }
-                            sender.ReportProgress(2, tempList.ToArray());
-                            sender.ReportProgress(1);
+                            sender.ReportProgress(SearchBackgroundWorker.REPORT_ADD_ITEMS, tempList.ToArray());
+                            sender.ReportProgress(SearchBackgroundWorker.REPORT_UPDATE_NUMBER);
 
                         }
 
@@ -486,8 +486,8 @@ namespace DocDrive_Windows.Utils
                             catch (SQLiteException)
                             {
                             }
-                            sender.ReportProgress(2, tempList.ToArray());
-                            sender.ReportProgress(1);
+                            sender.ReportProgress(SearchBackgroundWorker.REPORT_ADD_ITEMS, tempList.ToArray());
+                            sender.ReportProgress(SearchBackgroundWorker.REPORT_UPDATE_NUMBER);
                         }
                     }
                 }
@@ -521,7 +521,7 @@ namespace DocDrive_Windows.Utils
                     DLog.Writer.Error(exception, typeof(TextPageUtils).Name);
                 }
             }
-            sender.ReportProgress(1);
+            sender.ReportProgress(SearchBackgroundWorker.REPORT_UPDATE_NUMBER);
         }
 
         internal static void SearchAllFilesAdvanced(Dictionary<string, List<KeyValuePair<string, string>>> query, List<DocumentResponse> docs, LazyListView listView, SearchBackgroundWorker sender, DoWorkEventArgs e)
@@ -555,7 +555,7 @@ namespace DocDrive_Windows.Utils
                     DLog.Writer.Error(exception, typeof(TextPageUtils).Name);
                 }
             }
-            sender.ReportProgress(1);
+            sender.ReportProgress(SearchBackgroundWorker.REPORT_UPDATE_NUMBER);
         }
 
         internal static void SearchAllFilesDictionary(string text, List<DocumentResponse> docs, LazyListView listView, SearchBackgroundWorker sender, DoWorkEventArgs e)
@@ -585,7 +585,7 @@ namespace DocDrive_Windows.Utils
                     DLog.Writer.Error(exception, typeof(TextPageUtils).Name);
                 }
             }
-            sender.ReportProgress(1);
+            sender.ReportProgress(SearchBackgroundWorker.REPORT_UPDATE_NUMBER);
         }
 
 
@@ -782,7 +782,7 @@ namespace DocDrive_Windows.Utils
                         _tempListSearchItems.Add(_searchItem);
                     }
                 }
-                sender.ReportProgress(2, _tempListSearchItems.ToArray());
+                sender.ReportProgress(SearchBackgroundWorker.REPORT_ADD_ITEMS, _tempListSearchItems.ToArray());
             }
         }
 
@@ -942,7 +942,7 @@ namespace DocDrive_Windows.Utils
                         tempList.Add(_searchItem);
                     }
                 }
-                sender.ReportProgress(2, tempList.ToArray());
+                sender.ReportProgress(SearchBackgroundWorker.REPORT_ADD_ITEMS, tempList.ToArray());
                 tempList.Clear();
             }
         }
@@ -1118,7 +1118,7 @@ namespace DocDrive_Windows.Utils
                         _tempListSearchItems.Add(_searchItem);
                     }
                 }
-                sender.ReportProgress(2, _tempListSearchItems.ToArray());
+                sender.ReportProgress(SearchBackgroundWorker.REPORT_ADD_ITEMS, _tempListSearchItems.ToArray());
                 contrl.pageManager.RemoveCacheTextPage(i);
             }
         }
@@ -1287,7 +1287,7 @@ namespace DocDrive_Windows.Utils
                     }
                     contrl.pageManager.RemoveCacheTextPage(i);
                 }
-                sender.ReportProgress(2, tempList.ToArray());
+                sender.ReportProgress(SearchBackgroundWorker.REPORT_ADD_ITEMS, tempList.ToArray());
                 tempList.Clear();
             }
         }

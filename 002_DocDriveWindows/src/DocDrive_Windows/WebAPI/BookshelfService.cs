@@ -383,7 +383,7 @@ namespace DocDrive_Windows.WebAPI
             int index = 0;
             foreach (ShelfInfo item in shelves)
             {
-                if (item.shelf_type == 4)
+                if (item.shelf_type == ShelfInfo.USER_SHELF_TYPE)
                 {
                     if (index > 0)
                     {

@@ -57,7 +57,7 @@ namespace DocDrive_Windows.Utils.Shape
             var sourceShelfId = shelfId;
 
             if (DownloadAll.Instance.bookShelf.shelves.FirstOrDefault(a => a.id.ToString().Equals(shelfId)).shelf_type ==
-                4)
+                ShelfInfo.USER_SHELF_TYPE)
             {
                 if (_documentResponse.source_shelf_id != null) sourceShelfId = _documentResponse.source_shelf_id.ToString();
             }
@@ -139,7 +139,7 @@ namespace DocDrive_Windows.Utils.Shape
             var sourceShelfId = shelfId;
 
             if (DownloadAll.Instance.bookShelf.shelves.FirstOrDefault(a => a.id.ToString().Equals(shelfId)).shelf_type ==
-                4)
+                ShelfInfo.USER_SHELF_TYPE)
             {
                 if (_documentResponse.source_shelf_id != null) sourceShelfId = _documentResponse.source_shelf_id.ToString();
             }

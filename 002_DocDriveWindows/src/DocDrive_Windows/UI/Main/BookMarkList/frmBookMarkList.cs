@@ -275,7 +275,7 @@ namespace DocDrive_Windows.UI.Main.BookMarkList
                     var _bookShelf = _bookshelf.shelves.FirstOrDefault(a => a.id.ToString().Equals(tabPage.Name));
                     {
 
-                        if (_bookShelf.shelf_type == 4)
+                        if (_bookShelf.shelf_type == ShelfInfo.USER_SHELF_TYPE)
                         {
                             List<DocumentInfo> lstCustomDoc = _bookShelf.getCustomDocument();
                             int tmp;
@@ -316,7 +316,7 @@ namespace DocDrive_Windows.UI.Main.BookMarkList
                     var shelfId = tabPage.Name;
                     var _bookShelf = _bookshelf.shelves.FirstOrDefault(a => a.id.ToString().Equals(tabPage.Name));
                     {
-                        if (_bookShelf.shelf_type == 4)
+                        if (_bookShelf.shelf_type == ShelfInfo.USER_SHELF_TYPE)
                         {                            
                             List<DocumentInfo> lstCustomDoc = _bookShelf.getCustomDocument();
                             int tmp;

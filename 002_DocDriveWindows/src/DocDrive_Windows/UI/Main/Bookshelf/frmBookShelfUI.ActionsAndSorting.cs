@@ -201,7 +201,7 @@ namespace DocDrive_Windows.UI.Main.Bookshelf
             {
                 // Shelves with shelf_type 4 are the ones sent to SyncUserShelf; ?. yields null
                 // when shelves is null, which the check below turns into an empty list.
-                var userShelves = DownloadAll.Instance.bookShelf.shelves?.Where(n => n.shelf_type == 4);
+                var userShelves = DownloadAll.Instance.bookShelf.shelves?.Where(n => n.shelf_type == ShelfInfo.USER_SHELF_TYPE);
                 var userShelvesList = new List<ShelfInfo>();
                 if (userShelves != null)
                 {
@@ -487,7 +487,7 @@ namespace DocDrive_Windows.UI.Main.Bookshelf
                             return doc.key;
                         }
 
-                        if (t_shelf.shelf_type == 4)
+                        if (t_shelf.shelf_type == ShelfInfo.USER_SHELF_TYPE)
                         {
                             DocumentInfo docInfo = s.ToString().toObject<DocumentInfo>();
                             if (docInfo != null)

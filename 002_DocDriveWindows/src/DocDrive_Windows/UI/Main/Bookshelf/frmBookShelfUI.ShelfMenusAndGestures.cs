@@ -60,8 +60,8 @@ namespace DocDrive_Windows.UI.Main.Bookshelf
                 // For shelves whose shelf_type is not 4, each entry's ToString() is compared with
                 // the id directly. For type 4 shelves, each entry is parsed into a DocumentInfo
                 // with JParser and its key is compared instead.
-                int indexsource = docs.FindIndex(it => shelf.shelf_type != 4 ? it.ToString() == docSourceID: JParser.toObject<DocumentInfo>(it.ToString(), true).key == docSourceID );
-                int indexchange = docs.FindIndex(it => shelf.shelf_type != 4 ? it.ToString() == docChangedID : JParser.toObject<DocumentInfo>(it.ToString(), true).key == docChangedID);              
+                int indexsource = docs.FindIndex(it => shelf.shelf_type != ShelfInfo.USER_SHELF_TYPE ? it.ToString() == docSourceID: JParser.toObject<DocumentInfo>(it.ToString(), true).key == docSourceID );
+                int indexchange = docs.FindIndex(it => shelf.shelf_type != ShelfInfo.USER_SHELF_TYPE ? it.ToString() == docChangedID : JParser.toObject<DocumentInfo>(it.ToString(), true).key == docChangedID);              
                 // The two entries trade places rather than one being moved. For example, with
                 // [A,B,C,D], dropping A onto C gives [C,B,A,D], and B and D keep their positions.
                 object temp = docs[indexsource];
@@ -226,7 +226,7 @@ namespace DocDrive_Windows.UI.Main.Bookshelf
             {
                 // Every tab page is expected to carry its ShelfInfo in Tag.
                 ShelfInfo shelfItem = tabControl.TabPages[i].Tag as ShelfInfo;
-                if (shelfItem.shelf_type != 4)
+                if (shelfItem.shelf_type != ShelfInfo.USER_SHELF_TYPE)
                 {
                     ToolStripMenuItem subItem = new ToolStripMenuItem();
                     subItem.Click += BookshelfTab_click;
@@ -279,7 +279,7 @@ namespace DocDrive_Windows.UI.Main.Bookshelf
             for (int i = 0; i < tabControl.TabPages.Count; i++)
             {
                 ShelfInfo shelfItem = tabControl.TabPages[i].Tag as ShelfInfo;
-                if (shelfItem.shelf_type == 4)
+                if (shelfItem.shelf_type == ShelfInfo.USER_SHELF_TYPE)
                 {
                     ToolStripMenuItem subItem = new ToolStripMenuItem();
                     subItem.Click += BookshelfTab_click;
@@ -321,7 +321,7 @@ namespace DocDrive_Windows.UI.Main.Bookshelf
                 {
                     if (shelf.id.ToString().Equals(tabName))
                     {
-                        if (shelf.shelf_type != 4)
+                        if (shelf.shelf_type != ShelfInfo.USER_SHELF_TYPE)
                             break;
                         syncShelves.Add(shelf);
                         break;
