@@ -49,7 +49,7 @@ namespace DocDrive_Windows.CustomControl.Cover
                 p.size = page.ClientSize;
                 p.count = page.Controls.Count;
                 list.Add(p);
-                height = list.Sum(x => x.size.Height);
+                height += p.size.Height;
                 container.SuspendLayoutSafe();
                 if (page.HasChildren)
                 {
@@ -104,7 +104,7 @@ namespace DocDrive_Windows.CustomControl.Cover
                 p.size = page.ClientSize;
                 p.count = page.Controls.Count;
                 list.Insert(0, p);
-                height = list.Sum(x => x.size.Height);
+                height += p.size.Height;
                 container.SuspendLayout();
                 if (page.HasChildren)
                 {
