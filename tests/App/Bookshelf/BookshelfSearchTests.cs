@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using DocDrive.Tests.App.Viewer;
 using DocDrive.Tests.App.Web;
@@ -40,8 +39,7 @@ namespace DocDrive.Tests.App.Bookshelf
 
                 // Ctrl+V in the search box while the clipboard holds no text
                 Clipboard.Clear();
-                typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance)
-                    .Invoke(window.Field<Control>("txtSearch"), new object[] { new KeyEventArgs(Keys.Control | Keys.V) });
+                ViewerSession.Call(window.Field<Control>("txtSearch"), "OnKeyDown", new KeyEventArgs(Keys.Control | Keys.V));
                 frmSearchList results = window.Search("grapes", "search_normal");
                 Assert.True(window.Field<ToolStripItem>("search_normal").Enabled);
                 Assert.True(ViewerSession.PumpUntil(() => results.listView.Items.Count > 0));

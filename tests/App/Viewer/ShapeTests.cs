@@ -48,6 +48,22 @@ namespace DocDrive.Tests.App.Viewer
             return shape;
         }
 
+        private static ShapeLine LineOnPanel(ValShape valShape, PointF start, PointF end)
+        {
+            var shape = new ShapeLine();
+            var panel = new Panel { Size = new Size(800, 1000) };
+            shape.Parent = panel;
+            shape.valShape = valShape;
+            shape.MarginLeft = 10;
+            shape.MarginTop = 10;
+            shape.ZoomShape = 1;
+            shape.PointStart = start;
+            shape.PointEnd = end;
+            shape.InitLine();
+            panel.Controls.Add(shape);
+            return shape;
+        }
+
         private static void Mouse(Control c, string handler, MouseButtons button, Point p)
         {
             typeof(Control).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance)
@@ -121,17 +137,7 @@ namespace DocDrive.Tests.App.Viewer
         {
             Thread.CurrentThread.CurrentCulture = new CultureInfo(culture);
             var valShape = new ValShape { pattern = (int)ShapeType.Line, color = 0, pnt1 = start, pnt2 = "300,400", rect = "100,400,200,100" };
-            var shape = new ShapeLine();
-            var panel = new Panel { Size = new Size(800, 1000) };
-            shape.Parent = panel;
-            shape.valShape = valShape;
-            shape.MarginLeft = 10;
-            shape.MarginTop = 10;
-            shape.ZoomShape = 1;
-            shape.PointStart = new PointF(100, 292);         // page height 792: y from the top
-            shape.PointEnd = new PointF(300, 392);
-            shape.InitLine();
-            panel.Controls.Add(shape);
+            var shape = LineOnPanel(valShape, new PointF(100, 292), new PointF(300, 392));   // page height 792: y from the top
             Assert.Equal(new Rectangle(100, 292, 220, 120), shape.Bounds);
 
             var middle = new Point(110, 60);                   // on the line, half way
@@ -151,17 +157,7 @@ namespace DocDrive.Tests.App.Viewer
         public void Line_Upright_DraggedAtItsLowerEnd_GrowsDownwards()
         {
             var valShape = new ValShape { pattern = (int)ShapeType.Line, color = 0, pnt1 = "100,500", pnt2 = "100,400", rect = "100,400,0,100" };
-            var shape = new ShapeLine();
-            var panel = new Panel { Size = new Size(800, 1000) };
-            shape.Parent = panel;
-            shape.valShape = valShape;
-            shape.MarginLeft = 10;
-            shape.MarginTop = 10;
-            shape.ZoomShape = 1;
-            shape.PointStart = new PointF(100, 292);
-            shape.PointEnd = new PointF(100, 392);
-            shape.InitLine();
-            panel.Controls.Add(shape);
+            var shape = LineOnPanel(valShape, new PointF(100, 292), new PointF(100, 392));
 
             Select(shape, new Point(10, 60));
             var lowerEnd = new Point(10, 110);

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using DocDrive_Windows.CustomControl;
 using DocDrive_Windows.Model.WebResponse;
@@ -76,8 +75,7 @@ namespace DocDrive.Tests.App.Viewer
                 PageViewerControl pages = viewer.PageViewerControl;
                 // Ctrl+V in the search box while the clipboard holds no text
                 Clipboard.Clear();
-                typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance)
-                    .Invoke(Field<TextBox>(viewer, "txtBoxSearch"), new object[] { new KeyEventArgs(Keys.Control | Keys.V) });
+                Call(Field<TextBox>(viewer, "txtBoxSearch"), "OnKeyDown", new KeyEventArgs(Keys.Control | Keys.V));
                 // two pages at a time after the cover (0 | 1-2 | 3-4) on this landscape screen
                 viewer.SearchValue = "hit";
                 Call(viewer, "btnSearchText_Click", null, EventArgs.Empty);
