@@ -110,17 +110,9 @@ namespace DocDrive.Tests.App.Viewer
         [Fact]
         public void Search_OfADocumentWithADictionaryIndex_ListsEachHitUnderItsHeading_WithItsText()
         {
-            string[] texts = { "Cherry one", "Plum", "Cherry two" };
-            var document = Document("viewer-dicsearch", texts, false);
-            DocumentResponse index = MarkerTests.Index(document, texts);
-            document.setSQLFile(index);                          // as the bookshelf pairs them
-            _session.BookShelf.docs.Add(document);
-            _session.BookShelf.docs.Add(index);
-            frmViewer viewer = _session.Open(document);
+            frmViewer viewer = SearchWithIndex("viewer-dicsearch", new[] { "Cherry one", "Plum", "Cherry two" }, out DocumentResponse[] pair);
             try
             {
-                viewer.SearchValue = "cherry";
-                Call(viewer, "btnSearchText_Click", null, EventArgs.Empty);
                 frmSearchListBookViewer found = viewer.PageViewerControl.FormSearch;
                 Assert.True(PumpUntil(() => found.listView.Items.Count == 4));
                 ListViewItem[] hits = found.listView.Items.Cast<ListViewItem>().ToArray();
@@ -144,8 +136,42 @@ namespace DocDrive.Tests.App.Viewer
             finally
             {
                 viewer.Close();
-                _session.BookShelf.docs.Remove(document);
-                _session.BookShelf.docs.Remove(index);
+                _session.BookShelf.docs.RemoveAll(pair.Contains);
+            }
+        }
+
+        /// <summary>A document and its dictionary index, paired and on the shelf as the bookshelf gives them, open in the viewer with "cherry" searched for.</summary>
+        private frmViewer SearchWithIndex(string name, string[] texts, out DocumentResponse[] pair)
+        {
+            var document = Document(name, texts, false);
+            DocumentResponse index = MarkerTests.Index(document, texts);
+            document.setSQLFile(index);
+            pair = new[] { document, index };
+            _session.BookShelf.docs.AddRange(pair);
+            frmViewer viewer = _session.Open(document);
+            viewer.SearchValue = "cherry";
+            Call(viewer, "btnSearchText_Click", null, EventArgs.Empty);
+            return viewer;
+        }
+
+        [Fact]
+        public void Search_WithMoreThanAHundredHits_ListsTheRestInPageOrder_WhenScrolledToTheEnd()
+        {
+            frmViewer viewer = SearchWithIndex("viewer-dicmany", Enumerable.Range(1, 51).Select(i => "Cherry " + i).ToArray(), out DocumentResponse[] pair);
+            try
+            {
+                ListView list = viewer.PageViewerControl.FormSearch.listView;
+                Assert.True(PumpUntil(() => list.Items.Count == 100));
+
+                // two hits a page (heading and commentary): the last page's two come when the list is scrolled to its end
+                list.EnsureVisible(list.Items.Count - 1);
+                Assert.True(PumpUntil(() => list.Items.Count == 102));
+                Assert.Equal(102, list.Items.Cast<ListViewItem>().Select(hit => hit.SubItems[4].Text + hit.Group.Header).Distinct().Count());
+            }
+            finally
+            {
+                viewer.Close();
+                _session.BookShelf.docs.RemoveAll(pair.Contains);
             }
         }
     }

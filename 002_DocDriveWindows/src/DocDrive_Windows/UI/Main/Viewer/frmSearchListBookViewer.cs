@@ -504,7 +504,7 @@ namespace DocDrive_Windows.UI.Main.Viewer
             {
                 listView.Invoke((MethodInvoker)(() =>
                 {
-                    listView.Items.AddRange(listdata.Skip(listView.Items.Count).Take(listdata.Count - listView.Items.Count > 100 ? 100 : listdata.Count - listView.Items.Count).Select(si => ParseToListViewItem((SearchItemAdvanced)si)).ToArray());
+                    listView.Items.AddRange(listdata.OrderBy(o => Convert.ToInt32(o.Page)).Skip(listView.Items.Count).Take(listdata.Count - listView.Items.Count > 100 ? 100 : listdata.Count - listView.Items.Count).Select(si => ParseToListViewItem((SearchItemAdvanced)si)).ToArray());
                     sizeLastCollum(listView);
                 }));
             }
