@@ -137,6 +137,9 @@ namespace DocDrive.Tests.App.Web
 
                 Assert.Equal(authKey, restarted.CurrentSession.AuthKey);
                 Assert.Contains(shelf.shelves, s => s.title == "Shared Shelf A");
+                // the key is kept protected, and read back for the settings
+                Assert.DoesNotContain("DEMO-1234-ABCD", restarted.CurrentSession.KeepKey);
+                Assert.Equal("DEMO-1234-ABCD", MasterServices.AccountManager.LOGIN_KEY);
             }
         }
 

@@ -1,6 +1,8 @@
 using System;
 using System.Data.Entity;
 using System.Data.Entity.Infrastructure;
+using System.Security.Cryptography;
+using System.Text;
 
 namespace DocDrive_Windows.Database
 {
@@ -171,6 +173,24 @@ namespace DocDrive_Windows.Database
                     }
                 }
                 return "";
+            }
+        }
+        /// <summary>
+        /// The login key, kept in KeepKey protected for this Windows user; "" where it can't be read back.
+        /// </summary>
+        public string Login_Key
+        {
+            get
+            {
+                string key = KeepKey?.Split(":|:".ToCharArray())[0];
+                try
+                {
+                    return string.IsNullOrEmpty(key) ? "" : Encoding.UTF8.GetString(ProtectedData.Unprotect(Convert.FromBase64String(key), null, DataProtectionScope.CurrentUser));
+                }
+                catch (Exception e) when (e is FormatException || e is CryptographicException)
+                {
+                    return "";
+                }
             }
         }
         /// <summary>

@@ -184,7 +184,7 @@ namespace DocDrive_Windows.Operation
         public void ForceLogin(string authkey)
         {
             SessionManager.UpdateSessionAsLoginSuccess(authkey);
-            LOGIN_KEY = SessionManager.CurrentSession.KeepKey.Split(":|:".ToCharArray())[0];
+            LOGIN_KEY = SessionManager.CurrentSession.Login_Key;
         }
 
         private void ClearBooks()

@@ -4,6 +4,8 @@ using System;
 using System.Collections.Generic;
 using DocDrive_Windows.Database;
 using System.Linq;
+using System.Security.Cryptography;
+using System.Text;
 using Parser;
 using DocDrive_Windows.Model.WebResponse;
 using static Parser.JParser;
@@ -247,7 +249,7 @@ namespace DocDrive_Windows.Operation
             DataContextService.SafeCall(() =>
             {
                 DBHelper.GetCurrentContext().DBSessions.First().LoginID = id;
-                DBHelper.GetCurrentContext().DBSessions.First().KeepKey = key + ":|:" + org_code;
+                DBHelper.GetCurrentContext().DBSessions.First().KeepKey = (string.IsNullOrEmpty(key) ? key : Convert.ToBase64String(ProtectedData.Protect(Encoding.UTF8.GetBytes(key), null, DataProtectionScope.CurrentUser))) + ":|:" + org_code;
                 DBHelper.GetCurrentContext().DBSessions.First().IsKeepKey = keepkey;
                 DBHelper.GetCurrentContext().SaveChanges();
             });

@@ -71,7 +71,7 @@ namespace DocDrive_Windows.UI.Main.Login
             {
                 var keepKey = SessionManager.CurrentSession.KeepKey;
                 var keepKeyString = keepKey.Split(":|:".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
-                txtLoginKey.Text = keepKeyString[0];
+                txtLoginKey.Text = SessionManager.CurrentSession.Login_Key;
                 metroTenalkey.Text = keepKeyString.Length >= 2 ? keepKeyString[1] : "";
                 txtLoginID.Text = SessionManager.CurrentSession.LoginID;
 
