@@ -77,6 +77,15 @@ namespace Evviria.PDF
             return NextTarget;
         }
 
+        /// <summary>
+        /// Set the next target in the chain.
+        /// </summary>
+        public void SetNext(EmbeddedGotoActionTarget next)
+        {
+            Module1.Util_SetErrorCodeFromGSDK(0);
+            NextTarget = next;
+        }
+
         public string Relationship
         {
             get { return m_relationship; }
