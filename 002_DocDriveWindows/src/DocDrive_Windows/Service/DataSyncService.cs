@@ -460,7 +460,7 @@ namespace DocDrive_Windows.Service
 
                             else if (path[1] == BookMarkType.fdf.ToString())
                             {
-                                if (documentResponse != null)
+                                if (documentResponse != null && bookMark.value != null)
                                 {
                                     SaveMarkInfo(documentResponse, bookMark);
                                 }
@@ -703,7 +703,7 @@ namespace DocDrive_Windows.Service
 
                             else if (path[1] == BookMarkType.fdf.ToString())
                             {
-                                if (doc != null)
+                                if (doc != null && bookMark.value != null)
                                 {
                                     SaveMarkInfo(doc, bookMark);
                                 }
