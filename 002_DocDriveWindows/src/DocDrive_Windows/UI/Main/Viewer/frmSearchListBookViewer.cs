@@ -206,10 +206,9 @@ namespace DocDrive_Windows.UI.Main.Viewer
                 return;
             }
             SortedDictionary(listdata);
-            listdata = listdata.Distinct().ToList();
-            var sortList = listdata.OrderBy(o => Convert.ToInt32(o.Page)).ToList();
+            listdata = listdata.Distinct().OrderBy(o => Convert.ToInt32(o.Page)).ToList();
             UpdateFoundState();
-            listView.Items.AddRange(sortList.Skip(listView.Items.Count).Take(sortList.Count > 100 ? 100 : sortList.Count).Select(si => ParseToListViewItem((SearchItemAdvanced)si)).ToArray());
+            listView.Items.AddRange(listdata.Skip(listView.Items.Count).Take(listdata.Count > 100 ? 100 : listdata.Count).Select(si => ParseToListViewItem((SearchItemAdvanced)si)).ToArray());
             listView.Invoke((MethodInvoker)(() =>
             {
                 sizeLastCollum(listView);
@@ -504,7 +503,7 @@ namespace DocDrive_Windows.UI.Main.Viewer
             {
                 listView.Invoke((MethodInvoker)(() =>
                 {
-                    listView.Items.AddRange(listdata.OrderBy(o => Convert.ToInt32(o.Page)).Skip(listView.Items.Count).Take(listdata.Count - listView.Items.Count > 100 ? 100 : listdata.Count - listView.Items.Count).Select(si => ParseToListViewItem((SearchItemAdvanced)si)).ToArray());
+                    listView.Items.AddRange(listdata.Skip(listView.Items.Count).Take(listdata.Count - listView.Items.Count > 100 ? 100 : listdata.Count - listView.Items.Count).Select(si => ParseToListViewItem((SearchItemAdvanced)si)).ToArray());
                     sizeLastCollum(listView);
                 }));
             }
